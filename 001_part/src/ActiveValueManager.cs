@@ -48,11 +48,10 @@ public class ActiveValueManager : MonoBehaviour
             DateTime refreshDate = this.RefreshActiveValueTime;
             DateTime now = DateTime.Now;
 
-            // Field-by-field comparison, not a date comparison: a save dated 10 March still counts
-            // as current on 5 April because the day 5 is not past 10.
-            if (now.Year <= refreshDate.Year &&
-                now.Month <= refreshDate.Month &&
-                now.Day <= refreshDate.Day)//说明是当前天的
+            // Today only when year, month and day all equal the stored date's.
+            if (now.Year == refreshDate.Year &&
+                now.Month == refreshDate.Month &&
+                now.Day == refreshDate.Day)//说明是当前天的
             {
                 value = PlayerUtils.GetInt("ActiveValue");
             }
@@ -191,11 +190,11 @@ public class ActiveValueManager : MonoBehaviour
         DateTime lastDate = this.LastEnterDate;
         DateTime now = DateTime.Now;
 
-        // Same field-by-field comparison as ActiveValue; it only reads LastEnterDate, and the
+        // Same date check as ActiveValue; it only reads LastEnterDate, and the
         // caller must set it to mark today.
-        if (now.Year <= lastDate.Year &&
-            now.Month <= lastDate.Month &&
-            now.Day <= lastDate.Day)//说明是当前天的
+        if (now.Year == lastDate.Year &&
+            now.Month == lastDate.Month &&
+            now.Day == lastDate.Day)//说明是当前天的
         {
             return false;
         }
@@ -239,7 +238,7 @@ public class ActiveValueManager : MonoBehaviour
         DateTime refreshTime = this.getSrcRefreshTime((int)srcId);
         DateTime now = DateTime.Now;
         // A count saved on a past day reads as 0, giving each source its own daily reset.
-        if (now.Year <= refreshTime.Year && now.Month <= refreshTime.Month && now.Day <= refreshTime.Day)//说明是今天
+        if (now.Year == refreshTime.Year && now.Month == refreshTime.Month && now.Day == refreshTime.Day)//说明是今天
             complete = PlayerUtils.GetInt("ActiveValueCompleteSrc__" + srcId, 0);
         else
             complete = 0;

@@ -33,7 +33,7 @@ public class RoleWeaponManager : MonoBehaviour
     {
         // Each callback re-runs the whole initialize when its config finishes loading, so the loop
         // below sees whichever list is current. Until then the list may be empty or unset.
-        FileUtil.loadConfig("RoleWeaponConfig", out weaponConfig, (cfgName) =>
+        FileUtil.loadConfig("RoleWeaponConfig", ref weaponConfig, (cfgName) =>
         {
             if (cfgName == "RoleWeaponConfig")
             {
@@ -45,7 +45,7 @@ public class RoleWeaponManager : MonoBehaviour
             wpnConfig.ParseData();
         }
 
-        FileUtil.loadConfig("WeaponBuffConfig", out buffConfig, (cfgName) =>
+        FileUtil.loadConfig("WeaponBuffConfig", ref buffConfig, (cfgName) =>
         {
             if (cfgName == "WeaponBuffConfig")
             {

@@ -258,7 +258,7 @@ public class UI_ModelLevelShowPanel : MonoBehaviour
 
         ItemCountChangeEvent itemEvt = (ItemCountChangeEvent)evt;
         // Both branches refresh the count, so any item change updates the badge.
-        if (itemEvt.itemId == 950)
+        if (itemEvt.itemId == (ItemID)950)
         {
             RefreshUpgradeCount();
         }

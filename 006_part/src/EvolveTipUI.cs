@@ -38,6 +38,12 @@ public class EvolveTipUI : MonoBehaviour
 		case EvoleType.Evolue_Normal:
 			OnFeedMaxLevel();
 			break;
+		case EvoleType.Evolue_Level:
+			payConfig = PayConfigManager.getPayConfig(PetManager.SharedPetManager().GetPetAttribute(petId).GetOneKeyEvoPrice());
+			break;
+		case EvoleType.Evolue_Suipian:
+			payConfig = PayConfigManager.getPayConfig(PetManager.SharedPetManager().GetPetAttribute(petId).GetEvoPriceId());
+			break;
 		}
 	}
 	

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GameEvent;
 
 [System.Serializable]
 public class EggRewardPack
@@ -299,7 +298,7 @@ public class EvolveUI : MonoBehaviour
 		}
 	}
 	//	碎纸片更新
-	public void OnFragmentAddEvent(object sender, GameEvent.GameEvent evt)
+	public void OnFragmentAddEvent(object sender, GameEvent evt)
 	{
 		// Only fragment items redraw the progress part, not the whole panel.
 		ItemCountChangeEvent fragEvt = (ItemCountChangeEvent)evt;

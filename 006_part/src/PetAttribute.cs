@@ -145,10 +145,10 @@ public class PetAttribute
         if (ItemManager.instance.UseItem(item.itemId, item.Count))
         {
             if(item.itemId == (int)ItemID.Diamond){
-                ActiveValueManager.instance.AddActivityValue(ActiveValueSrcID.Diamand_Up_Lever);
+                ActiveValueManager.instance.AddActivityValue(ActiveValueSrcID.每消费一次钻石);
             }            
             AddUpgradeCount();
-            ActiveValueManager.instance.AddActivityValue(ActiveValueSrcID.One_Key_Pet_Up_Lever);
+            ActiveValueManager.instance.AddActivityValue(ActiveValueSrcID.每进行一次升级);
         }
         else
         {
@@ -171,7 +171,7 @@ public class PetAttribute
         }
         
         PetUpgradeChangeEvent evt = new PetUpgradeChangeEvent(m_Config.m_PetId);
-        GameEvent.GameEventDispatcher.dispatcherEvent("PetUpgradeChangeEventTag", evt);
+        GameEventDispatcher.dispatcherEvent("PetUpgradeChangeEventTag", evt);
         Save();
     }
     
@@ -198,7 +198,7 @@ public class PetAttribute
             m_EvoLevel++;
             UpgradeCount = 0;
             PetUpgradeChangeEvent evt = new PetUpgradeChangeEvent(m_Config.m_PetId);
-            GameEvent.GameEventDispatcher.dispatcherEvent("PetUpgradeChangeEventTag", evt);
+            GameEventDispatcher.dispatcherEvent("PetUpgradeChangeEventTag", evt);
             Save();
         }
     }
@@ -233,7 +233,7 @@ public class PetAttribute
             m_EvoLevel++;
             UpgradeCount = 0;
             PetUpgradeChangeEvent changeEvent = new PetUpgradeChangeEvent(m_Config.m_PetId);
-            GameEvent.GameEventDispatcher.dispatcherEvent("PetUpgradeChangeEventTag", changeEvent);
+            GameEventDispatcher.dispatcherEvent("PetUpgradeChangeEventTag", changeEvent);
             Save();
         }
     }

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using TaskSystem;
-using GameUtil;
+using Spine;
 using JoymentSDK;
 using RolePropertySystem;
 using Spine.Unity;

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CoinFlashAni : MonoBehaviour
+{
+    public void ShowCoinAni()
+    {
+        gameObject.SetActive(true);
+    }
+}

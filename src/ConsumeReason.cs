@@ -1,0 +1,4 @@
+public enum ConsumeReason
+{
+    ConsumeReason_pet_evolve,
+}

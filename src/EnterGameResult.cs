@@ -1,0 +1,7 @@
+public enum EnterGameResult
+{
+    Success,
+    Last_Level_Not_Complete,
+    Lock_Star,
+    Lock_Physical,
+}

@@ -1,0 +1,5 @@
+public enum EnterGifType
+{
+    fight,
+    family,
+}

@@ -1,0 +1,5 @@
+public enum EnterRewardShowFrom
+{
+    normal,
+    resultPanel,
+}

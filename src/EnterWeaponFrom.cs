@@ -1,0 +1,5 @@
+public enum EnterWeaponFrom
+{
+    Normal,
+    Game,
+}

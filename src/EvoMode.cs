@@ -1,0 +1,5 @@
+public enum EvoMode
+{
+    Normal,
+    Advanced,
+}

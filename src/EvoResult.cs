@@ -1,0 +1,6 @@
+public enum EvoResult
+{
+    Success,
+    InsufficientPet,
+    NonQualified,
+}

@@ -1,0 +1,6 @@
+public enum EvoleType
+{
+    Evolue_Normal,
+    Evolue_Suipian,
+    Evolue_Level,
+}

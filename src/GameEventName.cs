@@ -1,0 +1,9 @@
+public enum GameEventName
+{
+    G_CollectionCoinEvent,
+    ItemCountChangeEvent,
+    ItemUpgradeEvent,
+    PickUpPetEvent,
+    KillMonsterEvent,
+    PickUpWeaponEvent,
+}

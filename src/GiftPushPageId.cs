@@ -1,0 +1,4 @@
+public enum GiftPushPageId
+{
+    主界面,
+}

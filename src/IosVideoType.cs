@@ -1,0 +1,4 @@
+public enum IosVideoType
+{
+    VIDEO_MAIN_UI,
+}

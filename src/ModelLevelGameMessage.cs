@@ -1,0 +1,4 @@
+public class ModelLevelGameMessage
+{
+    public LevelType levelType;
+}

@@ -1,0 +1,4 @@
+public class ModelLevelMessage
+{
+    public int levelType;
+}

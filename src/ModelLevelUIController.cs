@@ -1,0 +1,4 @@
+public static class ModelLevelUIController
+{
+    public static LevelModelInterface ModelLevelImpl;
+}

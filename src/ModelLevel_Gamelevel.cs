@@ -1,0 +1,4 @@
+public static class ModelLevel_Gamelevel
+{
+    public const string Name = "ModelLevelListPanel";
+}

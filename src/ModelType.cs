@@ -1,0 +1,6 @@
+public enum ModelType
+{
+    NONE,
+    UI,
+    RoadModel,
+}

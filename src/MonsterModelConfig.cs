@@ -1,0 +1,4 @@
+public class MonsterModelConfig
+{
+    public string SliderSprite;
+}

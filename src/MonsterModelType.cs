@@ -1,0 +1,5 @@
+public enum MonsterModelType
+{
+    话费赛,
+    钻石赛,
+}

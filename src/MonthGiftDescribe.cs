@@ -1,0 +1,6 @@
+public class MonthGiftDescribe
+{
+    public string[] m_MonthGiftName;
+    public int[] m_MonthGiftPrice;
+    public string[] m_MonthGiftInfoButton;
+}

@@ -1,0 +1,4 @@
+public enum OpenDownloadUIFrom
+{
+    默认,
+}

@@ -1,0 +1,8 @@
+public class PayConfigItem
+{
+    public int id;
+    public int priceInCoin;
+    public int priceInDiamond;
+    public float priceInMoney;
+    public int priceInLess;
+}

@@ -1,0 +1,10 @@
+public enum PayPos
+{
+    None,
+    ModelLevelInfor,
+    GotoResurrect,
+    LackCoin,
+    WatchChestGiftBuy,
+    E_WeaponGift,
+    GameRunUI,
+}

@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+
+// Real-money purchases go to the billing SDK (paymentSdk); onPayResult reports each one with result
+// code 1 when paid and 0 when not.
+public class PaymentManager
+{
+    static PaymentManager _instance;
+    public static PaymentManager instance { get { if (_instance == null) _instance = new PaymentManager(); return _instance; } }
+
+    public PaymentSdk paymentSdk = new PaymentSdk();
+    public Action<int, int, int, bool> onPayResult;
+    OnPaymentCallBackImpl paymentCallBack;
+    OnCostCurrencyListenerImpl costCurrencyCallback;
+    OnStartPayListenerImp startPayListener;
+    List<chargeConfig> chargeConfigs = new List<chargeConfig>();
+
+    PaymentManager()
+    {
+        FileUtil.loadConfig("ChargeConfig", ref chargeConfigs);
+    }
+
+    public void RegisterCallBack(OnPaymentCallBackImpl callBack)
+    {
+        paymentCallBack = callBack;
+    }
+
+    public void RegisterCostCurrencyCallback(OnCostCurrencyListenerImpl callBack)
+    {
+        costCurrencyCallback = callBack;
+    }
+
+    public void SetPaymentListener(OnStartPayListenerImp listener)
+    {
+        startPayListener = listener;
+    }
+
+    public void PayMoney(int requestCode, int chargeId, float money, string desc, Action<bool> result)
+    {
+        paymentSdk.Pay(chargeId, money, desc, paid =>
+        {
+            if (paid)
+                PlayerUtils.Save("ChargeCount", getChargeCount() + 1);
+            result(paid);
+            if (onPayResult != null)
+                onPayResult(requestCode, paid ? 1 : 0, chargeId, paid);
+        });
+    }
+
+    // Buys count of the item at the item's own price; result gets (bought, price id, count).
+    public void StartBuyItem(int requestCode, int itemId, int count, CallBack_Void_BII result)
+    {
+        Item item = ItemManager.instance.GetItem(itemId);
+        PayTools.Pay(requestCode, item.price, count + "个" + item.name, paid =>
+        {
+            if (paid)
+                ItemManager.instance.AddItem(itemId, count);
+            result(paid, item.price, count);
+        });
+    }
+
+    // Evolves the pet to its top at the pet's one-key evolution price.
+    public void StartOneUpgrade(int requestCode, int itemId, CallBack_Void_BII result)
+    {
+        int priceId = PetManager.SharedPetManager().GetPetAttribute(itemId).GetOneKeyEvoPrice();
+        PayTools.Pay(requestCode, priceId, ItemManager.instance.GetItem(itemId).name, paid => result(paid, priceId, 1));
+    }
+
+    public void StartUpgrade(int requestCode, int targetLevel, int petId)
+    {
+        throw new NotImplementedException();
+    }
+
+    public int getChargeCount()
+    {
+        return PlayerUtils.GetInt("ChargeCount", 0);
+    }
+
+    public chargeConfig getChargeItem(int chargeId)
+    {
+        return chargeConfigs.Find(config => config.chargeId == chargeId);
+    }
+
+    public chargeConfig getChargeConfig(ChargeType type, ShopItemID itemId, int count)
+    {
+        return chargeConfigs.Find(config => config.type == type && config.itemId == (int)itemId && config.count == count);
+    }
+
+    public ChargeItemContent getNearChargeItemContent()
+    {
+        throw new NotImplementedException();
+    }
+
+    public bool IsNeedShowChargeGiftUI(bool isGift)
+    {
+        throw new NotImplementedException();
+    }
+}

@@ -1,0 +1,5 @@
+public class PetEvolutionData
+{
+    public int m_RequiredCount;
+    public int m_RequiredLevel;
+}

@@ -1,0 +1,4 @@
+public class PetFood
+{
+    public int m_ItemId;
+}

@@ -1,0 +1,6 @@
+public class PetLevel
+{
+    public float cdBuff;
+    public int upgradeCount;
+    public string upgradePriceId;
+}

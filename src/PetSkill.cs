@@ -1,0 +1,5 @@
+public class PetSkill
+{
+    public float m_InitCD;
+    public string skillSpriteName;
+}

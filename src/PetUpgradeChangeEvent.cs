@@ -1,0 +1,10 @@
+public class PetUpgradeChangeEvent : GameEvent
+{
+    public string petId;
+
+    public PetUpgradeChangeEvent(string petId)
+        : base("PetUpgradeChangeEventTag")
+    {
+        this.petId = petId;
+    }
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// The card shown for level-difficulty and VIP offers; isGet and cardBuy mark it as obtained and bought.
+/// </summary>
+public class PushCardUI : MonoBehaviour
+{
+    public GameObject isGet;
+    public GameObject cardBuy;
+    PushMessage message;
+
+    public void RefreshCard(PushMessage pushMessage)
+    {
+        message = pushMessage;
+        isGet.SetActive(false);
+        cardBuy.SetActive(false);
+    }
+
+    public void ShowIsGet()
+    {
+        isGet.SetActive(true);
+    }
+
+    public void ShowCardBuy()
+    {
+        cardBuy.SetActive(true);
+    }
+}

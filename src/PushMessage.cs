@@ -1,0 +1,7 @@
+public class PushMessage
+{
+    public PushBuyType pushType;
+    public int itemIdOrDegree;
+    public int priceId;
+    public string positionDes;
+}

@@ -1,0 +1,9 @@
+public enum RandomMissionType
+{
+    TresureBox,
+    CoinBag,
+    PropItem,
+    Xiaobai,
+}
+
+namespace TaskSystem { }

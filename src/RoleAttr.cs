@@ -1,0 +1,7 @@
+public class RoleAttr
+{
+    public int id;
+    public int unlockPayConfigId;
+    public int oneKeyUpgradePrice;
+    public string model;
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// One role property row: its name and the value it adds for the role.
+/// </summary>
+public class RolePropertyPrefab : MonoBehaviour
+{
+    public int propertyId;
+    public UILabel nameLabel;
+    public UILabel valueLabel;
+    int roleId;
+    PayPos payPos;
+
+    public void Init(int roleId, int propertyId, PayPos pos)
+    {
+        this.roleId = roleId;
+        this.propertyId = propertyId;
+        payPos = pos;
+        RolePropertyConfig rpc = RolePropertyManager.instance.GetRoleProperty(roleId);
+        nameLabel.text = rpc.GetPropertyName(propertyId);
+        valueLabel.text = rpc.GetPropertyAdd(propertyId).ToString();
+    }
+}

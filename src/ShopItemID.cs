@@ -1,0 +1,4 @@
+public enum ShopItemID
+{
+    S1510 = 1510,
+}

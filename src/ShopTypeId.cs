@@ -1,0 +1,4 @@
+public enum ShopTypeId
+{
+    E_WeaponGift,
+}

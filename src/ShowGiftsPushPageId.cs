@@ -1,0 +1,4 @@
+public enum ShowGiftsPushPageId
+{
+    主界面,
+}

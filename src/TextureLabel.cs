@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class TextureLabel : MonoBehaviour
+{
+    public bool isHiden;
+
+    public void ShowContent(string content)
+    {
+        throw new System.NotImplementedException();
+    }
+}

@@ -1,0 +1,4 @@
+public interface UIInf
+{
+    void ShowAlertTip(string message);
+}

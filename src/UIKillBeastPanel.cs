@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class UIKillBeastPanel : MonoBehaviour
+{
+    public static UIKillBeastPanel instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+}

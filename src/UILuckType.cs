@@ -1,0 +1,4 @@
+public enum UILuckType
+{
+    Normal,
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class UIRedPaperPanel : MonoBehaviour
+{
+    public static UIRedPaperPanel instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+}

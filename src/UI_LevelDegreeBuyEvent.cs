@@ -1,0 +1,10 @@
+public class UI_LevelDegreeBuyEvent : GameEvent
+{
+    public int levelId;
+
+    public UI_LevelDegreeBuyEvent(int levelId)
+        : base("UI_LevelDegreeBuyEvent")
+    {
+        this.levelId = levelId;
+    }
+}

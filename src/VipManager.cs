@@ -1,0 +1,66 @@
+using UnityEngine;
+
+public class VipManager
+{
+    static VipManager _instance;
+    public static VipManager instance
+    {
+        get
+        {
+            if (_instance == null) _instance = new VipManager();
+            return _instance;
+        }
+    }
+
+    // upgradePrices[i] is the price id of reaching VIP level i + 1; its length is the top level.
+    int[] upgradePrices;
+    VipImp mVipInf;
+
+    public void Initialize()
+    {
+        FileUtil.loadConfig<int[]>("VipConfig", ref upgradePrices);
+    }
+
+    public void SetVipInf(VipImp inf)
+    {
+        mVipInf = inf;
+    }
+
+    public int getVipLevel()
+    {
+        return ItemManager.instance.GetItem(ItemID.VIP).Level;
+    }
+
+    public bool hasNextLevel()
+    {
+        return getVipLevel() < upgradePrices.Length;
+    }
+
+    public int GetVipUpgradePrice()
+    {
+        return upgradePrices[Mathf.Min(getVipLevel(), upgradePrices.Length - 1)];
+    }
+
+    public void levelUp()
+    {
+        ItemManager.instance.UpgradeItem((int)ItemID.VIP, 1);
+    }
+
+    public void VipLevelUpToLevel(int level)
+    {
+        if (getVipLevel() < level)
+        {
+            ItemManager.instance.UpgradeItemTo((int)ItemID.VIP, level);
+        }
+    }
+
+    public void OnUpgradeVip()
+    {
+        throw new System.NotImplementedException();
+    }
+
+    public void PlayUISelect(GameObject model)
+    {
+        throw new System.NotImplementedException();
+    }
+}
