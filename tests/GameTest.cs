@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts from a first start: no saved data, no singletons, no objects of earlier tests.
+public abstract class GameTest : IDisposable
+{
+    static GameTest()
+    {
+        Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "game_tests_" + Guid.NewGuid().ToString("N") + ".json"));
+    }
+
+    readonly List<GameObject> roots = new List<GameObject>();
+
+    protected GameTest()
+    {
+        PlayerPrefs.DeleteAll();
+        AndroidJavaClass.Calls.Clear();
+        Application.platform = RuntimePlatform.Android;
+        Application.isEditor = false;
+        foreach (Type t in typeof(ItemManager).Assembly.GetTypes())
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                if (f.FieldType == t && !f.IsLiteral && !f.IsInitOnly && !t.IsEnum)
+                    f.SetValue(null, null);
+    }
+
+    // A scene object with the game's components, added in order (Awake runs as each is added).
+    protected GameObject Make(string name, params Type[] components)
+    {
+        GameObject go = new GameObject(name);
+        foreach (Type c in components)
+            go.AddComponent(c);
+        roots.Add(go);
+        return go;
+    }
+
+    // The start scene's objects, as the example builds them.
+    protected void MakeStartScene()
+    {
+        Make("UI Root", typeof(UIManager));
+        Make("Managers", typeof(AldeniaManager), typeof(DataController), typeof(LTUIInterface));
+    }
+
+    protected static void Frames(int count, float seconds = 0.1f)
+    {
+        for (int i = 0; i < count; i++)
+            Time.Step(seconds);
+    }
+
+    public void Dispose()
+    {
+        foreach (GameObject go in roots)
+            UnityEngine.Object.DestroyImmediate(go);
+    }
+}
