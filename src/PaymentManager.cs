@@ -66,9 +66,12 @@ public class PaymentManager
         PayTools.Pay(requestCode, priceId, ItemManager.instance.GetItem(itemId).name, paid => result(paid, priceId, 1));
     }
 
+    // The evolve tip's real-money choice, paid at the tip's price; the tip applies it when paid.
     public void StartUpgrade(int requestCode, int targetLevel, int petId)
     {
-        throw new NotImplementedException();
+        PayConfigItem config = EvolveTipUI.GetInstance().payConfig;
+        PayMoney(requestCode, config.id, config.priceInMoney, PetManager.SharedPetManager().GetPetItem(petId).name + "升到" + targetLevel + "级",
+            paid => EvolveTipUI.GetInstance().OnBuyPayResult(paid, targetLevel, petId));
     }
 
     public int getChargeCount()

@@ -84,9 +84,11 @@ public class PetManager
         return m_PetConfigs.m_PetLevelArr[levelId - 1];
     }
 
+    // What the evolution from evoLevel needs; null at the top evolution level.
     public PetEvolutionData GetNextPetEvoData(int petId, int evoLevel)
     {
-        return m_PetConfigs.m_PetEvolutionArr[GetPetIndex(petId)][evoLevel - 1];
+        PetEvolutionData[] steps = m_PetConfigs.m_PetEvolutionArr[GetPetIndex(petId)];
+        return evoLevel <= steps.Length ? steps[evoLevel - 1] : null;
     }
 
     public bool IsAllPetGot()
@@ -100,12 +102,13 @@ public class PetManager
 
     public Item GetPetFoodItem(PetFood food)
     {
-        throw new System.NotImplementedException();
+        return ItemManager.instance.GetItem(food.m_ItemId);
     }
 
+    // The selected pet is the one on board, by index from 0; -1 when none is.
     public int GetSelectedPetId()
     {
-        throw new System.NotImplementedException();
+        return m_OnBoatPetId == -1 ? -1 : GetPetIndex(m_OnBoatPetId);
     }
 
     public int GetPushPetID()
@@ -115,16 +118,29 @@ public class PetManager
 
     public void CurPetLevelUpTo(int level)
     {
-        throw new System.NotImplementedException();
+        GetPetAttribute(GetSelectedPetId()).Level = level;
     }
 
+    // Normal mode needs the level, then the fragments (spent); Advanced (already paid) needs neither.
     public EvoResult PetEvolve(int petId, EvoMode mode)
     {
-        throw new System.NotImplementedException();
+        PetAttribute attribute = GetPetAttribute(petId);
+        if (mode == EvoMode.Normal)
+        {
+            PetEvolutionData data = GetNextPetEvoData(petId, attribute.m_EvoLevel);
+            if (attribute.Level < data.m_RequiredLevel) return EvoResult.NonQualified;
+            if (!ItemManager.instance.UseItem(attribute.m_Config.upgradeFragmentId, data.m_RequiredCount)) return EvoResult.InsufficientPet;
+        }
+        attribute.m_EvoLevel++;
+        attribute.Save();
+        return EvoResult.Success;
     }
 
     public EvoResult PetEvolveToMax(int petId)
     {
-        throw new System.NotImplementedException();
+        PetAttribute attribute = GetPetAttribute(petId);
+        attribute.m_EvoLevel = attribute.m_Config.m_MaxEvoLevel;
+        attribute.Save();
+        return EvoResult.Success;
     }
 }

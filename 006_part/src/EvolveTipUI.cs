@@ -7,7 +7,7 @@ public class EvolveTipUI : MonoBehaviour
 	private int targetLevel;
 	private int petId;
 	private EvoleType mType;
-	private PayConfigItem payConfig;
+	public PayConfigItem payConfig;
 
 	public static string Name = "EvolveTipPanel";
 
