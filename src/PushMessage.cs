@@ -1,6 +1,6 @@
 public class PushMessage
 {
-    public PushBuyType pushType;
+    public PushType pushType;
     public int itemIdOrDegree;
     public int priceId;
     public string positionDes;

@@ -76,27 +76,27 @@ public class UI_CommonPushPanel : MonoBehaviour {
 		
 		switch(pushMessage.pushType)
 		{
-			case PushBuyType.buyRole: case PushBuyType.upgradeRole:
+			case PushType.buyRole: case PushType.upgradeRole:
 				CreateRoleModel();
 				break;
-			case PushBuyType.buyEquipment: case PushBuyType.upgradeEquipment:
+			case PushType.buyEquipment: case PushType.upgradeEquipment:
 				CreateEquipModel();
 				break;
-			case PushBuyType.upgradeWeapon:
+			case PushType.upgradeWeapon:
 				CreateWeaponModel();
 				break;
-			case PushBuyType.buyPet: case PushBuyType.upgradePet:
+			case PushType.buyPet: case PushType.upgradePet:
 				CreatePetModel();
 				break;
-			case PushBuyType.levelDgeree:
-			case PushBuyType.vipUpgrade:
+			case PushType.levelDgeree:
+			case PushType.vipUpgrade:
 				CreateCardModel();
 				break;
-			case PushBuyType.roleProperty:
+			case PushType.roleProperty:
 				CreateRolePropertyModel();
 				break;
-			case PushBuyType.buyRoleWeapon: 
-			case PushBuyType.upgradeRoleWeapon:
+			case PushType.buyRoleWeapon: 
+			case PushType.upgradeRoleWeapon:
 				CreateRoleWeaponModel ();	
 				break;
 		}
@@ -140,10 +140,10 @@ public class UI_CommonPushPanel : MonoBehaviour {
        
 		switch(pushMessage.pushType)
 		{
-			case PushBuyType.buyRole: case PushBuyType.buyEquipment: case PushBuyType.levelDgeree:
+			case PushType.buyRole: case PushType.buyEquipment: case PushType.levelDgeree:
 				btnLabel.text = "领取";
 				break;
-			case PushBuyType.upgradeRole:
+			case PushType.upgradeRole:
 				if(pushItem.Level < RoleManager.instance.GetRoleMaxLevel())
 				{
 					upgradeRoleTipLabel.SetActive(true);
@@ -155,7 +155,7 @@ public class UI_CommonPushPanel : MonoBehaviour {
 					buyButton.SetActive(false);
 				}
 				break;
-			case PushBuyType.upgradeEquipment:
+			case PushType.upgradeEquipment:
 				// Uses <= where the role case uses <, so equipment at exactly the max level still
 				// shows the upgrade button.
 				if(pushItem.Level <= EquipmentManager.instance.EquipMaxLeve)
@@ -169,7 +169,7 @@ public class UI_CommonPushPanel : MonoBehaviour {
 					buyButton.SetActive(false);
 				}
 				break;
-			case PushBuyType.upgradeWeapon:
+			case PushType.upgradeWeapon:
 				if(!UIWeaponManager.instance.IsCurWeaponMaxEvoLevel())
 				{
 					weaponQuality.SetActive(true);
@@ -184,13 +184,13 @@ public class UI_CommonPushPanel : MonoBehaviour {
 					buyButton.SetActive(false);
 				}
 				break;
-			case PushBuyType.buyPet:
+			case PushType.buyPet:
 				btnLabel.text = "领取";
 				// Pet and role weapon purchases stay offered only while the player owns none of
 				// the item (Count <= 0).
 				buyButton.SetActive(ItemManager.instance.GetItem(pushItemId).Count <= 0);
 				break;
-			case PushBuyType.upgradePet:
+			case PushType.upgradePet:
 				PetAttribute manager = PetManager.SharedPetManager ().GetPetAttribute (pushItemId);
 				if (manager.m_EvoLevel >= manager.GetMaxEvoLevel ()) {
 					buyButton.SetActive (false);
@@ -198,17 +198,17 @@ public class UI_CommonPushPanel : MonoBehaviour {
 					btnLabel.text = "一键进化";
 				}
 				break;
-			case PushBuyType.vipUpgrade:
+			case PushType.vipUpgrade:
 				btnLabel.text = "领取";
 				break;
-            case PushBuyType.roleProperty:
+            case PushType.roleProperty:
                 btnLabel.text = "升级属性";
                 break;
-            case PushBuyType.buyRoleWeapon:
+            case PushType.buyRoleWeapon:
                 btnLabel.text = "领取";
                 buyButton.SetActive(ItemManager.instance.GetItem(pushItemId).Count <= 0);
                 break;
-            case PushBuyType.upgradeRoleWeapon:
+            case PushType.upgradeRoleWeapon:
                 if (RoleWeaponManager.instance.CurWeaponCanEvo(pushItemId))
                 {
                     weaponQuality.SetActive(true);
@@ -263,25 +263,25 @@ public class UI_CommonPushPanel : MonoBehaviour {
 					
 					switch(pushMessage.pushType)
 					{
-						case PushBuyType.buyRole: case PushBuyType.buyEquipment: case PushBuyType.levelDgeree:
+						case PushType.buyRole: case PushType.buyEquipment: case PushType.levelDgeree:
 							PushDesLabel.text = "购买"+ItemManager.instance.GetItem(pushItemId).name;
 							break;
-						case PushBuyType.upgradeRole: 
+						case PushType.upgradeRole: 
 							PushDesLabel.text = "一键满级";
 							break;
-						case PushBuyType.upgradeEquipment: 
+						case PushType.upgradeEquipment: 
 							PushDesLabel.text = "一键满级";
 							break;
-						case PushBuyType.upgradeWeapon: 
+						case PushType.upgradeWeapon: 
 							PushDesLabel.text = "一键进化";
 							break;
-						case PushBuyType.buyPet:
+						case PushType.buyPet:
 							PushDesLabel.text = "购买"+ItemManager.instance.GetItem(pushItemId).name;
 							break;
-						case PushBuyType.upgradePet: 
+						case PushType.upgradePet: 
 							PushDesLabel.text = "一键进化";
 							break;
-						case PushBuyType.vipUpgrade:
+						case PushType.vipUpgrade:
 							int vipTempLv = VipManager.instance.getVipLevel();
 							string vipDesStr = "";
 							// VIP level 0 or below maps to 黄金, level 1 to 白金, and anything higher
@@ -297,13 +297,13 @@ public class UI_CommonPushPanel : MonoBehaviour {
 							}
 							PushDesLabel.text =vipDesStr+ItemManager.instance.GetItem(pushItemId).name;
 							break;
-						case PushBuyType.roleProperty:
+						case PushType.roleProperty:
 							PushDesLabel.text ="升级人物";
 							break;
-						case PushBuyType.buyRoleWeapon: 
+						case PushType.buyRoleWeapon: 
                             PushDesLabel.text = "购买" + ItemManager.instance.GetItem(pushItemId).name;
 							break;
-						case PushBuyType.upgradeRoleWeapon: 
+						case PushType.upgradeRoleWeapon: 
 							PushDesLabel.text ="一键进化";
 							break;
 					}
@@ -321,7 +321,7 @@ public class UI_CommonPushPanel : MonoBehaviour {
 	{
 		pushPricericeId = GetPriceID ();
 		// Difficulty and VIP offers hide the price widget because their card shows the offer.
-		if (pushMessage.pushType == PushBuyType.levelDgeree || pushMessage.pushType == PushBuyType.vipUpgrade) {
+		if (pushMessage.pushType == PushType.levelDgeree || pushMessage.pushType == PushType.vipUpgrade) {
 			pushPrce.gameObject.SetActive (false);
 		} else {
 			pushPrce.gameObject.SetActive (true);
@@ -385,29 +385,29 @@ public class UI_CommonPushPanel : MonoBehaviour {
 	{
 		switch(pushMessage.pushType)
 		{
-			case PushBuyType.buyRole:
+			case PushType.buyRole:
 				return RoleManager.instance.getRoleAttr(pushItemId).unlockPayConfigId;
-			case PushBuyType.upgradeRole:
+			case PushType.upgradeRole:
 				return RoleManager.instance.getRoleAttr(pushItemId).oneKeyUpgradePrice;
-			case PushBuyType.buyEquipment:
+			case PushType.buyEquipment:
 				return EquipmentManager.instance.GetEquipConfig(pushItemId).priceID;
-			case PushBuyType.upgradeEquipment:
+			case PushType.upgradeEquipment:
 				return EquipmentManager.instance.GetEquipConfig(pushItemId).oneKeyPriceID;
-			case PushBuyType.upgradeWeapon:
+			case PushType.upgradeWeapon:
 				return UIWeaponManager.instance.GetWeaponOneKeyEvoPrice(pushItem.itemId,pushItem.Level);
-			case PushBuyType.buyPet:
+			case PushType.buyPet:
 				return PetManager.SharedPetManager().GetPetAttribute(pushItemId).m_Config.payConfigId;
-			case PushBuyType.upgradePet: 
+			case PushType.upgradePet: 
 				return PetManager.SharedPetManager().GetPetAttribute(pushItemId).GetOneKeyEvoPrice();
-			case PushBuyType.vipUpgrade:
+			case PushType.vipUpgrade:
 				return VipManager.instance.GetVipUpgradePrice();
-			case PushBuyType.levelDgeree:
+			case PushType.levelDgeree:
 				return pushMessage.priceId;
-			case PushBuyType.buyRoleWeapon:
+			case PushType.buyRoleWeapon:
 				return RoleWeaponManager.instance.GetWeaponConfigById(pushItemId).UnlockPayConfigId;
-			case PushBuyType.upgradeRoleWeapon:
+			case PushType.upgradeRoleWeapon:
 				return RoleWeaponManager.instance.GetWeaponConfigById(pushItemId).GetOneKeyEvoPrice();
-			case PushBuyType.roleProperty:
+			case PushType.roleProperty:
 				return -1;
 		}
 		return 0;
@@ -584,13 +584,13 @@ public class UI_CommonPushPanel : MonoBehaviour {
 	{
 		switch(pushMessage.pushType)
 		{
-			case PushBuyType.buyRole:
+			case PushType.buyRole:
 				PayTools.BuyItem(pushItemId,pushPricericeId,1,mPagePos,OnBuyRoleResult);
 				break;
-			case PushBuyType.buyEquipment: 
+			case PushType.buyEquipment: 
 				PayTools.BuyItem(pushItemId,pushPricericeId,1,mPagePos);
 				break;
-			case PushBuyType.upgradeRole:
+			case PushType.upgradeRole:
 				// One-tap upgrades target level 5 here, while RefreshBtnAndLabel compares against
 				// the managers' max levels.
 				if (pushItem.Level >= 5)
@@ -603,7 +603,7 @@ public class UI_CommonPushPanel : MonoBehaviour {
                     PayTools.UpgradeMaxLevel(pushItemId, 5, pushPricericeId, UpgradeMaxResult);
 				}
 				break;
-			case PushBuyType.upgradeEquipment:
+			case PushType.upgradeEquipment:
 				if (pushItem.Level >= 5)
 				{
 					UIManager.instance.showAlertTip("已满级");
@@ -614,20 +614,20 @@ public class UI_CommonPushPanel : MonoBehaviour {
                     PayTools.UpgradeMaxLevel(pushItemId, 5, pushPricericeId, null);
 				}
 				break;
-			case PushBuyType.upgradeWeapon:
+			case PushType.upgradeWeapon:
                 LogSender.SaveIntentPayInfo(PayReason.ONKEY_WEAPONEVOLUTION, pushItemId, UIWeaponManager.instance.GetWeaponMaxEvoLevel(), -1, mPagePos, "");
                 UIWeaponManager.instance.OnBuyOneKeyEvole(pushItemId,mPagePos);
 				break;
-			case PushBuyType.buyPet:
+			case PushType.buyPet:
 				PayTools.BuyItem(pushItemId,pushPricericeId,1,mPagePos);
 				break;
-			case PushBuyType.upgradePet:
+			case PushType.upgradePet:
                 PetAttribute petatt = PetManager.SharedPetManager().GetPetAttribute(pushItemId);
                 Item thisPetItem = ItemManager.instance.GetItem(pushItemId);
                 LogSender.SaveIntentPayInfo(PayReason.ONEKEY_UPGRADE, pushItemId, thisPetItem.Level, petatt.GetEvoTargetLevel(petatt.m_EvoLevel), mPagePos, "");
                 petatt.OneKeyUpgradePet(mPagePos);
 				break;
-			case PushBuyType.vipUpgrade:
+			case PushType.vipUpgrade:
 				if (!VipManager.instance.hasNextLevel())
 				{
 					UIManager.instance.showAlertTip("已满级");
@@ -638,7 +638,7 @@ public class UI_CommonPushPanel : MonoBehaviour {
 					VipManager.instance.OnUpgradeVip();
 				}
 				break;
-			case PushBuyType.levelDgeree:
+			case PushType.levelDgeree:
 				// Logs the purchase intent before checking the price.
 				LogSender.SaveIntentPayInfo(PayReason.DEGREE_BUY, 1011, 1, -1, this.mPagePos,"");
 				//购买关卡难度
@@ -666,13 +666,13 @@ public class UI_CommonPushPanel : MonoBehaviour {
 				
 				
 				break;
-			case PushBuyType.roleProperty:
+			case PushType.roleProperty:
 				RolePropertyManager.instance.UpgradeProperty(roleId,pushItemId,mPagePos);
 				break;
-			case PushBuyType.buyRoleWeapon:
+			case PushType.buyRoleWeapon:
 				PayTools.BuyItem(pushItemId,pushPricericeId,1,mPagePos);
 				break;
-			case PushBuyType.upgradeRoleWeapon:
+			case PushType.upgradeRoleWeapon:
                 if (!RoleWeaponManager.instance.CurWeaponCanEvo(pushItemId))
                 {
                     UIManager.instance.showAlertTip("已满级");
@@ -870,7 +870,7 @@ public class UI_CommonPushPanel : MonoBehaviour {
 		Item item = ItemManager.instance.GetItem(itemId);
 		// Any count change of the pushed item hides the button, except for role property offers.
 		// Currency items give no toast.
-		if(item.itemId == pushItemId && pushMessage.pushType != PushBuyType.roleProperty)
+		if(item.itemId == pushItemId && pushMessage.pushType != PushType.roleProperty)
 		{
 			buyButton.SetActive(false);
 			if (itemId != ItemID.VIP && itemId != ItemID.GOLD && itemId != ItemID.EnergySilver)
@@ -896,7 +896,7 @@ public class UI_CommonPushPanel : MonoBehaviour {
 
     public void OnLvelDegreeEvent(object sender,GameEvent evt)
     {
-        if (pushMessage.pushType == PushBuyType.levelDgeree)
+        if (pushMessage.pushType == PushType.levelDgeree)
         {
             UI_LevelDegreeBuyEvent be = (UI_LevelDegreeBuyEvent)evt;
             if (be.levelId == pushItemId)
