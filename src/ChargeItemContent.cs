@@ -1,3 +1,5 @@
 public class ChargeItemContent
 {
+    public int itemId;
+    public int count;
 }

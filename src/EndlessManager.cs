@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using UnityEngine;
+
 public class EndlessManager
 {
     static EndlessManager _instance;
@@ -10,24 +13,33 @@ public class EndlessManager
         }
     }
 
+    List<LevelChestGiftConfig> chestGifts = new List<LevelChestGiftConfig>();
+
+    EndlessManager()
+    {
+        FileUtil.loadConfig("LevelChestGiftConfig", ref chestGifts);
+    }
+
+    // Each bought chest gift moves the offer on to the next one, up to the last.
     public int LevelChestGiftIndex
     {
-        get { throw new System.NotImplementedException(); }
+        get { return Mathf.Min(ItemManager.instance.GetItem((int)SpecialItemID.购买游戏内宝箱礼包).Count, chestGifts.Count - 1); }
     }
 
     public bool IsGet2RMBGift
     {
-        get { throw new System.NotImplementedException(); }
+        get { return ItemManager.instance.GetItem((int)SpecialItemID.超值礼包_2元礼包).Count > 0; }
     }
 
     public LevelChestGiftConfig GetChestGiftCfg(int index)
     {
-        throw new System.NotImplementedException();
+        return chestGifts[index];
     }
 
+    // Offered until it is bought.
     public bool IsShowSpeedUpGift()
     {
-        throw new System.NotImplementedException();
+        return ItemManager.instance.GetItem((int)SpecialItemID.购买加速带倒计时礼包).Count <= 0;
     }
 
     public bool IsShowValidateUI()

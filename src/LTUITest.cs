@@ -1,5 +1,6 @@
 using UnityEngine;
 
+// The models the menu shows: the selected role's model, and a boat per role level.
 public class LTUITest
 {
     static LTUITest _instance;
@@ -7,11 +8,11 @@ public class LTUITest
 
     public GameObject GetMaxRoleModel()
     {
-        throw new System.NotImplementedException();
+        return RoleManager.instance.getRoleModel(LTUIInterface.instance.GetSelectedRoleId());
     }
 
     public GameObject GetBoatModelByLevel(int level)
     {
-        throw new System.NotImplementedException();
+        return Object.Instantiate(Resources.Load("Boat/Boat_" + level)) as GameObject;
     }
 }

@@ -1,3 +1,4 @@
 public class LevelChestGiftConfig
 {
+    public int id;
 }

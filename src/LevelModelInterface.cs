@@ -5,9 +5,11 @@ public class LevelModelInterface
         LTUIInterface.instance.GoToLevelModelScene();
     }
 
+    // The level's offers come from the level table; null when it has no offer at index.
     public PushMessage GetPushMessage(int levelId, int index)
     {
-        throw new System.NotImplementedException();
+        System.Collections.Generic.List<PushMessage> messages = ModelLevelManager.instance.getModelLevelShowMessage(levelId).pushMessages;
+        return index < messages.Count ? messages[index] : null;
     }
 
     public bool IsIos()
@@ -35,7 +37,7 @@ public class LevelModelInterface
 
     public void ShowPushOneKeyPanel(int itemId)
     {
-        throw new System.NotImplementedException();
+        UIManager.instance.ShowPanel("PushOneKeyPanel");
     }
 
     public void ShowRolePropertyUI()

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public class LotteryUI : MonoBehaviour
@@ -9,8 +10,11 @@ public class LotteryUI : MonoBehaviour
         instance = this;
     }
 
+    // One draw from the lottery table: the item is granted and shown.
     public void OnStart()
     {
-        throw new System.NotImplementedException();
+        LotteryItem prize = DataController.lotteryItems[Random.Range(0, DataController.lotteryItems.Count)];
+        ItemManager.instance.AddItem(prize.itemId, prize.count);
+        RewardItemsShowPanel.Show(new List<Item> { ItemManager.instance.CloneItem(prize.itemId, prize.count) }, EnterRewardShowFrom.normal);
     }
 }

@@ -1,7 +1,9 @@
+using System.Collections.Generic;
+
 public class ModelLevelConfig
 {
-    public int levelNumber;
     public int maxPhysical;
     public int recoverSeconds;
     public string[] typeNames;
+    public List<ModelLevelShowMessage> levels;
 }

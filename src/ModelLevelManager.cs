@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class ModelLevelManager
@@ -23,12 +24,30 @@ public class ModelLevelManager
     public void Initialize()
     {
         FileUtil.loadConfig<ModelLevelConfig>("ModelLevelConfig", ref config);
+        // The table names reward items by id and count; the item table gives their names and sprites.
+        foreach (ModelLevelShowMessage level in config.levels)
+        {
+            foreach (List<Item> rewards in level.Star_Reward)
+                NameItems(rewards);
+            NameItems(level.vipReward);
+        }
         ModelLevelCompleteManager.instance.Init();
+    }
+
+    static void NameItems(List<Item> items)
+    {
+        for (int i = 0; i < items.Count; i++)
+            items[i] = ItemManager.instance.CloneItem(items[i].itemId, items[i].Count);
     }
 
     public int getLevelNumber()
     {
-        return config.levelNumber;
+        return config.levels.Count;
+    }
+
+    public ModelLevelShowMessage getModelLevelShowMessage(int levelId)
+    {
+        return config.levels[levelId - 1];
     }
 
     public int lastLevelIndex()
@@ -88,9 +107,21 @@ public class ModelLevelManager
         return string.Format("{0:D2}:{1:D2}", remain / 60, remain % 60);
     }
 
+    // The current level must be open and the stars got must reach its need; entering spends its
+    // stamina (none with permanent stamina), starting the recovery time when it was full.
     public EnterGameResult enterGame()
     {
-        throw new NotImplementedException();
+        ModelLevelShowMessage level = getModelLevelShowMessage(CurLevelID);
+        if (CurLevelID > ModelLevelCompleteManager.instance.NextChallengeLevel()) return EnterGameResult.Last_Level_Not_Complete;
+        if (ModelLevelCompleteManager.instance.GetAllStarNumber() < level.needStar) return EnterGameResult.Lock_Star;
+        if (!isPermanent())
+        {
+            int physical = GetPhysical();
+            if (physical < level.physicalPoint) return EnterGameResult.Lock_Physical;
+            if (physical >= config.maxPhysical) PlayerUtils.Save(PHYSICAL_TIME, DateTime.Now.Ticks.ToString());
+            PlayerUtils.Save(PHYSICAL, physical - level.physicalPoint);
+        }
+        return EnterGameResult.Success;
     }
 
     public ModelLevelMessage getModelLevelMessage()
@@ -103,18 +134,23 @@ public class ModelLevelManager
         throw new NotImplementedException();
     }
 
+    // The card art carries no script here, so the card's script is put on it.
     public GameObject GetCardPrefab()
     {
-        throw new NotImplementedException();
+        GameObject prefab = Resources.Load("UI/ModelLevelUIPrefab/PushCard") as GameObject;
+        prefab.AddComponent<PushCardUI>();
+        return prefab;
     }
 
     public GameObject GetRolePropertyEffect()
     {
-        throw new NotImplementedException();
+        return Resources.Load("UI/ModelLevelUIPrefab/RolePropertyEffect") as GameObject;
     }
 
-    public void BuyCurLvelDegree(int degree)
+    // A difficulty offer names the level it lowers; the purchase is kept and announced.
+    public void BuyCurLvelDegree(int levelId)
     {
-        throw new NotImplementedException();
+        PlayerUtils.Save("ModelLevelDegree" + levelId, 1);
+        GameEventDispatcher.dispatcherEvent("UI_LevelDegreeBuyEvent", new UI_LevelDegreeBuyEvent(levelId));
     }
 }

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// What the level detail panel shows for one level.
+/// One level of the level table, as the level detail panel shows it; the stars are the level's record.
 /// </summary>
 public class ModelLevelShowMessage
 {
@@ -10,10 +10,16 @@ public class ModelLevelShowMessage
     public int levelType;
     public string iconSprite;
     public string target;
-    public int starNumber;
     public List<List<Item>> Star_Reward;
     public List<string> probablyRewardSpriteName;
     public string showVIPLevel;
     public List<Item> vipReward;
     public int physicalPoint;
+    public int needStar;
+    public List<PushMessage> pushMessages;
+
+    public int starNumber
+    {
+        get { return ModelLevelCompleteManager.instance.GetStarNum(id); }
+    }
 }

@@ -1,3 +1,4 @@
+[System.Serializable]
 public class MonsterModelConfig
 {
     public string SliderSprite;

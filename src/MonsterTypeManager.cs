@@ -4,6 +4,9 @@ public class MonsterTypeManager : MonoBehaviour
 {
     public static MonsterTypeManager instance;
     public bool ShowSnowEffect;
+    // The contest this scene runs, and the look of each contest by type.
+    public MonsterModelType monsterModelType;
+    public MonsterModelConfig[] monsterConfigs;
 
     void Awake()
     {
@@ -12,11 +15,11 @@ public class MonsterTypeManager : MonoBehaviour
 
     public MonsterModelConfig GetMonsterConfig()
     {
-        throw new System.NotImplementedException();
+        return monsterConfigs[(int)monsterModelType];
     }
 
     public MonsterModelType GetMonsterModelType()
     {
-        throw new System.NotImplementedException();
+        return monsterModelType;
     }
 }

@@ -17,13 +17,14 @@ public class MonthGiftMgr
         FileUtil.loadConfig<MonthGiftDescribe>("MonthGiftDescribe", ref cur_GiftDesc);
     }
 
+    // A charge sold as the month gift (listed in m_MonthGiftChargeIds) shows the month gift's offer.
     public bool IsNeedShowMonthGiftUI(int chargeId)
     {
-        throw new System.NotImplementedException();
+        return System.Array.IndexOf(cur_GiftDesc.m_MonthGiftChargeIds, chargeId) >= 0;
     }
 
     public void OnClickInfoButton()
     {
-        throw new System.NotImplementedException();
+        UIManager.instance.ShowPanel("MonthGiftPanel");
     }
 }

@@ -40,7 +40,10 @@ public class PaymentManager
         paymentSdk.Pay(chargeId, money, desc, paid =>
         {
             if (paid)
+            {
                 PlayerUtils.Save("ChargeCount", getChargeCount() + 1);
+                PlayerUtils.Save("NearChargeId", chargeId);
+            }
             result(paid);
             if (onPayResult != null)
                 onPayResult(requestCode, paid ? 1 : 0, chargeId, paid);
@@ -89,13 +92,21 @@ public class PaymentManager
         return chargeConfigs.Find(config => config.type == type && config.itemId == (int)itemId && config.count == count);
     }
 
+    // What the last paid charge gives; null before any paid charge of the charge table.
     public ChargeItemContent getNearChargeItemContent()
     {
-        throw new NotImplementedException();
+        chargeConfig config = getChargeItem(PlayerUtils.GetInt("NearChargeId", -1));
+        if (config == null)
+            return null;
+        ChargeItemContent content = new ChargeItemContent();
+        content.itemId = config.itemId;
+        content.count = config.count;
+        return content;
     }
 
+    // Whether the platform SDK wants the charge shown with its money price.
     public bool IsNeedShowChargeGiftUI(bool isGift)
     {
-        throw new NotImplementedException();
+        return AldeniaManager.instance.aldeniaSDK.UseValidateUI(isGift);
     }
 }

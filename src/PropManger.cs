@@ -22,13 +22,28 @@ public static class PropManger
         }
     }
 
+    // One of the prop is spent and its CD starts; without one it is bought (and used once bought).
     public static void UseProp(PropType type)
     {
-        throw new System.NotImplementedException();
+        PropItem item = items.Find(p => p.type == type);
+        if (item.isCDing)
+        {
+            return;
+        }
+        if (ItemManager.instance.UseItem(item.itemId, 1))
+        {
+            GameDataManager.addCostItem(item.itemId, 1);
+            item.StartCD();
+        }
+        else
+        {
+            LTUIInterface.instance.PayBuyProp(type, PayPos.GameRunUI);
+        }
     }
 
+    // A broken shield ends its CD, so another can be used at once.
     public static void DestroyShield()
     {
-        throw new System.NotImplementedException();
+        items.Find(p => p.type == PropType.Shield).Reset();
     }
 }

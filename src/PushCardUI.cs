@@ -9,6 +9,14 @@ public class PushCardUI : MonoBehaviour
     public GameObject cardBuy;
     PushMessage message;
 
+    void Awake()
+    {
+        isGet = new GameObject("IsGet");
+        isGet.transform.parent = transform;
+        cardBuy = new GameObject("CardBuy");
+        cardBuy.transform.parent = transform;
+    }
+
     public void RefreshCard(PushMessage pushMessage)
     {
         message = pushMessage;

@@ -33,13 +33,31 @@ public class RolePropertyConfig
         return propertyNames[propertyId];
     }
 
+    public bool IsMaxLevel(int propertyId)
+    {
+        return GetPropertyLevel(propertyId) >= levels[propertyId].Length - 1;
+    }
+
+    // A level's price buys the next level.
+    public void LevelUp(int propertyId)
+    {
+        PlayerUtils.Save("RolePropertyLevel" + roleId + "_" + propertyId, GetPropertyLevel(propertyId) + 1);
+    }
+
+    // How many properties the currency owned now can raise by a level.
     public int GetOnekeyUpgradeCount()
     {
-        throw new System.NotImplementedException();
+        int count = 0;
+        for (int i = 0; i < levels.Length; i++)
+        {
+            Item price = GetRoleProperty(i).GetPriceItem();
+            if (!IsMaxLevel(i) && ItemManager.instance.GetItem(price.itemId).Count >= price.Count) count++;
+        }
+        return count;
     }
 
     public void AddFightValueImmediate(int value)
     {
-        throw new System.NotImplementedException();
+        PlayerUtils.Save("RoleFightValue" + roleId, PlayerUtils.GetInt("RoleFightValue" + roleId, 0) + value);
     }
 }

@@ -37,13 +37,35 @@ public class RolePropertyManager
         return roleProperties[roleId];
     }
 
+    // The row art carries no script here, so the row's script is put on it.
     public GameObject GetRolePropertyPrefab(Transform parent)
     {
-        throw new System.NotImplementedException();
+        GameObject row = NGUITools.AddChild(parent.gameObject, Resources.Load("UI/RoleProperty/RolePropertyPrefab") as GameObject);
+        row.AddComponent<RolePropertyPrefab>();
+        return row;
     }
 
+    // Spends the level's price (buying the shortfall first, then trying again) and raises the property.
     public void UpgradeProperty(int roleId, int propertyId, PayPos pos)
     {
-        throw new System.NotImplementedException();
+        RolePropertyConfig config = GetRoleProperty(roleId);
+        if (config.IsMaxLevel(propertyId))
+        {
+            UIManager.instance.showAlertTip("已满级");
+            return;
+        }
+        Item price = config.GetRoleProperty(propertyId).GetPriceItem();
+        if (ItemManager.instance.UseItem(price.itemId, price.Count))
+        {
+            config.LevelUp(propertyId);
+            GameEventDispatcher.dispatcherEvent("RolePropertyUpgradeEvent", new UI_RolePropertyUpgradeEvent(propertyId));
+        }
+        else
+        {
+            PaymentManager.instance.StartBuyItem(-1, price.itemId, price.Count - ItemManager.instance.GetItem(price.itemId).Count, (bought, priceId, count) =>
+            {
+                if (bought) UpgradeProperty(roleId, propertyId, pos);
+            });
+        }
     }
 }

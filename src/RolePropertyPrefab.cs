@@ -11,6 +11,14 @@ public class RolePropertyPrefab : MonoBehaviour
     int roleId;
     PayPos payPos;
 
+    void Awake()
+    {
+        nameLabel = new GameObject("Name").AddComponent<UILabel>();
+        nameLabel.transform.parent = transform;
+        valueLabel = new GameObject("Value").AddComponent<UILabel>();
+        valueLabel.transform.parent = transform;
+    }
+
     public void Init(int roleId, int propertyId, PayPos pos)
     {
         this.roleId = roleId;

@@ -4,6 +4,9 @@ public class StoreUI : MonoBehaviour
 {
     public const string Name = "StorePanel";
     public static StoreUI instance;
+    public GameObject newPlayerGift;
+    public GameObject preferenceGift;
+    public CoinFlashAni coinFlashAni;
 
     void Awake()
     {
@@ -12,16 +15,16 @@ public class StoreUI : MonoBehaviour
 
     public void RefreshNewPlayerGif()
     {
-        throw new System.NotImplementedException();
+        newPlayerGift.SetActive(!LTUIInterface.instance.IsGetNewPlayerGift());
     }
 
     public void RefreshPreferenceGift()
     {
-        throw new System.NotImplementedException();
+        preferenceGift.SetActive(!DataController.instance.IsPreferenceGiftBuy());
     }
 
     public void ShowCoinAnim()
     {
-        throw new System.NotImplementedException();
+        coinFlashAni.ShowCoinAni();
     }
 }

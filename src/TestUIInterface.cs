@@ -82,9 +82,12 @@ public class TestUIInterface : UIInterface
         return PetManager.SharedPetManager().GetPetAttribute(petId).GetSkillCD(evoLevel);
     }
 
+    // Pet skills 1 to 4 are the props the pet casts: magnet, shield, shark sprint, super shield.
+    static readonly int[] skillItemIds = { (int)ItemID.Magnet, (int)ItemID.Shield, (int)ItemID.StartRide, 3 };
+
     public override int getSkillItemId(int skillId)
     {
-        throw new System.NotImplementedException();
+        return skillId >= 1 && skillId <= skillItemIds.Length ? skillItemIds[skillId - 1] : -1;
     }
 
     public override void createRoadAndRole(bool isReset = false)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 public class UIActivityManager
 {
     const string LOGIN_REWARD_CONFIG = "LoginRewardConfig";
+    const string ACTIVITY_BANNER_CONFIG = "ActivityBannerConfig";
 
     static UIActivityManager _instance;
     public static UIActivityManager Instance
@@ -28,8 +29,9 @@ public class UIActivityManager
         FileUtil.writeConfigToFile<List<string>>(LOGIN_REWARD_CONFIG, loginRewards);
     }
 
+    // The activity banners' urls, one per banner slot, once the SDK has the package list.
     public void Initialize()
     {
-        throw new System.NotImplementedException();
+        FileUtil.loadConfig<List<string>>(ACTIVITY_BANNER_CONFIG, ref bannerPaths);
     }
 }

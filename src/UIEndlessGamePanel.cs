@@ -7,6 +7,10 @@ public class UIEndlessGamePanel : MonoBehaviour
 
     public GameObject rewardPos;
     public UISlider bossHealth;
+    public UILabel hurtLabel;
+    public GameObject chestPrefab;
+    // One counter for each electric part, pick ids 7 to 11.
+    public UILabel[] collectLabels;
 
     void Awake()
     {
@@ -40,16 +44,21 @@ public class UIEndlessGamePanel : MonoBehaviour
 
     public void ShowBossHurtInfo(BossHurtInfo hurtInfo)
     {
-        throw new System.NotImplementedException();
+        hurtLabel.text = "-" + hurtInfo.hurt;
+        hurtLabel.color = hurtInfo.isCrit ? Color.red : Color.yellow;
     }
 
+    // The chest appears over the world point, mapped to the panel as GameRunUI maps screen points.
     public void GenerateChest(Vector3 worldPos)
     {
-        throw new System.NotImplementedException();
+        GameObject chest = NGUITools.AddChild(gameObject, chestPrefab);
+        Vector3 screen = Camera.main.WorldToScreenPoint(worldPos);
+        float scale = 1280f / Screen.height;
+        chest.transform.localPosition = new Vector3((screen.x - Screen.width * 0.5f) * scale, screen.y * scale - 640, 0f);
     }
 
     public void RefreshCollectPart(PickUpTypeExtend type, int num)
     {
-        throw new System.NotImplementedException();
+        collectLabels[(int)type - (int)PickUpTypeExtend.ElectricItem1].text = num.ToString();
     }
 }

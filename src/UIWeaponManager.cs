@@ -1,5 +1,7 @@
 using UnityEngine;
 
+// The weapons are the role weapons (items 300 and up, one for each role, RoleWeaponManager); a
+// weapon's evolution level is its item level.
 public class UIWeaponManager
 {
     static UIWeaponManager _instance;
@@ -32,14 +34,18 @@ public class UIWeaponManager
         throw new System.NotImplementedException();
     }
 
-    public string GetQualitySprite(int level)
+    // The quality of evolution level index + 1: levels below 6 are B, below 11 A, then S.
+    public string GetQualitySprite(int index)
     {
-        throw new System.NotImplementedException();
+        return index < 5 ? "pt_bji" : index < 10 ? "pt_aji" : "pt_sji";
     }
 
+    // The weapon art carries no script here, so the driver is put on it.
     public GameObject GetWeaponDriverModel(Transform parent)
     {
-        throw new System.NotImplementedException();
+        GameObject model = NGUITools.AddChild(parent.gameObject, Resources.Load("UI/WeaponDriver") as GameObject);
+        model.AddComponent<WeaponDriver>();
+        return model;
     }
 
     public int GetWeaponIdByRole(int roleId)
@@ -49,21 +55,21 @@ public class UIWeaponManager
 
     public int GetWeaponMaxEvoLevel()
     {
-        throw new System.NotImplementedException();
+        return 11;
     }
 
     public int GetWeaponOneKeyEvoPrice(int weaponId, int level)
     {
-        throw new System.NotImplementedException();
+        return RoleWeaponManager.instance.GetWeaponConfigById(weaponId).GetOneKeyEvoPrice();
     }
 
     public bool IsCurWeaponMaxEvoLevel()
     {
-        throw new System.NotImplementedException();
+        return !RoleWeaponManager.instance.CurWeaponCanEvo();
     }
 
     public void OnBuyOneKeyEvole(int weaponId, PayPos pos)
     {
-        throw new System.NotImplementedException();
+        RoleWeaponManager.instance.OneKeyUpgradeWeapon(weaponId);
     }
 }

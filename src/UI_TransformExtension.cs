@@ -18,24 +18,38 @@ public static class UI_TransformExtension
         transform.localScale = Vector3.one;
     }
 
-    // One child made from the prefab for each sprite name, showing that sprite.
+    // The cell art is blank here, so each cell made from the prefab gets the sprite it shows.
+    static GameObject AddCell(Transform grid, GameObject prefab, string spriteName)
+    {
+        GameObject cell = NGUITools.AddChild(grid.gameObject, prefab);
+        cell.AddComponent<UISprite>().spriteName = spriteName;
+        return cell;
+    }
+
+    // One cell for each sprite name.
     public static void AddItemToGrid(this Transform grid, GameObject prefab, List<string> spriteNames)
     {
         foreach (string spriteName in spriteNames)
-        {
-            GameObject item = NGUITools.AddChild(grid.gameObject, prefab);
-            item.GetComponentInChildren<UISprite>().spriteName = spriteName;
-        }
+            AddCell(grid, prefab, spriteName);
     }
 
-    public static void AddItemToGridSetPosition(this Transform grid, GameObject prefab, List<Item> items, bool flag, int distance)
+    // One cell for each item, with its count, placed distance apart in a row (centred on the grid when center).
+    public static void AddItemToGridSetPosition(this Transform grid, GameObject prefab, List<Item> items, bool center, int distance)
     {
-        throw new System.NotImplementedException();
+        float start = center ? -(items.Count - 1) * distance / 2f : 0f;
+        for (int i = 0; i < items.Count; i++)
+        {
+            GameObject cell = AddCell(grid, prefab, items[i].spriteName);
+            GameObject count = new GameObject("Count");
+            count.transform.parent = cell.transform;
+            count.AddComponent<UILabel>().text = items[i].Count.ToString();
+            cell.transform.localPosition = new Vector3(start + i * distance, 0f, 0f);
+        }
     }
 
     public static void RefreshUIGrid(this Transform grid)
     {
-        throw new System.NotImplementedException();
+        grid.GetComponent<UIGrid>().Reposition();
     }
 
     // Makes the sprite pixel perfect, then shrinks it so that its longer side is at most maxSize.

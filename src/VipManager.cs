@@ -54,13 +54,15 @@ public class VipManager
         }
     }
 
+    // Buys the next VIP level at its price.
     public void OnUpgradeVip()
     {
-        throw new System.NotImplementedException();
+        PayTools.UpgradeMaxLevel((int)ItemID.VIP, getVipLevel() + 1, GetVipUpgradePrice());
     }
 
+    // Role models are art outside these scripts: the VIP select animation is only logged.
     public void PlayUISelect(GameObject model)
     {
-        throw new System.NotImplementedException();
+        Debug.Log("VipManager.PlayUISelect " + model.name + " VIP" + getVipLevel());
     }
 }

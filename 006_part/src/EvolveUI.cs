@@ -190,6 +190,7 @@ public class EvolveUI : MonoBehaviour
 	
 	public void Refresh()
 	{
+		InitData();
 		InitModel();
 		InitUI();
 	}

@@ -615,7 +615,7 @@ public class DataController : MonoBehaviour, UIInf {
                 }
                 else 
                 {
-                    if (i == 0)
+                    if (_saveStr == "")
                     {
                         _saveStr += strDataArr[i];
                     }

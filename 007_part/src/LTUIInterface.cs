@@ -2184,7 +2184,7 @@ public class LTUIInterface : MonoBehaviour
 
     public void ShowBulletDamage(int damage, Vector3 position, bool isCrit,Transform parent = null)
     {
-   
+        ShowTextureLabel(damage, position, isCrit, parent);
     }
 
     /// <summary>

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's widgets (UIWidget, UILabel, UISprite, UITexture, UIAtlas, UIButton, UISlider, UIScrollView).
+// Stand-in for NGUI's widgets (UIWidget, UILabel, UISprite, UITexture, UIAtlas, UIButton, UISlider, UIScrollView, UIGrid).
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
@@ -60,4 +60,16 @@ public class UISlider : UIProgressBar { }
 public class UIScrollView : MonoBehaviour
 {
     public void ResetPosition() { }
+}
+
+public class UIGrid : MonoBehaviour
+{
+    public float cellWidth = 200f;
+    public float cellHeight = 200f;
+
+    public void Reposition()
+    {
+        for (int i = 0; i < transform.childCount; i++)
+            transform.GetChild(i).localPosition = new Vector3(i * cellWidth, 0f, 0f);
+    }
 }

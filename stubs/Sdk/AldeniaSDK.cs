@@ -11,6 +11,7 @@ namespace GMGSDK
         public static Action OnGotPackageListData;
 
         public static bool CM, Operators, PPS, Is4399, ValidateUI;
+        public static int UnReadMailNum;
 
         public bool IsHaveInternet { get; set; } = Environment.GetEnvironmentVariable("SDK_HAVE_INTERNET") != "0";
         public readonly List<string> calls = new List<string>();
@@ -25,7 +26,7 @@ namespace GMGSDK
 
         public AndroidJavaClass GetSDKJavaClass() { return new AndroidJavaClass("com.dorteza.gamecenter.sdk.offline.api.LogAPI"); }
 
-        public int getUnReadMailNum() { return 0; }
+        public int getUnReadMailNum() { return UnReadMailNum; }
 
         public void JumpIntoGameType(string type) { calls.Add("JumpIntoGameType " + type); }
         public void openOldRank(string a, string b) { calls.Add("openOldRank " + a + " " + b); }

@@ -1,4 +1,4 @@
-// Stand-in for the vendor iOS SDK objects (IOSSDKManager, IOSPaymentManager): no-ops, nothing restored.
+// Stand-in for the vendor iOS SDK objects (IOSSDKManager, IOSPaymentManager): no alert answered, nothing restored unless a test says so.
 using System;
 
 public class IOSSDKManager
@@ -7,7 +7,12 @@ public class IOSSDKManager
     public static IOSSDKManager instance { get { if (_instance == null) _instance = new IOSSDKManager(); return _instance; } }
 
     public void GetMailPage() { }
-    public void ShowIOSAlertView(string title, string message, string okText, string cancelText, Action<string> onButton) { }
+    // The open alert's answer ("0" for the first button); only a test presses it.
+    public Action<string> onAlertButton;
+    public void ShowIOSAlertView(string title, string message, string okText, string cancelText, Action<string> onButton) { onAlertButton = onButton; }
+    // Ads show nothing: where the SDK would report the video's end; only a test reports it.
+    public Action<bool> onVideoFinished;
+    public void PlayVideo(int type, int param1, int param2, Action<bool> onFinished) { onVideoFinished = onFinished; }
 }
 
 public class IOSPaymentManager
@@ -15,5 +20,7 @@ public class IOSPaymentManager
     static IOSPaymentManager _instance;
     public static IOSPaymentManager instance { get { if (_instance == null) _instance = new IOSPaymentManager(); return _instance; } }
 
-    public void restoreCompletedTransactions(Action<bool, int, string> onRestored) { }
+    // Where the store would report each restored product; only a test reports one.
+    public Action<bool, int, string> onRestored;
+    public void restoreCompletedTransactions(Action<bool, int, string> onRestored) { this.onRestored = onRestored; }
 }

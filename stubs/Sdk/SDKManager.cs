@@ -19,11 +19,11 @@ public class SdkInstance
 
     public void Login() { if (GMGSDK.AldeniaSDK.OnChannelLoginListener != null) GMGSDK.AldeniaSDK.OnChannelLoginListener(false); }
 
-    public void ExitGame() { }
+    public void ExitGame() { requests.Add("ExitGame"); }
     public void OnGamePause() { }
     public void ShowAD() { }
     public void ShowBannerAd(bool show) { }
-    public void ShowChargePage() { }
+    public void ShowChargePage() { requests.Add("ShowChargePage"); }
     public bool ShowInitBanner(bool show) { return false; }
     public void ShowInterstitialAd(bool show) { }
 }

@@ -34,7 +34,7 @@ namespace UnityEngine
             return op;
         }
 
-        public static void Quit() { }
+        public static void Quit() { Engine.Quit(); }
         public static void OpenURL(string url) { }
     }
 

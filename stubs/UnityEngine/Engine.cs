@@ -79,6 +79,9 @@ namespace UnityEngine
             return l;
         }
 
+        // Like Unity, quitting sends OnApplicationQuit to every active behaviour.
+        internal static void Quit() { foreach (MonoBehaviour b in Behaviours()) Message(b, "OnApplicationQuit"); }
+
         internal static void AfterNextFrame(Action done) { loads.Add(new KeyValuePair<int, Action>(Time.frameCount, done)); }
 
         // ---- activation ----
