@@ -72,8 +72,9 @@ public class EquipmentManager
         return true;
     }
 
+    // The equipment gift is item 1501 (装备大礼包).
     public bool IsEquipGiftHasBuy()
     {
-        throw new System.NotImplementedException();
+        return ItemManager.instance.GetItem(1501).Count > 0;
     }
 }

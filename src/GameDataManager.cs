@@ -1,7 +1,8 @@
 using System.Collections.Generic;
 
 // The running game's data by G_DataType, kept in memory. A data type may hold several values by
-// index (G_DATA_PICKUPTYPE: one counter per pickup type); a value never set reads 0 (or "").
+// index (G_DATA_PICKUPTYPE: one counter per pickup type); a value never set reads 0 (or ""), or the
+// default the caller gives.
 public static class GameDataManager
 {
     static Dictionary<string, int> values = new Dictionary<string, int>();
@@ -20,11 +21,17 @@ public static class GameDataManager
         return (int)type + "_" + index;
     }
 
-    public static int getVali(G_DataType type, int index = 0)
+    // G_DATA_PICKUPTYPE is read by pickup type (LTUIInterface's electric parts); for the other types
+    // the int is the default.
+    public static int getVali(G_DataType type, int defaultValue = 0)
     {
         int value;
-        values.TryGetValue(key(type, index), out value);
-        return value;
+        if (type == G_DataType.G_DATA_PICKUPTYPE)
+        {
+            values.TryGetValue(key(type, defaultValue), out value);
+            return value;
+        }
+        return values.TryGetValue(key(type, 0), out value) ? value : defaultValue;
     }
 
     // The flag (false at every call) asks for the in-memory value, the only kind kept here.
@@ -35,7 +42,9 @@ public static class GameDataManager
 
     public static int getVali(PickUpType type)
     {
-        return getVali(G_DataType.G_DATA_PICKUPTYPE, (int)type);
+        int value;
+        values.TryGetValue(key(G_DataType.G_DATA_PICKUPTYPE, (int)type), out value);
+        return value;
     }
 
     public static float getValf(G_DataType type, bool save)

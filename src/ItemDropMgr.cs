@@ -6,6 +6,8 @@ public class ItemDropMgr : MonoBehaviour
 
     public int CardMinDistance;
     public int CardMaxDistance;
+    // Treasure boxes won in this run that are still to be dropped on the road.
+    public int boxCount;
 
     void Awake()
     {
@@ -14,6 +16,6 @@ public class ItemDropMgr : MonoBehaviour
 
     public static void AddBox()
     {
-        throw new System.NotImplementedException();
+        instance.boxCount++;
     }
 }

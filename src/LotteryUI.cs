@@ -10,11 +10,19 @@ public class LotteryUI : MonoBehaviour
         instance = this;
     }
 
-    // One draw from the lottery table: the item is granted and shown.
+    // One draw from the lottery table by weight: the prize is granted and shown.
     public void OnStart()
     {
-        LotteryItem prize = DataController.lotteryItems[Random.Range(0, DataController.lotteryItems.Count)];
-        ItemManager.instance.AddItem(prize.itemId, prize.count);
-        RewardItemsShowPanel.Show(new List<Item> { ItemManager.instance.CloneItem(prize.itemId, prize.count) }, EnterRewardShowFrom.normal);
+        int total = 0;
+        foreach (LotteryItem item in DataController.lotteryItems) total += item.weight;
+        int roll = Random.Range(0, total);
+        foreach (LotteryItem prize in DataController.lotteryItems)
+        {
+            roll -= prize.weight;
+            if (roll >= 0) continue;
+            ItemManager.instance.AddItem(prize.itemId, prize.count);
+            RewardItemsShowPanel.Show(new List<Item> { ItemManager.instance.CloneItem(prize.itemId, prize.count) }, EnterRewardShowFrom.normal);
+            return;
+        }
     }
 }

@@ -124,14 +124,20 @@ public class ModelLevelManager
         return EnterGameResult.Success;
     }
 
+    // The level being played (both forms carry its type).
     public ModelLevelMessage getModelLevelMessage()
     {
-        throw new NotImplementedException();
+        ModelLevelMessage message = new ModelLevelMessage();
+        message.levelType = getModelLevelShowMessage(CurLevelID).levelType;
+        return message;
     }
 
+    // Outside the level mode (no current level) the message has no level type.
     public ModelLevelGameMessage getModelLevelGameMessage(bool isCurrent)
     {
-        throw new NotImplementedException();
+        ModelLevelGameMessage message = new ModelLevelGameMessage();
+        if (CurLevelID > 0) message.levelType = (LevelType)getModelLevelShowMessage(CurLevelID).levelType;
+        return message;
     }
 
     // The card art carries no script here, so the card's script is put on it.

@@ -10,18 +10,43 @@ public class MonsterModelManager
         set { PlayerUtils.Save("MonsterModelTime", value); }
     }
 
+    MonsterGloryConfig glory;
+
+    MonsterModelManager()
+    {
+        FileUtil.loadConfig("MonsterGloryConfig", ref glory);
+    }
+
+    // The highest level whose minutes have been played, from 1.
     public int GetGloryLevel()
     {
-        throw new System.NotImplementedException();
+        int level = 1;
+        while (level < glory.minutes.Length && MonsterModelTime >= glory.minutes[level])
+        {
+            level++;
+        }
+        return level;
     }
 
+    // Level 0 names the current level.
     public string GetGloryName(int level)
     {
-        throw new System.NotImplementedException();
+        if (level <= 0)
+        {
+            level = GetGloryLevel();
+        }
+        return glory.names[level - 1];
     }
 
+    // How far the minutes played are from this level to the next (1 at the top level).
     public float GetNextLvelProcess()
     {
-        throw new System.NotImplementedException();
+        int level = GetGloryLevel();
+        if (level == glory.minutes.Length)
+        {
+            return 1f;
+        }
+        int from = glory.minutes[level - 1];
+        return (MonsterModelTime - from) / (float)(glory.minutes[level] - from);
     }
 }

@@ -111,9 +111,14 @@ public class PetManager
         return m_OnBoatPetId == -1 ? -1 : GetPetIndex(m_OnBoatPetId);
     }
 
+    // The pet offered in the run: the first one not owned yet, -1 when all are.
     public int GetPushPetID()
     {
-        throw new System.NotImplementedException();
+        for (int i = 0; i < GetPetCount(); i++)
+        {
+            if (GetPetItem(i).Count <= 0) return i + FIRST_PET_ID;
+        }
+        return -1;
     }
 
     public void CurPetLevelUpTo(int level)

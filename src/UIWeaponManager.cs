@@ -14,24 +14,26 @@ public class UIWeaponManager
         }
     }
 
+    // A weapon can evolve below level 11.
     public bool CanWeaponUpgrade(int weaponId)
     {
-        throw new System.NotImplementedException();
+        return RoleWeaponManager.instance.CurWeaponCanEvo(weaponId);
     }
 
+    // The current weapon's damage from its imbue level.
     public string GetCurrentDemage()
     {
-        throw new System.NotImplementedException();
+        return RoleWeaponManager.instance.GetCurBuffDamage(GetCurWeaponId()).ToString();
     }
 
     public int GetCurWeaponId()
     {
-        throw new System.NotImplementedException();
+        return GetWeaponIdByRole(GameDataManager.getCurrentRoleId());
     }
 
     public int GetEvoLevel(int weaponId)
     {
-        throw new System.NotImplementedException();
+        return ItemManager.instance.GetItem(weaponId).Level;
     }
 
     // The quality of evolution level index + 1: levels below 6 are B, below 11 A, then S.
@@ -50,7 +52,7 @@ public class UIWeaponManager
 
     public int GetWeaponIdByRole(int roleId)
     {
-        throw new System.NotImplementedException();
+        return roleId - 100 + 300;
     }
 
     public int GetWeaponMaxEvoLevel()

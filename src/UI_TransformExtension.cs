@@ -3,11 +3,14 @@ using UnityEngine;
 
 public static class UI_TransformExtension
 {
+    // The children leave at once (a grid refreshed in the same frame no longer counts them) and are destroyed.
     public static void DeleteAllChild(this Transform transform)
     {
-        for (int i = 0; i < transform.childCount; i++)
+        while (transform.childCount > 0)
         {
-            Object.Destroy(transform.GetChild(i).gameObject);
+            Transform child = transform.GetChild(0);
+            child.parent = null;
+            Object.Destroy(child.gameObject);
         }
     }
 

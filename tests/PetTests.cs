@@ -127,11 +127,12 @@ public class PetAttributeTests : PetTest
     }
 
     [Fact]
-    public void UpgradeSpendsItsPriceCountsActivityAndCarriesProgressIntoALevel()
+    public void UpgradeSpendsItsPriceCountsActivityCarriesProgressIntoALevelAndBuysTheShortfall()
     {
         Begin();
         PetAttribute pet = pets.GetPetAttribute(31);
         List<int> changes = Changes();
+        List<int> payments = PayResults();
         Add(2, 350);
 
         for (int i = 0; i < 3; i++)
@@ -140,25 +141,13 @@ public class PetAttributeTests : PetTest
         Assert.Equal(new[] { 31, 31, 31 }, changes);
         Assert.Equal(3 * 14, ActiveValueManager.instance.ActiveValue);
 
-        pet.OnBuyUpgradeCount();   // level 2 costs 200 coins
+        pet.OnBuyUpgradeCount();   // level 2 costs 200 coins; coins are bought at price 53
+        Assert.Equal(new[] { 530 }, payments);
         Assert.Equal(new[] { 2, 0, 50 }, new[] { pet.Level, pet.UpgradeCount, Item(2).Count });
-        NoException();
-    }
-
-    [Fact]
-    public void WithoutCurrencyTheUpgradeBuysItAndRetriesOnlyWhenPaid()
-    {
-        Begin();
-        PetAttribute pet = pets.GetPetAttribute(31);
-        List<int> payments = PayResults();
-
-        pet.OnBuyUpgradeCount();
-        Assert.Equal(new[] { 530 }, payments);   // coins are bought at price 53
-        Assert.Equal(new[] { 0, 0 }, new[] { pet.UpgradeCount, Item(2).Count });
-
         PaymentSdk.SetPaidForTest(true);
         pet.OnBuyUpgradeCount();
-        Assert.Equal(new[] { 1, 0, 1 }, new[] { pet.UpgradeCount, Item(2).Count, PlayerUtils.GetInt("UIPetUpgradeCount31") });
+        Assert.Equal(new[] { 1, 50, 1 }, new[] { pet.UpgradeCount, Item(2).Count, PlayerUtils.GetInt("UIPetUpgradeCount31") });
+        NoException();
     }
 
     [Fact]

@@ -2370,6 +2370,11 @@ public class GameRunUI : MonoBehaviour
         yield return null;
     }
 
+    private IEnumerator MoveToPropItemSprite(int type)
+    {
+        yield return null;
+    }
+
     public void PlayBingGanAni(string type_data_num)
     {
         // This commits the type and amount parsed on the previous call before this call's values

@@ -1040,7 +1040,7 @@ public class LTUIInterface : MonoBehaviour
 
     /// <summary>
     /// Store prop purchase at a fixed 20 JewelContain. Magnet gives 4, Shield gives 2 and
-    /// StartRideShark adds 2 although its tip text says 4.
+    /// StartRideShark gives 2.
     /// </summary>
     public void PayBuyPropInStore(PropType type, PayPos pos)
     {
@@ -1088,7 +1088,7 @@ public class LTUIInterface : MonoBehaviour
                     if (ItemManager.instance.UseItem(ItemID.JewelContain, 20))
                     {
                         ItemManager.instance.AddItem((int)ItemID.StartRide, 2);
-                        UIManager.instance.showAlertTip("获得4个鲨鱼冲刺");
+                        UIManager.instance.showAlertTip("获得2个鲨鱼冲刺");
 
                         SDKManager.instance.sdkInstance.buy("鲨鱼冲刺", 2, "钻石", 20);
                     }

@@ -9,6 +9,7 @@ public abstract class UITweener : MonoBehaviour
     public Style style = Style.Once;
     public float delay;
     public float duration = 1f;
+    public bool ignoreTimeScale = true;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
     bool mStarted;
@@ -31,7 +32,7 @@ public abstract class UITweener : MonoBehaviour
     protected void Update()
     {
         if (!mStarted) { mStarted = true; mDelayLeft = delay; }
-        float delta = Time.deltaTime;
+        float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
         if (mDelayLeft > 0f)
         {
             mDelayLeft -= delta;
