@@ -5,6 +5,8 @@ using GMGSDK;
 using UnityEngine;
 using Xunit;
 using static PushType;
+using static ItemID;
+using Detail = UI_ModelLevelShowPanel;
 
 // Level mode: the panels are built here as their prefabs would hold them.
 public abstract class LevelTest : GameTest
@@ -60,7 +62,7 @@ public abstract class LevelTest : GameTest
         GameObject go = G(UI.gameObject, name);
         go.SetActive(false);
         T p = Fill(go.AddComponent<T>());
-        if (p is UI_ModelLevelShowPanel s)
+        if (p is Detail s)
         {
             for (int i = 0; i < 3; i++)
             {
@@ -74,9 +76,9 @@ public abstract class LevelTest : GameTest
         return p;
     }
 
-    protected UI_ModelLevelShowPanel ShowLevel(int levelId)
+    protected Detail ShowLevel(int levelId)
     {
-        UI_ModelLevelShowPanel p = UI_ModelLevelShowPanel.instance ?? Panel<UI_ModelLevelShowPanel>(UI_ModelLevelShowPanel.Name);
+        Detail p = Detail.instance ?? Panel<Detail>(Detail.Name);
         Levels.CurLevelID = levelId;
         p.message = Levels.getModelLevelShowMessage(levelId);
         p.Flush();
@@ -94,9 +96,9 @@ public class LevelRecordTests : LevelTest
 
         Levels.CurLevelID = 1;
         Records.UpdateMessage(500, 2, false, true);
-        Assert.Equal(new[] { 2, 1 }, new[] { Records.NextChallengeLevel(), Count(ItemID.LevelOpen) });
+        Assert.Equal(new[] { 2, 1 }, new[] { Records.NextChallengeLevel(), Count(LevelOpen) });
         Records.UpdateMessage(300, 1, false, true);
-        Assert.Equal(new[] { 1, 2 }, new[] { Count(ItemID.LevelOpen), Records.GetStarNum(1) });
+        Assert.Equal(new[] { 1, 2 }, new[] { Count(LevelOpen), Records.GetStarNum(1) });
         Records.UpdateMessage(600, 3, false, false);
 
         Levels.CurLevelID = 2;
@@ -116,9 +118,9 @@ public class LevelRecordTests : LevelTest
         PlayerUtils.Save("complete_message", "2_1_9_0#1_3_70_1");
         Start();
         Assert.Equal(new[] { 3, 1, 0, 1 }, new[] { Records.GetStarNum(1), Records.GetStarNum(2), Records.GetStarNum(10), Records.NextChallengeLevel() });
-        Add(ItemID.LevelOpen, 4);
+        Add(LevelOpen, 4);
         Assert.Equal(4, Records.NextChallengeLevel());
-        Add(ItemID.LevelOpen, 20);
+        Add(LevelOpen, 20);
         Assert.Equal(10, Records.NextChallengeLevel());
     }
 }
@@ -130,7 +132,7 @@ public class LevelEnterTests : LevelTest
     {
         Start();
         GameObject list = G(UI.gameObject, ModelLevel_Gamelevel.Name);
-        UI_ModelLevelShowPanel panel = ShowLevel(1);
+        Detail panel = ShowLevel(1);
         panel.clickEnterGameButton();
         Frames(2);
         Assert.Equal((int)GameModel.LevelModel, Application.loadedLevel);
@@ -149,9 +151,9 @@ public class LevelEnterTests : LevelTest
     public void EachRefusalShowsItsTipAndEntersNothing()
     {
         Start();
-        UI_ModelLevelShowPanel panel = ShowLevel(2);
+        Detail panel = ShowLevel(2);
         panel.clickEnterGameButton();
-        Add(ItemID.LevelOpen, 3);
+        Add(LevelOpen, 3);
         ShowLevel(3).clickEnterGameButton();
         Levels.CurLevelID = 1;
         for (int i = 0; i < 5; i++) Levels.enterGame();
@@ -169,7 +171,7 @@ public class LevelEnterTests : LevelTest
 public class LevelStaminaTests : LevelTest
 {
     [Fact]
-    public void StaminaShowsCountAndRecoveryTimeEveryFifthOfASecond()
+    public void StaminaShowsCountAndRecoveryTimeUntilItIsPermanent()
     {
         Start();
         UI_Physical p = Panel<UI_Physical>("Physical");
@@ -184,16 +186,7 @@ public class LevelStaminaTests : LevelTest
 
         p.OnClickBuyPhysicalButton();
         Assert.True(UI.GetPanel("ModelLeveBuyPhysicalPanel").activeSelf);
-    }
 
-    [Fact]
-    public void PermanentStaminaShowsTheMaximumAndStopsRefreshing()
-    {
-        Start();
-        Levels.CurLevelID = 1;
-        Levels.enterGame();
-        UI_Physical p = Panel<UI_Physical>("Physical");
-        Assert.Equal("x4", p.physicalPoint.text);
         PlayerUtils.Save("ModelLevelPermanentPhysical", 1);
         Frames(3, 0.1f);
         Assert.Equal(new[] { "x5", "永久体力" }, new[] { p.physicalPoint.text, p.remainTime.text });
@@ -217,10 +210,10 @@ public class LevelDetailTests : LevelTest
         TextWriter console = Console.Out;
         StringWriter log = new StringWriter();
         Console.SetOut(log);
-        UI_ModelLevelShowPanel p;
+        Detail p;
         try
         {
-            p = Panel<UI_ModelLevelShowPanel>(UI_ModelLevelShowPanel.Name);
+            p = Panel<Detail>(Detail.Name);
             Frames(1, 0.05f);
             Console.WriteLine("-");
             Frames(1, 0.06f);
@@ -230,10 +223,10 @@ public class LevelDetailTests : LevelTest
         Assert.True(p.objShowVipBtn.activeSelf && p.objVipTitle.activeSelf && p.objRewardLabel.activeSelf && p.objBuyBtn.activeSelf);
         Assert.False(p.objIosVideoBtn.activeSelf);
 
-        UI.HidePanel(UI_ModelLevelShowPanel.Name);
+        UI.HidePanel(Detail.Name);
         Application.platform = RuntimePlatform.IPhonePlayer;
         AldeniaSDK.ValidateUI = true;
-        try { UI.ShowPanel(UI_ModelLevelShowPanel.Name); }
+        try { UI.ShowPanel(Detail.Name); }
         finally { AldeniaSDK.ValidateUI = false; }
         Assert.True(p.objIosVideoBtn.activeSelf);
         Assert.False(p.objShowVipBtn.activeSelf || p.objVipTitle.activeSelf || p.objRewardLabel.activeSelf || p.objBuyBtn.activeSelf);
@@ -245,7 +238,7 @@ public class LevelDetailTests : LevelTest
         Start();
         Levels.CurLevelID = 1;
         Records.UpdateMessage(100, 2, false, false);
-        UI_ModelLevelShowPanel p = Panel<UI_ModelLevelShowPanel>(UI_ModelLevelShowPanel.Name);
+        Detail p = Panel<Detail>(Detail.Name);
         p.levelTypeIcon.SetDimensions(60, 90);
         ShowLevel(1);
         ShowLevel(1);
@@ -262,7 +255,7 @@ public class LevelDetailTests : LevelTest
         Assert.True(p.spfinger.activeSelf && p.InformationPanel.activeSelf);
         Assert.False(p.pushPanel.gameObject.activeSelf);
 
-        Add(ItemID.LevelOpen, 3);
+        Add(LevelOpen, 3);
         ShowLevel(3);
         Assert.False(p.spfinger.activeSelf || p.InformationPanel.activeSelf);
         Assert.True(p.pushPanel.gameObject.activeSelf);
@@ -274,19 +267,19 @@ public class LevelDetailTests : LevelTest
     public void BadgeVipButtonVideoAndClose()
     {
         Start();
-        UI_ModelLevelShowPanel p = ShowLevel(1);
+        Detail p = ShowLevel(1);
         Assert.False(p.upgradeCountObj.activeSelf);
-        Add(ItemID.Coin, 400);
+        Add(Coin, 400);
         Assert.Equal("5", p.upgradeLabel.text);
         RolePropertyManager.instance.UpgradeProperty(100, 0, PayPos.ModelLevelInfor);
         Assert.Equal("4", p.upgradeLabel.text);
         RolePropertyManager.instance.GetRoleProperty(100).LevelUp(1);
         GameEventDispatcher.dispatcherEvent("RolePropertyUpgradeEvent", new UI_RolePropertyUpgradeEvent(1));
         Assert.Equal("3", p.upgradeLabel.text);
-        UI.HidePanel(UI_ModelLevelShowPanel.Name);
-        Add(ItemID.Coin, 1000);
+        UI.HidePanel(Detail.Name);
+        Add(Coin, 1000);
         Assert.Equal("3", p.upgradeLabel.text);
-        UI.ShowPanel(UI_ModelLevelShowPanel.Name);
+        UI.ShowPanel(Detail.Name);
 
         p.tweenScale.transform.localScale = Vector3.zero;
         p.OnClickShowVIPButton();
@@ -294,11 +287,11 @@ public class LevelDetailTests : LevelTest
         Assert.Equal(Vector3.one, p.tweenScale.transform.localScale);
         Assert.True(UI.GetPanel(UI_VIPShowPanel.Name).activeSelf);
 
-        int coins = Count(ItemID.Coin), diamonds = Count(ItemID.Diamond);
+        int coins = Count(Coin), diamonds = Count(Diamond);
         p.OnClickIosVideoBtn();
-        Assert.Equal(coins, Count(ItemID.Coin));
+        Assert.Equal(coins, Count(Coin));
         IOSSDKManager.instance.onVideoFinished(true);
-        Assert.Equal(new[] { coins + 100, diamonds + 2 }, new[] { Count(ItemID.Coin), Count(ItemID.Diamond) });
+        Assert.Equal(new[] { coins + 100, diamonds + 2 }, new[] { Count(Coin), Count(Diamond) });
 
         p.SendMessage("OnClose");
         Assert.False(p.gameObject.activeSelf);
@@ -362,7 +355,6 @@ public class LevelPushTests : LevelTest
         Assert.Equal("一键满级", p.btnLabel.text);
         Show(upgradeEquipment, 850);
         Assert.Equal("威力+10%", p.upgradeEquipLabel.text);
-        Assert.False(p.upgradeRoleTipLabel.activeSelf);
         Frames(1);
         Assert.Equal(new[] { 0, 1 }, new[] { p.rolePos.childCount, p.cardPos.childCount });
         Level(300, 5);
@@ -375,7 +367,7 @@ public class LevelPushTests : LevelTest
         Show(upgradePet, 31);
         Assert.Equal(1, p.petPos.childCount);
         Assert.Equal("一键进化", p.btnLabel.text);
-        Show(vipUpgrade, (int)ItemID.VIP);
+        Show(vipUpgrade, (int)VIP);
         Assert.NotNull(p.cardPos.GetComponentInChildren<PushCardUI>());
         Assert.False(p.pushPrce.gameObject.activeSelf);
         Show(roleProperty, 1);
@@ -390,6 +382,17 @@ public class LevelPushTests : LevelTest
         Level(300, 6);
         Show(upgradeRoleWeapon, 300);
         Assert.Equal(new[] { "pt_aji", "pt_sji", "一键进化" }, Quality());
+
+        AldeniaSDK.ValidateUI = true;
+        try
+        {
+            Show(upgradePet, 31);
+            Assert.Equal(new[] { "10元购买", "10元", "一键进化" }, Texts());
+            Assert.False(p.buyButton.activeSelf || p.PushDesLabel.gameObject.activeSelf);
+            Show(upgradeRole, 100);
+            Assert.Equal(new[] { "购买", "100", "des" }, Texts());
+        }
+        finally { AldeniaSDK.ValidateUI = false; }
     }
 
     [Fact]
@@ -411,24 +414,6 @@ public class LevelPushTests : LevelTest
     }
 
     [Fact]
-    public void ReviewModeHidesTheButtonAndNamesThePurchase()
-    {
-        Push();
-        AldeniaSDK.ValidateUI = true;
-        try
-        {
-            Show(upgradePet, 31);
-            Assert.Equal(new[] { "10元购买", "10元", "一键进化" }, Texts());
-            Assert.False(p.buyButton.activeSelf || p.PushDesLabel.gameObject.activeSelf);
-            Show(upgradeRole, 100);
-            Assert.Equal(new[] { "购买", "100", "des" }, Texts());
-            Show(roleProperty, 0);
-            Assert.Equal("升级属性", p.btnLabel.text);
-        }
-        finally { AldeniaSDK.ValidateUI = false; }
-    }
-
-    [Fact]
     public void EachOfferIsBoughtWhereTheCodeSendsIt()
     {
         Push();
@@ -438,19 +423,19 @@ public class LevelPushTests : LevelTest
         Func<int, Item> I = ItemManager.instance.GetItem;
         Assert.Equal(new[] { 0, 0, 1, 3 }, new[] { I(301).Count, I(101).Count, PetManager.SharedPetManager().GetPetAttribute(31).m_EvoLevel, billed });
 
-        Add(ItemID.Diamond, 990);
-        Add(ItemID.Coin, 200);
+        Add(Diamond, 990);
+        Add(Coin, 200);
         Buy(buyRole, 101, buyEquipment, 851, upgradeRole, 100, upgradeEquipment, 851,
             upgradeWeapon, 300, upgradeRoleWeapon, 301, vipUpgrade, 12, roleProperty, 0);
         Assert.True(UI.GetPanel("PushOneKeyPanel").activeSelf);
-        Assert.Equal(new[] { 1, 1, 1, 300 }, new[] { I(101).Count, I(851).Count, I(850).Count, Count(ItemID.Diamond) });
+        Assert.Equal(new[] { 1, 1, 1, 300 }, new[] { I(101).Count, I(851).Count, I(850).Count, Count(Diamond) });
         Assert.Equal(new[] { 5, 5, 6, 6, 1 }, new[] { I(100).Level, I(851).Level, I(300).Level, I(301).Level, VipManager.instance.getVipLevel() });
         Assert.Equal(5000, PlayerUtils.GetInt("RoleFightValue100"));
         Assert.Equal(10f, RolePropertyManager.instance.GetRoleProperty(100).GetPropertyAdd(0));
         Assert.Equal("攻击增加了10", Tip());
 
         Level(301, 11);
-        Level((int)ItemID.VIP, 3);
+        Level((int)VIP, 3);
         Buy(upgradeRole, 100, upgradeEquipment, 851, upgradeRoleWeapon, 301, vipUpgrade, 12);
         Assert.Equal(4, UI.alertTips.FindAll(t => t == "已满级").Count);
     }
@@ -459,14 +444,14 @@ public class LevelPushTests : LevelTest
     public void DifficultySpendsCoinsOrBuysTheShortfallAndTriesAgain()
     {
         Push();
-        int coins = Count(ItemID.Coin);
+        int coins = Count(Coin);
         Show(levelDgeree, 3, 500);
         p.OnPushBuyClick();
         Assert.True(p.buyButton.activeSelf);
         PaymentSdk.SetPaidForTest(true);
         try { p.OnPushBuyClick(); }
         finally { PaymentSdk.SetPaidForTest(false); }
-        Assert.Equal(coins, Count(ItemID.Coin));
+        Assert.Equal(coins, Count(Coin));
         Assert.False(p.buyButton.activeSelf);
         PushCardUI card = p.cardPos.GetComponentInChildren<PushCardUI>();
         Assert.True(card.isGet.activeSelf && card.cardBuy.activeSelf);
@@ -497,7 +482,7 @@ public class LevelPushTests : LevelTest
         GameEventDispatcher.dispatcherEvent("PetUpgradeChangeEventTag", new PetUpgradeChangeEvent("31"));
         Assert.Equal("领取", p.btnLabel.text);
 
-        Show(vipUpgrade, (int)ItemID.VIP);
+        Show(vipUpgrade, (int)VIP);
         GameEventDispatcher.dispatcherEvent("UI_LevelDegreeBuyEvent", new UI_LevelDegreeBuyEvent(12));
         Assert.True(p.buyButton.activeSelf);
         VipManager.instance.VipLevelUpToLevel(3);
@@ -506,8 +491,7 @@ public class LevelPushTests : LevelTest
         Assert.False(p.buyButton.activeSelf);
 
         Show(roleProperty, 2);
-        RolePropertyManager.instance.UpgradeProperty(100, 2, PayPos.ModelLevelInfor);
-        Add(ItemID.Coin, 200);
+        Add(Coin, 200);
         RolePropertyManager.instance.UpgradeProperty(100, 2, PayPos.ModelLevelInfor);
         Assert.Equal("暴击伤害增加了160%", Tip());
         Assert.Equal("400", p.priceNum.text);

@@ -1,4 +1,4 @@
-// Stand-in for the vendor iOS SDK objects (IOSSDKManager, IOSPaymentManager): no alert answered, nothing restored unless a test says so.
+// Stand-in for the vendor iOS SDK objects (IOSSDKManager, IOSPaymentManager): no alert answered, no video watched, nothing restored unless a test says so.
 using System;
 
 public class IOSSDKManager
