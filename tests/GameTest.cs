@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -23,9 +24,10 @@ public abstract class GameTest : IDisposable
         AndroidJavaClass.Calls.Clear();
         Application.platform = RuntimePlatform.Android;
         Application.isEditor = false;
-        foreach (Type t in typeof(ItemManager).Assembly.GetTypes())
+        Application.loadedLevel = 0;
+        foreach (Type t in typeof(ItemManager).Assembly.GetTypes().Concat(typeof(SDKManager).Assembly.GetTypes()))
             foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                if (f.FieldType == t && !f.IsLiteral && !f.IsInitOnly && !t.IsEnum)
+                if (f.FieldType == t && !f.IsLiteral && !f.IsInitOnly && t.IsClass)
                     f.SetValue(null, null);
     }
 
@@ -39,7 +41,7 @@ public abstract class GameTest : IDisposable
         return go;
     }
 
-    // The start scene's objects, as the example builds them.
+    // The core objects of the start scene (the whole scene is the example's Program.BuildStartScene).
     protected void MakeStartScene()
     {
         Make("UI Root", typeof(UIManager));

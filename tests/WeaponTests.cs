@@ -9,6 +9,7 @@ public class WeaponTests : GameTest
 {
     RoleWeaponManager Weapons()
     {
+        PayConfigManager.Initialize();
         RoleWeaponManager mgr = Make("Managers", typeof(RoleWeaponManager)).GetComponent<RoleWeaponManager>();
         Assert.Same(mgr, RoleWeaponManager.instance);
         return mgr;
