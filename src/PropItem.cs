@@ -1,7 +1,7 @@
 using UnityEngine;
 
-// A prop button of the run panel: using the prop starts its CD (the time the prop lasts), shown by
-// the logo's fill going down to empty.
+// A prop button of the run panel: using the prop starts its CD (the time the prop lasts, lengthened by
+// the current role's prop time property), shown by the logo's fill going down to empty.
 public class PropItem
 {
     public ItemID itemId;
@@ -11,6 +11,7 @@ public class PropItem
     public bool isCDing;
     public float cdTime = 10f;
     float remainTime;
+    float totalTime;
 
     public void Reset()
     {
@@ -22,7 +23,7 @@ public class PropItem
     public void StartCD()
     {
         isCDing = true;
-        remainTime = cdTime;
+        totalTime = remainTime = cdTime * (1f + RolePropertyManager.instance.GetRoleProperty(GameDataManager.getCurrentRoleId()).GetPropertyAdd((int)RolePropertyType.PropTimeAdd));
         spLogo.fillAmount = 1;
     }
 
@@ -34,6 +35,6 @@ public class PropItem
             Reset();
             return;
         }
-        spLogo.fillAmount = remainTime / cdTime;
+        spLogo.fillAmount = remainTime / totalTime;
     }
 }

@@ -82,12 +82,12 @@ public class TestUIInterface : UIInterface
         return PetManager.SharedPetManager().GetPetAttribute(petId).GetSkillCD(evoLevel);
     }
 
-    // Pet skills 1 to 4 are the props the pet casts: magnet, shield, shark sprint, super shield.
-    static readonly int[] skillItemIds = { (int)ItemID.Magnet, (int)ItemID.Shield, (int)ItemID.StartRide, 3 };
-
+    // A pet skill casts a prop: the item kept with the skill of the pet that has this skill id.
     public override int getSkillItemId(int skillId)
     {
-        return skillId >= 1 && skillId <= skillItemIds.Length ? skillItemIds[skillId - 1] : -1;
+        PetManager pets = PetManager.SharedPetManager();
+        PetConfig config = System.Array.Find(pets.m_PetConfigs.m_PetConfigArr, c => c.m_SkillId == skillId);
+        return config == null ? -1 : pets.GetPetSkill(config.m_PetId).m_ItemId;
     }
 
     public override void createRoadAndRole(bool isReset = false)

@@ -25,6 +25,9 @@ public abstract class GameTest : IDisposable
         Application.platform = RuntimePlatform.Android;
         Application.isEditor = false;
         Application.loadedLevel = 0;
+        foreach (Type t in new[] { typeof(GameEventDispatcher), typeof(FileUtil) })
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+                (f.GetValue(null) as System.Collections.IDictionary)?.Clear();
         foreach (Type t in typeof(ItemManager).Assembly.GetTypes().Concat(typeof(SDKManager).Assembly.GetTypes()))
             foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                 if (f.FieldType == t && !f.IsLiteral && !f.IsInitOnly && t.IsClass)

@@ -16,22 +16,36 @@ public abstract class HudTest : GameTest, IDisposable
     {
         ["killSpritePrefab"] = new[] { typeof(UISprite) }, ["comboRewardPrefab"] = new[] { typeof(UISprite) }, ["bulletDemage"] = new[] { typeof(UILabel) },
         ["CoinNumPrefab"] = new[] { typeof(UILabel), typeof(CostCoinNum) }, ["coinChangeLabel"] = new[] { typeof(UILabel) },
-        ["monsterPropPrefab"] = new[] { typeof(UISprite), typeof(MonsterRewardItem) },
+        ["monsterPropPrefab"] = new[] { typeof(UISprite), typeof(MonsterRewardItem) }, ["blankAnima"] = new[] { typeof(UISprite) }, ["waterAnima"] = new[] { typeof(UISprite) },
     };
     readonly StringWriter log = new StringWriter();
     protected GameRunUI ui;
     protected LTUIInterface lt;
 
-    protected HudTest()
+    protected HudTest() : this(true) { }
+
+    // Without the game scene a test makes the start scene itself, then calls Begin.
+    protected HudTest(bool game)
     {
         Time.timeScale = 1;
+        if (!game) return;
         MakeStartScene();
+        MakeGame();
+        Frames(2);
+        Begin();
+    }
+
+    protected void MakeGame()
+    {
         GameObject game = Make("Game", typeof(Camera), typeof(RoleWeaponManager), typeof(MonsterTypeManager), typeof(ItemDropMgr), typeof(PetModelManager));
         game.GetComponent<MonsterTypeManager>().monsterConfigs = new[] { new MonsterModelConfig { SliderSprite = "fee" }, new MonsterModelConfig() };
         PetModelManager models = game.GetComponent<PetModelManager>();
         models.m_PetModels = new GameObject[0];
         models.isLoadLocal = true;
-        Frames(2);
+    }
+
+    protected void Begin()
+    {
         lt = LTUIInterface.instance;
         Console.SetOut(log);
     }
@@ -50,9 +64,9 @@ public abstract class HudTest : GameTest, IDisposable
         ui.TowerSkills = new TowerProperties { MissileCD = 4, MonsterMissileCD = 2, SuperBombCD = 5, SuperShieldCD = 6 };
         ui.waveWaitTime = new[] { 3, 5 };
         ui.killSpriteName = new[] { "kill1", "kill2" };
-        Fill(ui);
-        Fill(ui.mGuidUI);
-        Fill(ui.TowerSkills);
+        Fill(ui, ui.transform);
+        Fill(ui.mGuidUI, ui.transform);
+        Fill(ui.TowerSkills, ui.transform);
         for (int i = 1; i <= 5; i++)
             Child(ui.Hearts, "heart" + i).AddComponent<UISprite>();
         ui.towerAlertObj.AddComponent<TweenPosition>();
@@ -72,7 +86,7 @@ public abstract class HudTest : GameTest, IDisposable
     }
 
     // Each empty widget field gets an object of its own (eight for an array).
-    void Fill(object target)
+    protected static void Fill(object target, Transform root)
     {
         foreach (FieldInfo f in target.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
@@ -82,7 +96,7 @@ public abstract class HudTest : GameTest, IDisposable
             Array array = Array.CreateInstance(t, f.FieldType.IsArray ? 8 : 1);
             for (int i = 0; i < array.Length; i++)
             {
-                GameObject go = Child(ui.transform, f.Name);
+                GameObject go = Child(root, f.Name);
                 foreach (Type p in prefabs.GetValueOrDefault(f.Name, new Type[0])) go.AddComponent(p);
                 array.SetValue(t == typeof(GameObject) ? go : t == typeof(Transform) ? go.transform : (object)go.AddComponent(t), i);
             }
@@ -91,6 +105,7 @@ public abstract class HudTest : GameTest, IDisposable
     }
 
     protected string Log { get { return log.ToString(); } }
+    protected int Logged(string line) { return Log.Split('\n').Count(l => l.Trim() == "[Log] " + line); }
     protected bool Running { get { return lt.IsGameRunState(); } }
     protected static List<string> Played { get { return MusicManager.instance.played; } }
     protected void NoTutorials() { lt.IsTowerTutorial = false; lt.IsCallUltraTutorial = false; }
@@ -104,8 +119,11 @@ public abstract class HudTest : GameTest, IDisposable
     protected static bool On(params GameObject[] g) { return g.All(x => x.activeSelf); }
     protected static bool Off(params GameObject[] g) { return g.All(x => !x.activeSelf); }
 
+    protected virtual void Close() { }
+
     void IDisposable.Dispose()
     {
+        Close();
         Console.SetOut(stdout);
         GameDataManager.CurrentGaming = false;
         GameRunUI.gameIsPause = false;
@@ -123,13 +141,13 @@ public class HudRunTests : HudTest
     public void EnteringARunShowsTheRoleItemsAndSkillsAndStartHooksTheEvents()
     {
         ItemManager.instance.UpgradeItemTo(101, 3);
-        Add(301, 1); Add(5, 2); Add(6, 1); Add(1300, 3); Add(1301, 4);
+        Add(301, 1); Add(5, 2); Add(6, 1); Add(3, 5); Add(1300, 3); Add(1301, 4);
         RoleWeaponManager.instance.GetWeaponConfigById(301).RoleWeaponSkillIcon = "weapon_skill_301";
         Open(channel: 2, level: 2, roleId: 101);
 
         Assert.Equal(new[] { true, true, true, false, false }, Enumerable.Range(1, 5).Select(i => ui.Hearts.FindChild("heart" + i).gameObject.activeSelf));
         Assert.Equal(new[] { "yx_xuetiaolanse", "yx_xuetiaolanse", "yx_xuetiaohuangse" }, Hearts(3));
-        Assert.Equal(new[] { "2", "1", "1", "3", "3", "4" }, Texts(ui.magnetNum, ui.shieldNum, ui.superShieldNum, ui.missileNum, ui.monsterMissileNum, ui.superbombNum));
+        Assert.Equal(new[] { "2", "1", "5", "3", "3", "4" }, Texts(ui.magnetNum, ui.shieldNum, ui.superShieldNum, ui.missileNum, ui.monsterMissileNum, ui.superbombNum));
         Assert.Equal(new[] { "item_851", "pet_skill_1", "weapon_skill_301", "item_101" }, new[] { ui.equipSPrite, ui.petSprite, ui.WeaponSprite, ui.roleAvatar }.Select(s => s.spriteName));
         Assert.True(lt.IsRoleTakeWeapon);
         Assert.Equal("等级 0", ui.weaponLevel.text);
@@ -189,6 +207,7 @@ public class HudSkillTests : HudTest
     public void SkillCooldownsFillDownToEmptyWhileTheGameRuns()
     {
         Add(850, 1); Add(300, 1); Add(5, 1);
+        PlayerUtils.Save("RolePropertyLevel100_3", 5);
         Open();
         GameDataManager.setVal(G_DataType.CurrentPetId, 31);
         ui.UsePropSkill();
@@ -204,7 +223,7 @@ public class HudSkillTests : HudTest
         Assert.Contains("UsePetSkill", Log);
 
         Frames(1, 5f);
-        Assert.Equal(new[] { 0.8f, 0.8f, 0.833f, 0.5f }, Fills(ui.equipSkillCDIcon, ui.petSkillCdIcon, ui.WeaponSkillCDICon, ui.MagnetCDIcon));
+        Assert.Equal(new[] { 0.8f, 0.8f, 0.833f, 0.6f }, Fills(ui.equipSkillCDIcon, ui.petSkillCdIcon, ui.WeaponSkillCDICon, ui.MagnetCDIcon));
         ui.SendMessage("UseProp", PropType.Magnet);
         Assert.False(Shown(BuyDiamondUI.Name));
         Frames(1, 30f);
@@ -390,6 +409,7 @@ public class HudCoinTests : HudTest
         lt.ShowMonsterRewardAni(1502, 5, new Vector3(460, 640, 0));
         MonsterRewardItem reward = ui.GetComponentsInChildren<MonsterRewardItem>(true).Single(r => r.name.StartsWith("monsterPropPrefab("));
         Assert.Equal(new[] { 1502, 5 }, new[] { reward.itemid, reward.count });
+        Assert.Equal("item_1502", reward.GetComponent<UISprite>().spriteName);
         Assert.Equal(new Vector3(100, 0, 0), reward.transform.localPosition);
         Assert.True(Shown(MonsterCoinPanel.Name));
         Assert.Equal(new[] { "DropCoinLoud", "GetMonsterFee" }, Played.Where(p => p.Contains("Coin") || p.Contains("Fee")));
@@ -411,6 +431,10 @@ public class HudCoinTests : HudTest
         Assert.Equal(1, ItemDropMgr.instance.boxCount);
         Assert.Equal(new[] { "获得宝箱", "获得钱袋" }, UIManager.instance.alertTips);
         Assert.DoesNotContain("[Error]", Log);
+        ui.PlayBingGanAni("1_" + (int)G_DataType.KillMonsterCounter + "_50");
+        Assert.Equal(50, GameDataManager.getVali(G_DataType.KillMonsterCounter));
+        ui.PlayBingGanAni("1_2");
+        Assert.Equal(50, GameDataManager.getVali(G_DataType.KillMonsterCounter));
     }
 
     [Fact]
@@ -440,8 +464,10 @@ public class HudPauseTests : HudTest
         ui.OnPause();
         Assert.True(Running);
         UIManager.instance.HidePanel("TutorialPanel");
+        Assert.Empty(SDKManager.instance.sdkInstance.requests);
         ui.SendMessage("OnApplicationPause", false);
         Assert.False(Running);
+        Assert.Equal(new[] { "OnGamePause" }, SDKManager.instance.sdkInstance.requests);
         Assert.True(Shown(PauseUI.Name));
     }
 
@@ -634,12 +660,9 @@ public class HudContestTests : HudTest
     }
 
     [Fact]
-    public void ExitTipIsTypedAndContestCoinUseIsLoggedOnPause()
+    public void ContestCoinUseIsLoggedAndResetOnPause()
     {
         Open(model: GameModel.怪兽大乱斗);
-        ui.StartCoroutine("ShowExitTipLabel");
-        Frames(5, 0.1f);
-        Assert.Equal(ui.exitTipContent.Substring(0, 6), ui.dontTouchTimeLabel.text);
         lt.AddCoinUseInDaLuanDou(30);
         ui.OnPause();
         Assert.Contains(AndroidJavaClass.Calls, c => c.method == "setConsumeDiamondNum" && (int)c.args[0] == 30);

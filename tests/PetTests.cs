@@ -454,9 +454,8 @@ public class PetInterfaceTests : PetTest
         Assert.Equal(1, calls);
         Assert.Equal(new[] { false, false }, new[] { UI.GetPanel(BuyCoinUI.Name).activeSelf, UI.GetPanel(BuyDiamondUI.Name).activeSelf });
 
-        Assert.Equal(LTUIInterface.instance.mInf.GetSkillCDTime(31, 2), inf.GetSkillCDTime(31, 2));
-        int skillItem = LTUIInterface.instance.mInf.getSkillItemId(1);
-        Assert.Equal(skillItem > 0 ? Item(skillItem).name : "", inf.GetSkillName(1));
+        Assert.Equal(28f, inf.GetSkillCDTime(31, 2));
+        Assert.Equal(Item((int)ItemID.Magnet).name, inf.GetSkillName(1));
 
         inf.ShowNoticeUI("hello", 0, 700);
         Assert.Equal(new[] { "hello", NoticeUI.Name }, new[] { NoticeUI.content, UI.GetTopPanel().name });
@@ -481,13 +480,9 @@ public class PetInterfaceTests : PetTest
     public void FoodEditorCommandWritesTheFoodConfig()
     {
         Begin();
-        string file = Path.Combine(Application.dataPath, "Resources", "tmp_pet_config.json");
-        File.Delete(file);
+        string dir = ActivityTestTools.InTempData(Make("Debug", typeof(PetConfigDebug)).GetComponent<PetConfigDebug>().CreateDefaultPetFood);
 
-        Make("Debug", typeof(PetConfigDebug)).GetComponent<PetConfigDebug>().CreateDefaultPetFood();
-
-        PetFood[] foods = LitJson.JsonMapper.ToObject<PetFood[]>(File.ReadAllText(file));
+        PetFood[] foods = LitJson.JsonMapper.ToObject<PetFood[]>(File.ReadAllText(Path.Combine(dir, "Resources", "tmp_pet_config.json")));
         Assert.Equal(new[] { 41, 42, 43 }, Array.ConvertAll(foods, f => f.m_ItemId));
-        File.Delete(file);
     }
 }

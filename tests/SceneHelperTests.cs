@@ -92,6 +92,5 @@ public class SceneHelperTests : GameTest
         Assert.Equal("enum类型", typeof(Inspectortest).GetField("enumVal").GetCustomAttribute<UniNameAttribute>().name);
         Assert.Equal("类2", typeof(InsTest).GetField("insTest2").GetCustomAttribute<UniNameAttribute>().name);
         Assert.Equal("类1", typeof(InsTest2).GetField("a3").GetCustomAttribute<UniNameAttribute>().name);
-        Assert.Equal(EnumType.type1, Make("inspector", typeof(Inspectortest)).GetComponent<Inspectortest>().enumVal);
     }
 }

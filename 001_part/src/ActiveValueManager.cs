@@ -40,7 +40,7 @@ public class ActiveValueManager : MonoBehaviour
     /// </summary>
     public int ActiveValue
     {
-        // Reads as 0 once the stored refresh date is before today, so the daily reset needs no
+        // Reads as 0 once the stored refresh date is not today, so the daily reset needs no
         // explicit clearing.
         get
         {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using Object = UnityEngine.Object;
+using PushBuyType = PushType;
 /// <summary>
 /// Panel that previews one push offer (role, equipment, weapon, pet, VIP, level difficulty, role
 /// property or role weapon) and drives its price, button and purchase flow. The last instance to
@@ -76,27 +77,27 @@ public class UI_CommonPushPanel : MonoBehaviour {
 		
 		switch(pushMessage.pushType)
 		{
-			case PushType.buyRole: case PushType.upgradeRole:
+			case PushBuyType.buyRole: case PushBuyType.upgradeRole:
 				CreateRoleModel();
 				break;
-			case PushType.buyEquipment: case PushType.upgradeEquipment:
+			case PushBuyType.buyEquipment: case PushBuyType.upgradeEquipment:
 				CreateEquipModel();
 				break;
-			case PushType.upgradeWeapon:
+			case PushBuyType.upgradeWeapon:
 				CreateWeaponModel();
 				break;
-			case PushType.buyPet: case PushType.upgradePet:
+			case PushBuyType.buyPet: case PushBuyType.upgradePet:
 				CreatePetModel();
 				break;
-			case PushType.levelDgeree:
-			case PushType.vipUpgrade:
+			case PushBuyType.levelDgeree:
+			case PushBuyType.vipUpgrade:
 				CreateCardModel();
 				break;
-			case PushType.roleProperty:
+			case PushBuyType.roleProperty:
 				CreateRolePropertyModel();
 				break;
-			case PushType.buyRoleWeapon: 
-			case PushType.upgradeRoleWeapon:
+			case PushBuyType.buyRoleWeapon: 
+			case PushBuyType.upgradeRoleWeapon:
 				CreateRoleWeaponModel ();	
 				break;
 		}
@@ -140,10 +141,10 @@ public class UI_CommonPushPanel : MonoBehaviour {
        
 		switch(pushMessage.pushType)
 		{
-			case PushType.buyRole: case PushType.buyEquipment: case PushType.levelDgeree:
+			case PushBuyType.buyRole: case PushBuyType.buyEquipment: case PushBuyType.levelDgeree:
 				btnLabel.text = "领取";
 				break;
-			case PushType.upgradeRole:
+			case PushBuyType.upgradeRole:
 				if(pushItem.Level < RoleManager.instance.GetRoleMaxLevel())
 				{
 					upgradeRoleTipLabel.SetActive(true);
@@ -155,7 +156,7 @@ public class UI_CommonPushPanel : MonoBehaviour {
 					buyButton.SetActive(false);
 				}
 				break;
-			case PushType.upgradeEquipment:
+			case PushBuyType.upgradeEquipment:
 				// Uses <= where the role case uses <, so equipment at exactly the max level still
 				// shows the upgrade button.
 				if(pushItem.Level <= EquipmentManager.instance.EquipMaxLeve)
@@ -169,7 +170,7 @@ public class UI_CommonPushPanel : MonoBehaviour {
 					buyButton.SetActive(false);
 				}
 				break;
-			case PushType.upgradeWeapon:
+			case PushBuyType.upgradeWeapon:
 				if(!UIWeaponManager.instance.IsCurWeaponMaxEvoLevel())
 				{
 					weaponQuality.SetActive(true);
@@ -184,13 +185,13 @@ public class UI_CommonPushPanel : MonoBehaviour {
 					buyButton.SetActive(false);
 				}
 				break;
-			case PushType.buyPet:
+			case PushBuyType.buyPet:
 				btnLabel.text = "领取";
 				// Pet and role weapon purchases stay offered only while the player owns none of
 				// the item (Count <= 0).
 				buyButton.SetActive(ItemManager.instance.GetItem(pushItemId).Count <= 0);
 				break;
-			case PushType.upgradePet:
+			case PushBuyType.upgradePet:
 				PetAttribute manager = PetManager.SharedPetManager ().GetPetAttribute (pushItemId);
 				if (manager.m_EvoLevel >= manager.GetMaxEvoLevel ()) {
 					buyButton.SetActive (false);
@@ -198,17 +199,17 @@ public class UI_CommonPushPanel : MonoBehaviour {
 					btnLabel.text = "一键进化";
 				}
 				break;
-			case PushType.vipUpgrade:
+			case PushBuyType.vipUpgrade:
 				btnLabel.text = "领取";
 				break;
-            case PushType.roleProperty:
+            case PushBuyType.roleProperty:
                 btnLabel.text = "升级属性";
                 break;
-            case PushType.buyRoleWeapon:
+            case PushBuyType.buyRoleWeapon:
                 btnLabel.text = "领取";
                 buyButton.SetActive(ItemManager.instance.GetItem(pushItemId).Count <= 0);
                 break;
-            case PushType.upgradeRoleWeapon:
+            case PushBuyType.upgradeRoleWeapon:
                 if (RoleWeaponManager.instance.CurWeaponCanEvo(pushItemId))
                 {
                     weaponQuality.SetActive(true);
@@ -263,25 +264,25 @@ public class UI_CommonPushPanel : MonoBehaviour {
 					
 					switch(pushMessage.pushType)
 					{
-						case PushType.buyRole: case PushType.buyEquipment: case PushType.levelDgeree:
+						case PushBuyType.buyRole: case PushBuyType.buyEquipment: case PushBuyType.levelDgeree:
 							PushDesLabel.text = "购买"+ItemManager.instance.GetItem(pushItemId).name;
 							break;
-						case PushType.upgradeRole: 
+						case PushBuyType.upgradeRole: 
 							PushDesLabel.text = "一键满级";
 							break;
-						case PushType.upgradeEquipment: 
+						case PushBuyType.upgradeEquipment: 
 							PushDesLabel.text = "一键满级";
 							break;
-						case PushType.upgradeWeapon: 
+						case PushBuyType.upgradeWeapon: 
 							PushDesLabel.text = "一键进化";
 							break;
-						case PushType.buyPet:
+						case PushBuyType.buyPet:
 							PushDesLabel.text = "购买"+ItemManager.instance.GetItem(pushItemId).name;
 							break;
-						case PushType.upgradePet: 
+						case PushBuyType.upgradePet: 
 							PushDesLabel.text = "一键进化";
 							break;
-						case PushType.vipUpgrade:
+						case PushBuyType.vipUpgrade:
 							int vipTempLv = VipManager.instance.getVipLevel();
 							string vipDesStr = "";
 							// VIP level 0 or below maps to 黄金, level 1 to 白金, and anything higher
@@ -297,13 +298,13 @@ public class UI_CommonPushPanel : MonoBehaviour {
 							}
 							PushDesLabel.text =vipDesStr+ItemManager.instance.GetItem(pushItemId).name;
 							break;
-						case PushType.roleProperty:
+						case PushBuyType.roleProperty:
 							PushDesLabel.text ="升级人物";
 							break;
-						case PushType.buyRoleWeapon: 
+						case PushBuyType.buyRoleWeapon: 
                             PushDesLabel.text = "购买" + ItemManager.instance.GetItem(pushItemId).name;
 							break;
-						case PushType.upgradeRoleWeapon: 
+						case PushBuyType.upgradeRoleWeapon: 
 							PushDesLabel.text ="一键进化";
 							break;
 					}
@@ -321,7 +322,7 @@ public class UI_CommonPushPanel : MonoBehaviour {
 	{
 		pushPricericeId = GetPriceID ();
 		// Difficulty and VIP offers hide the price widget because their card shows the offer.
-		if (pushMessage.pushType == PushType.levelDgeree || pushMessage.pushType == PushType.vipUpgrade) {
+		if (pushMessage.pushType == PushBuyType.levelDgeree || pushMessage.pushType == PushBuyType.vipUpgrade) {
 			pushPrce.gameObject.SetActive (false);
 		} else {
 			pushPrce.gameObject.SetActive (true);
@@ -385,29 +386,29 @@ public class UI_CommonPushPanel : MonoBehaviour {
 	{
 		switch(pushMessage.pushType)
 		{
-			case PushType.buyRole:
+			case PushBuyType.buyRole:
 				return RoleManager.instance.getRoleAttr(pushItemId).unlockPayConfigId;
-			case PushType.upgradeRole:
+			case PushBuyType.upgradeRole:
 				return RoleManager.instance.getRoleAttr(pushItemId).oneKeyUpgradePrice;
-			case PushType.buyEquipment:
+			case PushBuyType.buyEquipment:
 				return EquipmentManager.instance.GetEquipConfig(pushItemId).priceID;
-			case PushType.upgradeEquipment:
+			case PushBuyType.upgradeEquipment:
 				return EquipmentManager.instance.GetEquipConfig(pushItemId).oneKeyPriceID;
-			case PushType.upgradeWeapon:
+			case PushBuyType.upgradeWeapon:
 				return UIWeaponManager.instance.GetWeaponOneKeyEvoPrice(pushItem.itemId,pushItem.Level);
-			case PushType.buyPet:
+			case PushBuyType.buyPet:
 				return PetManager.SharedPetManager().GetPetAttribute(pushItemId).m_Config.payConfigId;
-			case PushType.upgradePet: 
+			case PushBuyType.upgradePet: 
 				return PetManager.SharedPetManager().GetPetAttribute(pushItemId).GetOneKeyEvoPrice();
-			case PushType.vipUpgrade:
+			case PushBuyType.vipUpgrade:
 				return VipManager.instance.GetVipUpgradePrice();
-			case PushType.levelDgeree:
+			case PushBuyType.levelDgeree:
 				return pushMessage.priceId;
-			case PushType.buyRoleWeapon:
+			case PushBuyType.buyRoleWeapon:
 				return RoleWeaponManager.instance.GetWeaponConfigById(pushItemId).UnlockPayConfigId;
-			case PushType.upgradeRoleWeapon:
+			case PushBuyType.upgradeRoleWeapon:
 				return RoleWeaponManager.instance.GetWeaponConfigById(pushItemId).GetOneKeyEvoPrice();
-			case PushType.roleProperty:
+			case PushBuyType.roleProperty:
 				return -1;
 		}
 		return 0;
@@ -584,13 +585,13 @@ public class UI_CommonPushPanel : MonoBehaviour {
 	{
 		switch(pushMessage.pushType)
 		{
-			case PushType.buyRole:
+			case PushBuyType.buyRole:
 				PayTools.BuyItem(pushItemId,pushPricericeId,1,mPagePos,OnBuyRoleResult);
 				break;
-			case PushType.buyEquipment: 
+			case PushBuyType.buyEquipment: 
 				PayTools.BuyItem(pushItemId,pushPricericeId,1,mPagePos);
 				break;
-			case PushType.upgradeRole:
+			case PushBuyType.upgradeRole:
 				// One-tap upgrades target level 5 here, while RefreshBtnAndLabel compares against
 				// the managers' max levels.
 				if (pushItem.Level >= 5)
@@ -603,7 +604,7 @@ public class UI_CommonPushPanel : MonoBehaviour {
                     PayTools.UpgradeMaxLevel(pushItemId, 5, pushPricericeId, UpgradeMaxResult);
 				}
 				break;
-			case PushType.upgradeEquipment:
+			case PushBuyType.upgradeEquipment:
 				if (pushItem.Level >= 5)
 				{
 					UIManager.instance.showAlertTip("已满级");
@@ -614,20 +615,20 @@ public class UI_CommonPushPanel : MonoBehaviour {
                     PayTools.UpgradeMaxLevel(pushItemId, 5, pushPricericeId, null);
 				}
 				break;
-			case PushType.upgradeWeapon:
+			case PushBuyType.upgradeWeapon:
                 LogSender.SaveIntentPayInfo(PayReason.ONKEY_WEAPONEVOLUTION, pushItemId, UIWeaponManager.instance.GetWeaponMaxEvoLevel(), -1, mPagePos, "");
                 UIWeaponManager.instance.OnBuyOneKeyEvole(pushItemId,mPagePos);
 				break;
-			case PushType.buyPet:
+			case PushBuyType.buyPet:
 				PayTools.BuyItem(pushItemId,pushPricericeId,1,mPagePos);
 				break;
-			case PushType.upgradePet:
+			case PushBuyType.upgradePet:
                 PetAttribute petatt = PetManager.SharedPetManager().GetPetAttribute(pushItemId);
                 Item thisPetItem = ItemManager.instance.GetItem(pushItemId);
                 LogSender.SaveIntentPayInfo(PayReason.ONEKEY_UPGRADE, pushItemId, thisPetItem.Level, petatt.GetEvoTargetLevel(petatt.m_EvoLevel), mPagePos, "");
                 petatt.OneKeyUpgradePet(mPagePos);
 				break;
-			case PushType.vipUpgrade:
+			case PushBuyType.vipUpgrade:
 				if (!VipManager.instance.hasNextLevel())
 				{
 					UIManager.instance.showAlertTip("已满级");
@@ -638,7 +639,7 @@ public class UI_CommonPushPanel : MonoBehaviour {
 					VipManager.instance.OnUpgradeVip();
 				}
 				break;
-			case PushType.levelDgeree:
+			case PushBuyType.levelDgeree:
 				// Logs the purchase intent before checking the price.
 				LogSender.SaveIntentPayInfo(PayReason.DEGREE_BUY, 1011, 1, -1, this.mPagePos,"");
 				//购买关卡难度
@@ -666,13 +667,13 @@ public class UI_CommonPushPanel : MonoBehaviour {
 				
 				
 				break;
-			case PushType.roleProperty:
+			case PushBuyType.roleProperty:
 				RolePropertyManager.instance.UpgradeProperty(roleId,pushItemId,mPagePos);
 				break;
-			case PushType.buyRoleWeapon:
+			case PushBuyType.buyRoleWeapon:
 				PayTools.BuyItem(pushItemId,pushPricericeId,1,mPagePos);
 				break;
-			case PushType.upgradeRoleWeapon:
+			case PushBuyType.upgradeRoleWeapon:
                 if (!RoleWeaponManager.instance.CurWeaponCanEvo(pushItemId))
                 {
                     UIManager.instance.showAlertTip("已满级");
@@ -870,7 +871,7 @@ public class UI_CommonPushPanel : MonoBehaviour {
 		Item item = ItemManager.instance.GetItem(itemId);
 		// Any count change of the pushed item hides the button, except for role property offers.
 		// Currency items give no toast.
-		if(item.itemId == pushItemId && pushMessage.pushType != PushType.roleProperty)
+		if(item.itemId == pushItemId && pushMessage.pushType != PushBuyType.roleProperty)
 		{
 			buyButton.SetActive(false);
 			if (itemId != ItemID.VIP && itemId != ItemID.GOLD && itemId != ItemID.EnergySilver)
@@ -896,7 +897,7 @@ public class UI_CommonPushPanel : MonoBehaviour {
 
     public void OnLvelDegreeEvent(object sender,GameEvent evt)
     {
-        if (pushMessage.pushType == PushType.levelDgeree)
+        if (pushMessage.pushType == PushBuyType.levelDgeree)
         {
             UI_LevelDegreeBuyEvent be = (UI_LevelDegreeBuyEvent)evt;
             if (be.levelId == pushItemId)

@@ -625,7 +625,7 @@ public class DataController : MonoBehaviour, UIInf {
                     }
                 }
             }
-            _saveStr = _saveStr + "," + _value;
+            _saveStr = _saveStr == "" ? _value.ToString() : _saveStr + "," + _value;
 
             Debug.LogError("string ===" + _saveStr);
             PlayerUtils.Save(_key, _saveStr);

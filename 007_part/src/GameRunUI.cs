@@ -2377,21 +2377,18 @@ public class GameRunUI : MonoBehaviour
 
     public void PlayBingGanAni(string type_data_num)
     {
-        // This commits the type and amount parsed on the previous call before this call's values
-        // are parsed. Each award is applied one call late, and the very first call adds with both
-        // fields still at 0.
-        GameDataManager.addVal((G_DataType)(g_data_type), g_data_num);
         StopCoroutine("MoveToBingGanSprite");
         int type = 0;
         string[] s_type_num = type_data_num.Split('_');
         // Input is expected as "type_data_num", for example "1_12_50" gives type 1, data type 12
-        // and amount 50. Any other number of parts leaves type at 0 and keeps the stored values. A
-        // non-numeric part throws from int.Parse.
+        // and amount 50, and adds the amount to that data type. Any other number of parts leaves
+        // type at 0 and adds nothing. A non-numeric part throws from int.Parse.
         if (s_type_num.Length == 3)
         {
             type = int.Parse(s_type_num[0]);
             g_data_type = int.Parse(s_type_num[1]);
             g_data_num = int.Parse(s_type_num[2]);
+            GameDataManager.addVal((G_DataType)(g_data_type), g_data_num);
         }
         StartCoroutine("MoveToBingGanSprite", type);
     }
@@ -2435,9 +2432,7 @@ public class GameRunUI : MonoBehaviour
         magnetNum.text = ItemManager.instance.GetItem(ItemID.GuidItem_Magnet).Count.ToString();
         shieldNum.text = ItemManager.instance.GetItem(ItemID.GuidItem_Shield).Count.ToString();
         superbombNum.text = ItemManager.instance.GetItem(1301).Count.ToString();
-        // The super shield count shows the guide shield item, while the super shield itself uses
-        // item 3.
-        superShieldNum.text = ItemManager.instance.GetItem(ItemID.GuidItem_Shield).Count.ToString();
+        superShieldNum.text = ItemManager.instance.GetItem(3).Count.ToString();
         missileNum.text = monsterMissileNum.text = ItemManager.instance.GetItem(1300).Count.ToString();
     }
 
@@ -2821,8 +2816,7 @@ public class GameRunUI : MonoBehaviour
         }
         
         Vector3 screenVec = _camera.WorldToScreenPoint(worldPosition);
-        // Hidden reward items are reused before a new one is created. A reused item keeps its
-        // previous sprite, because only the item id and count are set.
+        // Hidden reward items are reused before a new one is created.
         foreach (MonsterRewardItem rewardAni in monsterRewardAnis)
         {
             if (rewardAni == null)
@@ -2836,6 +2830,7 @@ public class GameRunUI : MonoBehaviour
                 rewardAni.transform.localPosition = new Vector3((screenVec.x - Screen.width * 0.5f) * screenXScale, screenVec.y * screenYScale - 640, 0f);
                 rewardAni.itemid = itemId;
                 rewardAni.count = count;
+                rewardAni.GetComponent<UISprite>().spriteName = ItemManager.instance.GetItem(itemId).spriteName;
                 rewardAni.StartAni();
                 return;
             }

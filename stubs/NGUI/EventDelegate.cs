@@ -22,12 +22,6 @@ public class EventDelegate
         return del;
     }
 
-    public static void Set(List<EventDelegate> list, Callback callback)
-    {
-        list.Clear();
-        Add(list, callback);
-    }
-
     public static void Execute(List<EventDelegate> list)
     {
         for (int i = 0; i < list.Count; )

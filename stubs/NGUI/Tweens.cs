@@ -27,8 +27,6 @@ public abstract class UITweener : MonoBehaviour
         }
     }
 
-    public float tweenFactor { get { return mFactor; } set { mFactor = System.Math.Clamp(value, 0f, 1f); } }
-
     protected void Update()
     {
         if (!mStarted) { mStarted = true; mDelayLeft = delay; }
@@ -67,8 +65,6 @@ public abstract class UITweener : MonoBehaviour
     protected abstract void OnUpdate(float factor, bool isFinished);
 
     public void PlayForward() { Play(true); }
-
-    public void PlayReverse() { Play(false); }
 
     public void Play(bool forward)
     {
@@ -122,18 +118,9 @@ public class TweenScale : UITweener
     public Vector3 from = Vector3.one;
     public Vector3 to = Vector3.one;
 
-    public Vector3 value { get { return transform.localScale; } set { transform.localScale = value; } }
+    public Vector3 value { set { transform.localScale = value; } }
 
     protected override void OnUpdate(float factor, bool isFinished) { value = from * (1f - factor) + to * factor; }
-
-    public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
-    {
-        TweenScale comp = UITweener.Begin<TweenScale>(go, duration);
-        comp.from = comp.value;
-        comp.to = scale;
-        if (duration <= 0f) { comp.Sample(1f, true); comp.enabled = false; }
-        return comp;
-    }
 }
 
 public class TweenRotation : UITweener
@@ -141,7 +128,7 @@ public class TweenRotation : UITweener
     public Vector3 from;
     public Vector3 to;
 
-    public Quaternion value { get { return transform.localRotation; } set { transform.localRotation = value; } }
+    public Quaternion value { set { transform.localRotation = value; } }
 
     protected override void OnUpdate(float factor, bool isFinished) { value = Quaternion.Euler(from * (1f - factor) + to * factor); }
 }
@@ -153,18 +140,8 @@ public class TweenAlpha : UITweener
 
     public float value
     {
-        get { UIWidget w = GetComponent<UIWidget>(); return w != null ? w.alpha : 1f; }
         set { UIWidget w = GetComponent<UIWidget>(); if (w != null) w.alpha = value; }
     }
 
     protected override void OnUpdate(float factor, bool isFinished) { value = from * (1f - factor) + to * factor; }
-
-    public static TweenAlpha Begin(GameObject go, float duration, float alpha)
-    {
-        TweenAlpha comp = UITweener.Begin<TweenAlpha>(go, duration);
-        comp.from = comp.value;
-        comp.to = alpha;
-        if (duration <= 0f) { comp.Sample(1f, true); comp.enabled = false; }
-        return comp;
-    }
 }

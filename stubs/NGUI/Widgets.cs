@@ -26,7 +26,6 @@ public class UIAtlas : MonoBehaviour { }
 
 public class UISprite : UIBasicSprite
 {
-    public UIAtlas atlas;
     public string spriteName;
 }
 
@@ -45,7 +44,6 @@ public class UIButtonColor : MonoBehaviour { }
 public class UIButton : UIButtonColor
 {
     public string normalSprite;
-    public bool isEnabled = true;
 }
 
 public class UIProgressBar : MonoBehaviour
@@ -65,7 +63,6 @@ public class UIScrollView : MonoBehaviour
 public class UIGrid : MonoBehaviour
 {
     public float cellWidth = 200f;
-    public float cellHeight = 200f;
 
     public void Reposition()
     {

@@ -20,7 +20,7 @@ public class SdkInstance
     public void Login() { if (GMGSDK.AldeniaSDK.OnChannelLoginListener != null) GMGSDK.AldeniaSDK.OnChannelLoginListener(false); }
 
     public void ExitGame() { requests.Add("ExitGame"); }
-    public void OnGamePause() { }
+    public void OnGamePause() { requests.Add("OnGamePause"); }
     public void ShowAD() { }
     public void ShowBannerAd(bool show) { }
     public void ShowChargePage() { requests.Add("ShowChargePage"); }

@@ -14,8 +14,6 @@ namespace Spine
     public class TrackEntry
     {
         public Animation Animation;
-        public bool Loop;
-        public float Delay;
         public TrackEntry Next;
     }
 
@@ -31,7 +29,7 @@ namespace Spine
 
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
         {
-            TrackEntry entry = new TrackEntry { Animation = new Animation(animationName), Loop = loop };
+            TrackEntry entry = new TrackEntry { Animation = new Animation(animationName) };
             tracks[trackIndex] = entry;
             return entry;
         }
@@ -41,7 +39,7 @@ namespace Spine
             TrackEntry last = GetCurrent(trackIndex);
             if (last == null) return SetAnimation(trackIndex, animationName, loop);
             while (last.Next != null) last = last.Next;
-            last.Next = new TrackEntry { Animation = new Animation(animationName), Loop = loop, Delay = delay };
+            last.Next = new TrackEntry { Animation = new Animation(animationName) };
             return last.Next;
         }
 

@@ -19,7 +19,7 @@ namespace UnityEngine
         internal class InvokeEntry { public MonoBehaviour owner; public string method; public float due, repeat; }
         internal class Routine
         {
-            public MonoBehaviour owner; public string name; public IEnumerator root; public Coroutine handle;
+            public MonoBehaviour owner; public string name; public Coroutine handle;
             public readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
             public object wait; public int frame; public float resumeAt; public bool done;
         }
@@ -32,7 +32,6 @@ namespace UnityEngine
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.realtimeSinceStartup += seconds;
-            Time.timeSinceLevelLoad += Time.deltaTime;
 
             foreach (var l in loads.ToArray())
                 if (l.Key < Time.frameCount) { loads.Remove(l); l.Value(); }
@@ -182,13 +181,6 @@ namespace UnityEngine
             return l;
         }
 
-        internal static Type FindType(string name)
-        {
-            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-                foreach (Type t in a.GetTypes()) if (t.Name == name && typeof(Component).IsAssignableFrom(t)) return t;
-            return null;
-        }
-
         // ---- calls by name ----
         internal static MethodInfo[] Methods(Type type, string name)
         {
@@ -271,7 +263,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var r = new Routine { owner = owner, name = name, root = e };
+            var r = new Routine { owner = owner, name = name };
             r.handle = new Coroutine();
             r.handle.routine = r;
             r.stack.Push(e);

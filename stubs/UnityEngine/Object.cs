@@ -12,15 +12,11 @@ namespace UnityEngine
         readonly int id = nextId++;
         string _name = "";
         internal bool destroyed;
-        internal bool dontDestroyOnLoad;
 
         public virtual string name { get { return _name; } set { _name = value; } }
-        public HideFlags hideFlags { get; set; }
 
-        public int GetInstanceID() { return id; }
         public override int GetHashCode() { return id; }
         public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
-        public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
         public static bool operator ==(Object a, Object b)
@@ -32,20 +28,12 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public static implicit operator bool(Object o) { return !IsNull(o); }
 
-        public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, position, rotation); }
+        public static Object Instantiate(Object original) { return Cloner.Clone(original); }
 
         public static void Destroy(Object obj) { Engine.DestroyLater(obj, 0f); }
-        public static void Destroy(Object obj, float t) { Engine.DestroyLater(obj, t); }
         public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { Engine.DestroyNow(obj); }
-        public static void DestroyObject(Object obj) { Destroy(obj); }
 
-        public static void DontDestroyOnLoad(Object target)
-        {
-            if (target is Component c) c.gameObject.dontDestroyOnLoad = true;
-            else if ((object)target != null) target.dontDestroyOnLoad = true;
-        }
+        public static void DontDestroyOnLoad(Object target) { }
 
         public static Object FindObjectOfType(Type type)
         {
@@ -53,17 +41,12 @@ namespace UnityEngine
             return null;
         }
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-        public static Object[] FindObjectsOfType(Type type) { return Engine.FindAll(type).ToArray(); }
-        public static T[] FindObjectsOfType<T>() where T : Object { return Engine.FindAll(typeof(T)).ConvertAll(o => (T)o).ToArray(); }
     }
-
-    [Flags]
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 4, NotEditable = 8, HideAndDontSave = 13 }
 
     // Deep copy of a GameObject hierarchy for Instantiate.
     static class Cloner
     {
-        internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
+        internal static Object Clone(Object original)
         {
             if (original is GameObject || original is Component)
             {
@@ -73,8 +56,6 @@ namespace UnityEngine
                 GameObject copy = CopyTree(src, null, map, pairs);
                 copy.name = src.name + "(Clone)";
                 foreach (var p in pairs) CopyFields(p.Key, p.Value, map);
-                if (position.HasValue) copy.transform.position = position.Value;
-                if (rotation.HasValue) copy.transform.rotation = rotation.Value;
                 Engine.RefreshActive(copy);
                 return map[original];
             }
@@ -91,7 +72,6 @@ namespace UnityEngine
             go.activeCache = false;
             go.activeSelfField = src.activeSelfField;
             go.layer = src.layer;
-            go.tag = src.tag;
             Transform t = go.transform, st = src.transform;
             map[st] = t;
             t.SetParentRaw(parent);

@@ -10,7 +10,6 @@ namespace UnityEngine
         static readonly string[] extensions = { ".json", ".txt", ".bytes", "" };
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
-        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
         public static Object Load(string path, Type systemTypeInstance)
         {
             string root = Path.Combine(Application.dataPath, "Resources");
@@ -41,16 +40,12 @@ namespace UnityEngine
             op.progress = 1f;
             return op;
         }
-        public static void UnloadAsset(Object assetToUnload) { }
     }
 
     public class TextAsset : Object
     {
         byte[] data;
-        public TextAsset() { data = new byte[0]; }
         internal TextAsset(byte[] data) { this.data = data; }
         public string text { get { return new StreamReader(new MemoryStream(data), Encoding.UTF8).ReadToEnd(); } }
-        public byte[] bytes { get { return data; } }
-        public override string ToString() { return text; }
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's WWW, AssetBundle, AsyncOperation and the yield instructions; WWW reads from a local folder (env UNITY_WWW_ROOT, default <app>/www), never the network.
 using System;
 using System.IO;
-using System.Text;
 
 namespace UnityEngine
 {
@@ -24,21 +23,15 @@ namespace UnityEngine
     {
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
-        public int priority { get; set; }
-        public bool allowSceneActivation { get; set; } = true;
     }
 
     public class AssetBundle : Object
     {
-        public Object mainAsset { get { return Resources.Placeholder(name, typeof(GameObject)); } }
         public Object Load(string name) { return Load(name, typeof(Object)); }
         public Object Load(string name, Type type) { return Resources.Placeholder(name, type); }
-        public T LoadAsset<T>(string name) where T : Object { return (T)Load(name, typeof(T)); }
-        public bool Contains(string name) { return true; }
-        public void Unload(bool unloadAllLoadedObjects) { }
     }
 
-    public class WWW : IDisposable
+    public class WWW
     {
         byte[] data;
 
@@ -49,14 +42,10 @@ namespace UnityEngine
         }
 
         public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
-        public static WWW LoadFromCacheOrDownload(string url, int version, uint crc) { return new WWW(url); }
 
         public string url { get; private set; }
         public bool isDone { get; private set; }
-        public float progress { get { return isDone ? 1f : 0f; } }
         public string error { get; private set; }
-        public byte[] bytes { get { return data; } }
-        public string text { get { return data == null ? "" : new StreamReader(new MemoryStream(data), Encoding.UTF8).ReadToEnd(); } }
         public Texture2D texture { get { return new Texture2D(2, 2); } }
         public AssetBundle assetBundle
         {
