@@ -115,12 +115,12 @@ public class LogTests : GameTest
     [Fact]
     public void LogSenderStartsWithTheLogFlagsAndItsHooksAndUnhooksOnDestroy()
     {
+        GMGSDK.AldeniaSDK.LogFlags = "{\"status\":1,\"data\":[1,0,1]}";
         LogSender sender = StartSender();
+        GMGSDK.AldeniaSDK.LogFlags = "";
         FieldInfo flags = typeof(LogSender).GetField("logsFlag", BindingFlags.Instance | BindingFlags.NonPublic);
-        Assert.Null(flags.GetValue(sender));
         Assert.Contains(PaymentManager.instance.onPayResult.GetInvocationList(), d => d.Target == (object)sender);
 
-        sender.onGotInitLog("{\"status\":1,\"data\":[1,0,1]}");
         Assert.Equal(new[] { 1, 0, 1 }, (int[])flags.GetValue(sender));
         sender.onGotInitLog("");
         sender.onGotInitLog("{\"status\":1,\"data\":[]}");

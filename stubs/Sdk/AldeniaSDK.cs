@@ -12,6 +12,7 @@ namespace GMGSDK
 
         public static bool CM, Operators, PPS, Is4399, ValidateUI;
         public static int UnReadMailNum;
+        public static string LogFlags = "";
 
         public bool IsHaveInternet { get; set; } = Environment.GetEnvironmentVariable("SDK_HAVE_INTERNET") != "0";
         public readonly List<string> calls = new List<string>();
@@ -22,7 +23,7 @@ namespace GMGSDK
         public bool is4399() { return Is4399; }
         public bool UseValidateUI(bool isGift) { return ValidateUI; }
 
-        public void initLogFlag(Action<string> callback) { callback(""); }
+        public void initLogFlag(Action<string> callback) { callback(LogFlags); }
 
         public AndroidJavaClass GetSDKJavaClass() { return new AndroidJavaClass("com.dorteza.gamecenter.sdk.offline.api.LogAPI"); }
 
