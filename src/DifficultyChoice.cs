@@ -6,9 +6,4 @@ public static class DifficultyChoice
     {
         UIManager.instance.ShowPanel(Name);
     }
-
-    public static void Hide()
-    {
-        UIManager.instance.HidePanel(Name);
-    }
 }

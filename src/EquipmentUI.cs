@@ -12,9 +12,4 @@ public static class EquipmentUI
     {
         UIManager.instance.ShowPanel(Name, depth);
     }
-
-    public static void Hide()
-    {
-        UIManager.instance.HidePanel(Name);
-    }
 }

@@ -1,4 +1,3 @@
 public class LevelChestGiftConfig
 {
-    public int id;
 }

@@ -6,9 +6,4 @@ public static class LittleGiftPanel
     {
         UIManager.instance.ShowPanel(Name, depth);
     }
-
-    public static void Hide()
-    {
-        UIManager.instance.HidePanel(Name);
-    }
 }

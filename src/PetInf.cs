@@ -6,7 +6,4 @@ public interface PetInf
     string GetSkillName(int petId);
     float GetSkillCDTime(int petid, int evoLevel);
     void ShowNoticeUI(string message, int itemId, int depth);
-    void PlayTenChouStart();
-    void PlayDanChouEnd();
-    void PlaySelectPet(int petId);
 }

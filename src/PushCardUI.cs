@@ -7,7 +7,6 @@ public class PushCardUI : MonoBehaviour
 {
     public GameObject isGet;
     public GameObject cardBuy;
-    PushMessage message;
 
     void Awake()
     {
@@ -19,7 +18,6 @@ public class PushCardUI : MonoBehaviour
 
     public void RefreshCard(PushMessage pushMessage)
     {
-        message = pushMessage;
         isGet.SetActive(false);
         cardBuy.SetActive(false);
     }

@@ -11,9 +11,4 @@ public static class PushJDPanel
     {
         UIManager.instance.ShowPanel(Name);
     }
-
-    public static void Hide()
-    {
-        UIManager.instance.HidePanel(Name);
-    }
 }

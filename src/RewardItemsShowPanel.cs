@@ -8,9 +8,4 @@ public static class RewardItemsShowPanel
     {
         UIManager.instance.ShowPanel(Name);
     }
-
-    public static void Hide()
-    {
-        UIManager.instance.HidePanel(Name);
-    }
 }

@@ -8,8 +8,6 @@ public class RolePropertyPrefab : MonoBehaviour
     public int propertyId;
     public UILabel nameLabel;
     public UILabel valueLabel;
-    int roleId;
-    PayPos payPos;
 
     void Awake()
     {
@@ -21,9 +19,7 @@ public class RolePropertyPrefab : MonoBehaviour
 
     public void Init(int roleId, int propertyId, PayPos pos)
     {
-        this.roleId = roleId;
         this.propertyId = propertyId;
-        payPos = pos;
         RolePropertyConfig rpc = RolePropertyManager.instance.GetRoleProperty(roleId);
         nameLabel.text = rpc.GetPropertyName(propertyId);
         valueLabel.text = rpc.GetPropertyAdd(propertyId).ToString();

@@ -6,11 +6,6 @@ public static class UIRoleWeaponPanel
     {
         UIManager.instance.ShowPanel(Name);
     }
-
-    public static void Hide()
-    {
-        UIManager.instance.HidePanel(Name);
-    }
 }
 
 namespace WeaponSystem { }
