@@ -12,4 +12,9 @@ public static class EquipmentUI
     {
         UIManager.instance.ShowPanel(Name, depth);
     }
+
+    public static void Hide()
+    {
+        UIManager.instance.HidePanel(Name);
+    }
 }

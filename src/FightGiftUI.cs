@@ -6,4 +6,9 @@ public static class FightGiftUI
     {
         UIManager.instance.ShowPanel(Name);
     }
+
+    public static void Hide()
+    {
+        UIManager.instance.HidePanel(Name);
+    }
 }

@@ -11,4 +11,9 @@ public static class NoticeLogoUI
         itemId = logoItemId;
         UIManager.instance.ShowPanel(Name, depth);
     }
+
+    public static void Hide()
+    {
+        UIManager.instance.HidePanel(Name);
+    }
 }

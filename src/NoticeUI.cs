@@ -13,4 +13,9 @@ public static class NoticeUI
         callback = onResult;
         UIManager.instance.ShowPanel(Name, depth);
     }
+
+    public static void Hide()
+    {
+        UIManager.instance.HidePanel(Name);
+    }
 }

@@ -11,4 +11,9 @@ public static class PushJDPanel
     {
         UIManager.instance.ShowPanel(Name);
     }
+
+    public static void Hide()
+    {
+        UIManager.instance.HidePanel(Name);
+    }
 }

@@ -8,4 +8,9 @@ public static class RewardItemsShowPanel
     {
         UIManager.instance.ShowPanel(Name);
     }
+
+    public static void Hide()
+    {
+        UIManager.instance.HidePanel(Name);
+    }
 }

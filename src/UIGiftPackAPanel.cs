@@ -6,4 +6,9 @@ public static class UIGiftPackAPanel
     {
         UIManager.instance.ShowPanel(Name, depth);
     }
+
+    public static void Hide()
+    {
+        UIManager.instance.HidePanel(Name);
+    }
 }

@@ -6,6 +6,11 @@ public static class UIRoleWeaponPanel
     {
         UIManager.instance.ShowPanel(Name);
     }
+
+    public static void Hide()
+    {
+        UIManager.instance.HidePanel(Name);
+    }
 }
 
 namespace WeaponSystem { }
