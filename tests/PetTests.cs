@@ -147,6 +147,12 @@ public class PetAttributeTests : PetTest
         PaymentSdk.SetPaidForTest(true);
         pet.OnBuyUpgradeCount();
         Assert.Equal(new[] { 1, 50, 1 }, new[] { pet.UpgradeCount, Item(2).Count, PlayerUtils.GetInt("UIPetUpgradeCount31") });
+
+        ItemManager.instance.UpgradeItemTo(31, 4);   // level 4 costs 40 diamonds: counts as spending diamonds too
+        Add(1, 40);
+        int diamonds = Item(1).Count, points = ActiveValueManager.instance.ActiveValue;
+        pet.OnBuyUpgradeCount();
+        Assert.Equal(new[] { diamonds - 40, points + 16 + 14 }, new[] { Item(1).Count, ActiveValueManager.instance.ActiveValue });
         NoException();
     }
 
