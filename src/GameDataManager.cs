@@ -42,9 +42,7 @@ public static class GameDataManager
 
     public static int getVali(PickUpType type)
     {
-        int value;
-        values.TryGetValue(key(G_DataType.G_DATA_PICKUPTYPE, (int)type), out value);
-        return value;
+        return getVali(G_DataType.G_DATA_PICKUPTYPE, (int)type);
     }
 
     public static float getValf(G_DataType type, bool save)
