@@ -139,7 +139,7 @@ public class ActivityTests : GameTest
     {
         ActiveValueManager mgr = Activity();
         Assert.Equal(1, mgr.GetPtSources()[0].AvailableCount);
-        string dir = ActivityTestTools.InTempData(mgr.CreateActiveCfg);
+        string dir = InTempData(mgr.CreateActiveCfg);
 
         Assert.True(File.Exists(Path.Combine(dir, "Resources", "ActiveValueRewardConfig.json")));
         Assert.Equal(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "ActiveValueRewardConfig.json")), File.ReadAllText(Path.Combine(dir, "Resources", "ActiveValueRewardConfig.json")));
@@ -152,41 +152,5 @@ public class ActivityTests : GameTest
         Assert.Equal(100, mgr.ActiveValue);
         mgr.TestActive();
         Assert.Equal(new[] { 1, 2 }, mgr.GetAvailableChestIds());
-    }
-}
-
-public static class ActivityTestTools
-{
-    // Runs an editor command with the data folder in a fresh temp folder, so the shipped files stay; returns the folder.
-    public static string InTempData(Action command)
-    {
-        string dir = Path.Combine(Path.GetTempPath(), "game_tests_data_" + Guid.NewGuid().ToString("N"));
-        string old = Environment.GetEnvironmentVariable("UNITY_DATA_PATH");
-        Environment.SetEnvironmentVariable("UNITY_DATA_PATH", dir);
-        try
-        {
-            command();
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("UNITY_DATA_PATH", old);
-        }
-        return dir;
-    }
-
-    public static string Log(Action run)
-    {
-        TextWriter old = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try
-        {
-            run();
-        }
-        finally
-        {
-            Console.SetOut(old);
-        }
-        return log.ToString();
     }
 }

@@ -57,6 +57,40 @@ public abstract class GameTest : IDisposable
             Time.Step(seconds);
     }
 
+    // What run writes to the console (the engine stand-in's log).
+    protected static string Output(Action run)
+    {
+        TextWriter old = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            run();
+        }
+        finally
+        {
+            Console.SetOut(old);
+        }
+        return log.ToString();
+    }
+
+    // Runs an editor command with the data folder in a fresh temp folder, so the shipped files stay; returns the folder.
+    protected static string InTempData(Action command)
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "game_tests_data_" + Guid.NewGuid().ToString("N"));
+        string old = Environment.GetEnvironmentVariable("UNITY_DATA_PATH");
+        Environment.SetEnvironmentVariable("UNITY_DATA_PATH", dir);
+        try
+        {
+            command();
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("UNITY_DATA_PATH", old);
+        }
+        return dir;
+    }
+
     public void Dispose()
     {
         foreach (GameObject go in roots)

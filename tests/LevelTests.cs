@@ -207,19 +207,15 @@ public class LevelDetailTests : LevelTest
     public void OnEnableAsksForTheGiftPageAndShowsThePlatformsButtons()
     {
         Start();
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        Detail p;
-        try
+        Detail p = null;
+        string log = Output(() =>
         {
             p = Panel<Detail>(Detail.Name);
             Frames(1, 0.05f);
             Console.WriteLine("-");
             Frames(1, 0.06f);
-        }
-        finally { Console.SetOut(console); }
-        Assert.Matches("^-\\s+\\[Log\\] 显示页面数据为空", log.ToString().Substring(log.ToString().IndexOf('-')));
+        });
+        Assert.Matches("^-\\s+\\[Log\\] 显示页面数据为空", log.Substring(log.IndexOf('-')));
         Assert.True(p.objShowVipBtn.activeSelf && p.objVipTitle.activeSelf && p.objRewardLabel.activeSelf && p.objBuyBtn.activeSelf);
         Assert.False(p.objIosVideoBtn.activeSelf);
 

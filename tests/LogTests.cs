@@ -223,22 +223,22 @@ public class LogTests : GameTest
     {
         StartSender();
         LogSender.SaveIntentPayInfo(PayReason.Pause, 4, -1, 2, PayPos.GameRunUI);
-        StringWriter output = new StringWriter();
-        TextWriter console = System.Console.Out;
-        System.Console.SetOut(output);
+        string output;
         try
         {
-            PaymentManager.instance.PayMoney(1, 0, 6, "武器大礼包", paid => { });
-            Assert.Empty(Sent(9));
-            PaymentSdk.SetPaidForTest(true);
-            PaymentManager.instance.PayMoney(1, 0, 6, "武器大礼包", paid => { });
-            Assert.Equal(1510, PaymentManager.instance.getNearChargeItemContent().itemId);
-            PaymentManager.instance.PayMoney(1, 1, 1, "no charge item", paid => { });
+            output = Output(() =>
+            {
+                PaymentManager.instance.PayMoney(1, 0, 6, "武器大礼包", paid => { });
+                Assert.Empty(Sent(9));
+                PaymentSdk.SetPaidForTest(true);
+                PaymentManager.instance.PayMoney(1, 0, 6, "武器大礼包", paid => { });
+                Assert.Equal(1510, PaymentManager.instance.getNearChargeItemContent().itemId);
+                PaymentManager.instance.PayMoney(1, 1, 1, "no charge item", paid => { });
+            });
         }
         finally
         {
             PaymentSdk.SetPaidForTest(false);
-            System.Console.SetOut(console);
         }
 
         Dictionary<string, object> r = Sent(9).Single();
@@ -248,7 +248,7 @@ public class LogTests : GameTest
         Assert.Equal(-9999, r["setChargeLevel"]);
         Assert.Equal((int)PayPos.GameRunUI, r["setChargePath"]);
         Assert.Equal(new[] { "pay 6 1 武器大礼包 1" }, SDKManager.instance.sdkInstance.requests);
-        Assert.Contains("sendPaymentLog Exception ====", output.ToString());
+        Assert.Contains("sendPaymentLog Exception ====", output);
     }
 
     [Fact]

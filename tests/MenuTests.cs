@@ -14,7 +14,6 @@ public abstract class MenuTest : GameTest, IDisposable
     static readonly FieldInfo serverParams = typeof(ServerData).GetField("serverParams", BindingFlags.NonPublic | BindingFlags.Static);
     readonly object savedParams = serverParams.GetValue(null);
     readonly List<string> savedPages = ServerData.initAddPages;
-    readonly TextWriter savedOut = Console.Out;
 
     protected MenuTest() { Reset(); }
 
@@ -35,7 +34,6 @@ public abstract class MenuTest : GameTest, IDisposable
         Reset();
         serverParams.SetValue(null, savedParams);
         ServerData.initAddPages = savedPages;
-        Console.SetOut(savedOut);
     }
 
     protected static void Server(string json) { serverParams.SetValue(null, JsonMapper.ToObject(json.Replace('\'', '"'))); }
@@ -225,11 +223,8 @@ public class MenuDataTests : MenuTest
     {
         StartScene();
         DataController dc = DataController.instance;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
         dc.testPrice = 105;
-        dc.testChinese();
-        Assert.Contains("testPrice = 一百五元", log.ToString());
+        Assert.Contains("testPrice = 一百五元", Output(dc.testChinese));
         Assert.Equal("十五元 二十元 九百九十九元 1分钱 1毛钱 0 0", string.Join(" ", new[] { 15, 20, 999.5f, 0.01f, 0.1f, 0, -3 }.Select(dc.GetChinesePrice)));
     }
 

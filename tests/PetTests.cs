@@ -486,7 +486,7 @@ public class PetInterfaceTests : PetTest
     public void FoodEditorCommandWritesTheFoodConfig()
     {
         Begin();
-        string dir = ActivityTestTools.InTempData(Make("Debug", typeof(PetConfigDebug)).GetComponent<PetConfigDebug>().CreateDefaultPetFood);
+        string dir = InTempData(Make("Debug", typeof(PetConfigDebug)).GetComponent<PetConfigDebug>().CreateDefaultPetFood);
 
         PetFood[] foods = LitJson.JsonMapper.ToObject<PetFood[]>(File.ReadAllText(Path.Combine(dir, "Resources", "tmp_pet_config.json")));
         Assert.Equal(new[] { 41, 42, 43 }, Array.ConvertAll(foods, f => f.m_ItemId));

@@ -8,8 +8,8 @@ public class SceneHelperTests : GameTest
     public void GameObjectOnEnableLogsOnEnableAndOnDisable()
     {
         GameObject go = null;
-        Assert.Equal("[Error] OnEnable\n", ActivityTestTools.Log(() => go = Make("fx", typeof(GameObjectOnEnable))).Replace("\r", ""));
-        Assert.Equal("[Error] OnDisable\n[Error] OnEnable\n", ActivityTestTools.Log(() => { go.SetActive(false); go.SetActive(true); }).Replace("\r", ""));
+        Assert.Equal("[Error] OnEnable\n", Output(() => go = Make("fx", typeof(GameObjectOnEnable))).Replace("\r", ""));
+        Assert.Equal("[Error] OnDisable\n[Error] OnEnable\n", Output(() => { go.SetActive(false); go.SetActive(true); }).Replace("\r", ""));
     }
 
     [Fact]
@@ -79,7 +79,7 @@ public class SceneHelperTests : GameTest
         Frames(1);
         Assert.Equal(new Color(0.25f, 0.0625f, 0f, 1f), panel.powResultColor);
 
-        string log = ActivityTestTools.Log(() => typeof(TestPanel).GetMethod("ShowResult", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, null));
+        string log = Output(() => typeof(TestPanel).GetMethod("ShowResult", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, null));
         Assert.Equal("[Log] addResult is" + 0.5f + "   " + 0.25f + "   0   1   \n[Log] powResultColor is" + 0.25f + "   " + 0.0625f + "   0   1   \n", log.Replace("\r", ""));
     }
 

@@ -167,7 +167,7 @@ public class WeaponTests : GameTest
     public void CreateConfigAndCreateBuffConfigWriteTheirConfigs()
     {
         RoleWeaponManager mgr = Weapons();
-        string dir = ActivityTestTools.InTempData(() => { mgr.CreateConfig(); mgr.CreateBuffConfig(); });
+        string dir = InTempData(() => { mgr.CreateConfig(); mgr.CreateBuffConfig(); });
 
         Assert.Equal(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "WeaponBuffConfig.json")), File.ReadAllText(Path.Combine(dir, "Resources", "WeaponBuffConfig.json")));
         string shipped = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "RoleWeaponConfig.json"));
