@@ -70,7 +70,7 @@ public static class Program
     }
 
     // Each widget field of a panel gets an object of its own under the panel, as its layout holds.
-    static void FillWidgets(MonoBehaviour panel)
+    public static T FillWidgets<T>(T panel) where T : Component
     {
         foreach (FieldInfo f in panel.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
@@ -80,5 +80,6 @@ public static class Program
             go.transform.parent = panel.transform;
             f.SetValue(panel, f.FieldType == typeof(GameObject) ? go : f.FieldType == typeof(Transform) ? go.transform : (object)go.AddComponent(f.FieldType));
         }
+        return panel;
     }
 }

@@ -58,19 +58,7 @@ public abstract class MenuTest : GameTest, IDisposable
         GameObject go = new GameObject(name);
         go.SetActive(false);
         go.transform.parent = UIManager.instance.transform;
-        return Fill(go.AddComponent<T>());
-    }
-
-    protected static T Fill<T>(T owner) where T : Component
-    {
-        foreach (FieldInfo f in owner.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-        {
-            Type t = f.FieldType;
-            if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t)) continue;
-            GameObject child = Child(owner, f.Name);
-            f.SetValue(owner, t == typeof(GameObject) ? child : t == typeof(Transform) ? child.transform : child.AddComponent(t));
-        }
-        return owner;
+        return Program.FillWidgets(go.AddComponent<T>());
     }
 
     protected static GameObject Child(Component parent, string name)
@@ -567,7 +555,7 @@ public class MenuWeaponGiftTests : MenuTest
         StartScene();
         Make("Weapons", typeof(RoleWeaponManager));
         gift = Panel<UIWeaponGiftPanel>("UIWeaponGiftPanel");
-        Fill(gift.GiftPrice);
+        Program.FillWidgets(gift.GiftPrice);
         gift.EndPos = new Transform[7];
         for (int i = 0; i < 7; i++)
         {
@@ -646,11 +634,11 @@ public class MenuWeaponGiftTests : MenuTest
     {
         StartScene();
         Make("Weapons", typeof(RoleWeaponManager));
-        WeaponCard card = Fill(Make("Card", typeof(WeaponCard)).GetComponent<WeaponCard>());
+        WeaponCard card = Program.FillWidgets(Make("Card", typeof(WeaponCard)).GetComponent<WeaponCard>());
         card.Show(301);
         Assert.Equal("200", card.WeaponDamage.text);
 
-        UIWeaponEffect fx = Fill(Make("Effect", typeof(UIWeaponEffect)).GetComponent<UIWeaponEffect>());
+        UIWeaponEffect fx = Program.FillWidgets(Make("Effect", typeof(UIWeaponEffect)).GetComponent<UIWeaponEffect>());
         Func<string> glows = () => fx.ShowEffect + " " + On(fx.NormalEffect, fx.ImbueEffect, fx.NormalEffectCouple, fx.ImbueEffectCouple);
         fx.HideAllEffect(false);
         Assert.Equal("False 0011", glows());
