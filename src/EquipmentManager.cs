@@ -37,7 +37,7 @@ public class EquipmentManager
 
     public int GetEquipidByRole(int roleId)
     {
-        if (roleId < (int)ItemID.Role_1) roleId += (int)ItemID.Role_1;
+        roleId = RoleManager.instance.GetRoleItemId(roleId);
         return configs.Find(c => c.roleId == roleId).id;
     }
 

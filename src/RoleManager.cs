@@ -21,7 +21,7 @@ public class RoleManager
     }
 
     // Role ids below Role_1 are offsets from Role_1, as in LTUIInterface.
-    int GetRoleItemId(int roleId)
+    public int GetRoleItemId(int roleId)
     {
         return roleId < (int)ItemID.Role_1 ? roleId + (int)ItemID.Role_1 : roleId;
     }

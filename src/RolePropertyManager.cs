@@ -33,7 +33,7 @@ public class RolePropertyManager
 
     public RolePropertyConfig GetRoleProperty(int roleId)
     {
-        if (roleId < (int)ItemID.Role_1) roleId += (int)ItemID.Role_1;
+        roleId = RoleManager.instance.GetRoleItemId(roleId);
         return roleProperties[roleId];
     }
 
