@@ -1,3 +1,7 @@
 public class OnStartPayListenerImp
 {
+    public void OnStartPay()
+    {
+        LTUIInterface.OnPayEvent(true);
+    }
 }

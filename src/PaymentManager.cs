@@ -1,8 +1,9 @@
 using System;
 using System.Collections.Generic;
 
-// Real-money purchases go to the billing SDK (paymentSdk); onPayResult reports each one with result
-// code 1 when paid and 0 when not.
+// Real-money purchases go to the billing SDK (paymentSdk): the registered start listener hears each
+// start; onPayResult and the registered callback get each result, NoticType.SUCCESS when paid and
+// NoticType.OUT_AND_OTHER when not.
 public class PaymentManager
 {
     static PaymentManager _instance;
@@ -37,6 +38,8 @@ public class PaymentManager
 
     public void PayMoney(int requestCode, int chargeId, float money, string desc, Action<bool> result)
     {
+        if (startPayListener != null)
+            startPayListener.OnStartPay();
         paymentSdk.Pay(chargeId, money, desc, paid =>
         {
             if (paid)
@@ -45,8 +48,11 @@ public class PaymentManager
                 PlayerUtils.Save("NearChargeId", chargeId);
             }
             result(paid);
+            int resultCode = (int)(paid ? NoticType.SUCCESS : NoticType.OUT_AND_OTHER);
             if (onPayResult != null)
-                onPayResult(requestCode, paid ? 1 : 0, chargeId, paid);
+                onPayResult(requestCode, resultCode, chargeId, paid);
+            if (paymentCallBack != null)
+                paymentCallBack.OnPayResult(requestCode, resultCode, chargeId, paid);
         });
     }
 

@@ -223,32 +223,29 @@ public class LogTests : GameTest
     {
         StartSender();
         LogSender.SaveIntentPayInfo(PayReason.Pause, 4, -1, 2, PayPos.GameRunUI);
-        string output;
         try
         {
-            output = Output(() =>
-            {
-                PaymentManager.instance.PayMoney(1, 0, 6, "武器大礼包", paid => { });
-                Assert.Empty(Sent(9));
-                PaymentSdk.SetPaidForTest(true);
-                PaymentManager.instance.PayMoney(1, 0, 6, "武器大礼包", paid => { });
-                Assert.Equal(1510, PaymentManager.instance.getNearChargeItemContent().itemId);
-                PaymentManager.instance.PayMoney(1, 1, 1, "no charge item", paid => { });
-            });
+            PaymentManager.instance.PayMoney(1, 0, 6, "武器大礼包", paid => { });
+            Assert.Empty(Sent(9));
+            PaymentSdk.SetPaidForTest(true);
+            PaymentManager.instance.PayMoney(1, 0, 6, "武器大礼包", paid => { });
+            Assert.Equal(1510, PaymentManager.instance.getNearChargeItemContent().itemId);
+            PayTools.Pay(-1, 1, "钻石", paid => { });   // the 1-yuan diamond top-up
+            Assert.Equal((int)ItemID.JewelContain, PaymentManager.instance.getNearChargeItemContent().itemId);
         }
         finally
         {
             PaymentSdk.SetPaidForTest(false);
         }
 
-        Dictionary<string, object> r = Sent(9).Single();
+        Dictionary<string, object> r = Sent(9).First();
         Assert.Equal(0, r["setChargeId"]);
         Assert.Equal("0_4_-1_0_0_0", r["setChargeHeroId"]);
         Assert.Equal(6f, r["setChargeMoney"]);
         Assert.Equal(-9999, r["setChargeLevel"]);
         Assert.Equal((int)PayPos.GameRunUI, r["setChargePath"]);
-        Assert.Equal(new[] { "pay 6 1 武器大礼包 1" }, SDKManager.instance.sdkInstance.requests);
-        Assert.Contains("sendPaymentLog Exception ====", output);
+        Assert.Equal(new object[] { 1, 1f }, new[] { "setChargeId", "setChargeMoney" }.Select(k => Sent(9).Last()[k]));
+        Assert.Equal(new[] { "pay 6 1 武器大礼包 1", "pay 1 20 钻石 1" }, SDKManager.instance.sdkInstance.requests);
     }
 
     [Fact]

@@ -110,7 +110,11 @@ public class MenuStartTests : MenuTest
         int shows = 0;
         for (int i = 0; i < tries; i++)
         {
-            PaymentManager.instance.onPayResult(-1, (int)code, 0, false);
+            // An OUT_AND_OTHER result is what an unpaid purchase reports; the others come straight from the payment SDK.
+            if (code == NoticType.OUT_AND_OTHER)
+                PaymentManager.instance.PayMoney(-1, 0, 6, "武器大礼包", paid => { });
+            else
+                PaymentManager.instance.onPayResult(-1, (int)code, 0, false);
             Frames(2);
             if (Shown(LotteryModuleUI.Name)) shows++;
             UIManager.instance.HidePanel(LotteryModuleUI.Name);

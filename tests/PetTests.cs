@@ -142,7 +142,7 @@ public class PetAttributeTests : PetTest
         Assert.Equal(3 * 14, ActiveValueManager.instance.ActiveValue);
 
         pet.OnBuyUpgradeCount();   // level 2 costs 200 coins; coins are bought at price 53
-        Assert.Equal(new[] { 530 }, payments);
+        Assert.Equal(new[] { 533 }, payments);
         Assert.Equal(new[] { 2, 0, 50 }, new[] { pet.Level, pet.UpgradeCount, Item(2).Count });
         PaymentSdk.SetPaidForTest(true);
         pet.OnBuyUpgradeCount();
@@ -168,7 +168,7 @@ public class PetAttributeTests : PetTest
 
         pet.AddEvoLevel(PayPos.None);        // 100 diamonds, 10 held: buys them
         pet.OneKeyUpgradePet(PayPos.None);   // 10 yuan
-        Assert.Equal(new[] { 10, 4060 }, payments);
+        Assert.Equal(new[] { 13, 4063 }, payments);
         Assert.Equal(new[] { 1, 1, 1, 1 }, new[] { pet.m_EvoLevel, pet.Level, pet.UpgradeCount, changes.Count });
 
         PaymentSdk.SetPaidForTest(true);
@@ -278,7 +278,7 @@ public class PetPanelTests : PetTest
         EvolveTipUI.Show(EvoleType.Evolue_Suipian, 10, 0);   // 100 diamonds, 10 held
         tip.OKButtonClick();
         Assert.False(tip.gameObject.activeSelf);
-        Assert.Equal(new[] { 10 }, payments);
+        Assert.Equal(new[] { 13 }, payments);
         Assert.Equal(1, Pet.m_EvoLevel);
 
         Add(1, 90);
@@ -290,13 +290,13 @@ public class PetPanelTests : PetTest
         PaymentSdk.SetPaidForTest(true);
         EvolveTipUI.Show(EvoleType.Evolue_Suipian, 20, 0);   // buys the diamonds, then spends them
         tip.OKButtonClick();
-        Assert.Equal(new[] { 10, 11 }, payments);
+        Assert.Equal(new[] { 13, 11 }, payments);
         Assert.Equal(new[] { 3, 0 }, new[] { Pet.m_EvoLevel, Item(1).Count });
 
         PaymentSdk.SetPaidForTest(false);
         EvolveTipUI.Show(EvoleType.Evolue_Level, 4, 0);      // 10 yuan
         tip.OKButtonClick();
-        Assert.Equal(new[] { 4060, 1 }, new[] { payments[2], Pet.Level });
+        Assert.Equal(new[] { 4063, 1 }, new[] { payments[2], Pet.Level });
         PaymentSdk.SetPaidForTest(true);
         EvolveTipUI.Show(EvoleType.Evolue_Level, 4, 0);
         tip.OKButtonClick();

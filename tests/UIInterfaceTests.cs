@@ -395,6 +395,27 @@ public class UIInterfacePayTests : UIInterfaceTest
         lt.OnPayResult(130, Payment.RESULT_OK, 0, true);
         Assert.NotEqual(before, prizes());
     }
+
+    [Fact]
+    public void APaymentPausesTheRunningGameAndItsResultReachesTheGame()
+    {
+        StartGame();
+        Application.loadedLevelName = "Game";
+        GameDataManager.CurrentGaming = true;
+        bool runningWhilePaying = true;
+        PaymentSdk.SetPaidForTest(true);
+        try
+        {
+            PaymentManager.instance.PayMoney(46, 0, 6, "双倍金币", paid => runningWhilePaying = lt.IsGameRunState());
+        }
+        finally
+        {
+            PaymentSdk.SetPaidForTest(false);
+        }
+        Assert.False(runningWhilePaying);
+        Assert.True(lt.mInf.isDoubleCoin());
+        Assert.True(lt.IsGameRunState());
+    }
 }
 
 public class UIInterfaceSceneTests : UIInterfaceTest
