@@ -20,7 +20,9 @@ public static class Program
     // The start scene's objects; the main panel is shown after the first frame, as the menu does.
     public static GameObject[] BuildStartScene()
     {
-        Application.loadedLevel = (int)SceneIndex.SceneIndex_Start;
+        // The build's scenes, indexed by GameModel; the start scene is "Menu".
+        Application.levelNames = new string[] { "Game", "Endless", "Daluandou", "LevelModel", "Activity", "Menu", "BossEndless", "MazeEndless" };
+        Application.LoadLevel((int)SceneIndex.SceneIndex_Start);
         GameObject uiRoot = new GameObject("UI Root");
         uiRoot.AddComponent<UIManager>();
 

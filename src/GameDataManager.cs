@@ -82,9 +82,11 @@ public static class GameDataManager
         return costItems;
     }
 
+    // The build's channel, a setting in Resources/GameChannel; Default when absent.
     public static GameChannel getCurrentChannel()
     {
-        return GameChannel.Default;
+        UnityEngine.TextAsset channel = UnityEngine.Resources.Load("GameChannel") as UnityEngine.TextAsset;
+        return channel == null ? GameChannel.Default : (GameChannel)System.Enum.Parse(typeof(GameChannel), channel.text.Trim());
     }
 
     public static int getCurrentRoleId()

@@ -25,6 +25,8 @@ public abstract class GameTest : IDisposable
         Application.platform = RuntimePlatform.Android;
         Application.isEditor = false;
         Application.loadedLevel = 0;
+        Application.levelNames = new string[0];
+        GMGSDK.AldeniaSDK.OnGotPackageListData = null;
         foreach (Type t in new[] { typeof(GameEventDispatcher), typeof(FileUtil) })
             foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
                 (f.GetValue(null) as System.Collections.IDictionary)?.Clear();

@@ -98,9 +98,7 @@ public class MenuStartTests : MenuTest
             + " " + DataController.lotteryItems.Count + " " + VipManager.instance.hasNextLevel());
         Assert.Equal("月卡", MonthGiftMgr.instance.cur_GiftDesc.m_MonthGiftName[0]);
 
-        Assert.Null(UIActivityManager.Instance.bannerPaths);
-        AldeniaSDK.OnGotPackageListData();
-        Assert.Equal(3, UIActivityManager.Instance.bannerPaths.Count);
+        Assert.Equal(3, UIActivityManager.Instance.bannerPaths.Count);   // the SDK's package list came a frame after its start
         AldeniaSDK.OnChannelLoginListener(true);
         Assert.True(DataController.s_Is_LoginSuccess);
     }
@@ -446,15 +444,27 @@ public class MenuMainTests : MenuTest
     }
 
     [Fact]
-    public void SuccessfulLoginShowsTheChannelsLoginButtons()
+    public void TheBuildsChannelShowsItsLoginButtonUntilASuccessfulLogin()
     {
-        MainUI ui = ShownMainMenu();
-        ui.objQihooLoginBtn.SetActive(true);
-        ui.objAnZhiLoginBtn.SetActive(true);
-        ui.OnClickLoginBtn();
-        Assert.True(ui.objQihooLoginBtn.activeSelf);
-        AldeniaSDK.OnChannelLoginListener(true);
-        Assert.Equal("00", On(ui.objQihooLoginBtn, ui.objAnZhiLoginBtn));
+        string setting = Path.Combine(Application.dataPath, "Resources", "GameChannel.txt");
+        File.WriteAllText(setting, "_360");
+        try
+        {
+            MainUI ui = ShownMainMenu();
+            Assert.Equal("10", On(ui.objQihooLoginBtn, ui.objAnZhiLoginBtn));
+            ui.OnClickLoginBtn();
+            AldeniaSDK.OnChannelLoginListener(false);
+            Assert.True(ui.objQihooLoginBtn.activeSelf);
+            AldeniaSDK.OnChannelLoginListener(true);
+            Assert.Equal("00", On(ui.objQihooLoginBtn, ui.objAnZhiLoginBtn));
+        }
+        finally
+        {
+            File.WriteAllText(setting, "Default");
+        }
+        GameChannel absent = GameChannel._360;
+        InTempData(() => absent = GameDataManager.getCurrentChannel());
+        Assert.Equal(GameChannel.Default, absent);
     }
 }
 

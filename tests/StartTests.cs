@@ -21,6 +21,28 @@ public class StartTests : GameTest
                 Assert.Equal(1, ItemManager.instance.GetItem(id).Level);
             Assert.True(PetManager.SharedPetManager().GetPetCount() > 0);
             Assert.Equal(7, RoleWeaponManager.instance.RoleWeaponCount);
+            Assert.Equal(3, UIActivityManager.Instance.bannerPaths.Count);
+        }
+        finally
+        {
+            foreach (GameObject go in scene)
+                Object.DestroyImmediate(go);
+        }
+    }
+
+    [Fact]
+    public void TheGameIsRowingOnlyInARace()
+    {
+        GameObject[] scene = Program.BuildStartScene();
+        try
+        {
+            Assert.False(LTUIInterface.instance.IsRowing());
+            LTUIInterface.instance.GotoGameScene();
+            Frames(3);
+            Assert.True(LTUIInterface.instance.IsRowing());
+            LTUIInterface.instance.GotoMenuScene();
+            Frames(3);
+            Assert.False(LTUIInterface.instance.IsRowing());
         }
         finally
         {

@@ -17,6 +17,9 @@ namespace GMGSDK
         public bool IsHaveInternet { get; set; } = Environment.GetEnvironmentVariable("SDK_HAVE_INTERNET") != "0";
         public readonly List<string> calls = new List<string>();
 
+        // Once started, the SDK delivers its package list (empty: no vendor server) in the frame after the scene's first.
+        public AldeniaSDK() { Engine.AfterNextFrame(() => Engine.AfterNextFrame(() => { if (OnGotPackageListData != null) OnGotPackageListData(); })); }
+
         public bool IsCM() { return CM; }
         public bool isOperators() { return Operators; }
         public bool isPPS() { return PPS; }

@@ -9,10 +9,12 @@ namespace UnityEngine
         public static bool isEditor { get; set; }
         public static int loadedLevel { get; set; }
         public static string loadedLevelName { get; set; } = "";
+        // The build's scene list in build order, which the host gives (not a Unity member).
+        public static string[] levelNames = new string[0];
 
         public static string dataPath { get { return Environment.GetEnvironmentVariable("UNITY_DATA_PATH") ?? AppContext.BaseDirectory; } }
 
-        public static void LoadLevel(int index) { loadedLevel = index; }
+        public static void LoadLevel(int index) { loadedLevel = index; loadedLevelName = index < levelNames.Length ? levelNames[index] : ""; }
         public static AsyncOperation LoadLevelAsync(int index) { return Load(() => LoadLevel(index)); }
         static AsyncOperation Load(Action load)
         {
