@@ -5,11 +5,15 @@ public class LevelModelInterface
         LTUIInterface.instance.GoToLevelModelScene();
     }
 
-    // The level's offers come from the level table; null when it has no offer at index.
+    // The level's offers come from the level table; null when it has no offer at index, or offers a
+    // difficulty already bought (ModelLevelManager.BuyCurLvelDegree).
     public PushMessage GetPushMessage(int levelId, int index)
     {
         System.Collections.Generic.List<PushMessage> messages = ModelLevelManager.instance.getModelLevelShowMessage(levelId).pushMessages;
-        return index < messages.Count ? messages[index] : null;
+        PushMessage message = index < messages.Count ? messages[index] : null;
+        if (message != null && message.pushType == PushType.levelDgeree && PlayerUtils.GetInt("ModelLevelDegree" + message.itemIdOrDegree, 0) == 1)
+            return null;
+        return message;
     }
 
     public bool IsIos()

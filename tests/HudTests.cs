@@ -556,14 +556,22 @@ public class HudTowerTests : HudTest
         Assert.True(On(ui.callUltraBtn, ui.towerSkill));
         ui.ShowRightChoseUltraUI();
         Assert.True(Shown(UltramanChooseUI.Name) && !Running);
-        ui.CallNpc(101, 1);
-        Assert.True(Shown(LockRoleViewUI.Name));
-        Add(101, 1);
-        ui.CallNpc(101, 1);
-        Assert.True(Running && Off(ui.rightCallSprite.gameObject));
+        UltramanChooseUI.Choose(101);                // locked: the locked view, closed without buying
+        Assert.True(Shown(LockRoleViewUI.Name) && !Shown(UltramanChooseUI.Name));
+        LockRoleViewUI.Hide();
+        Assert.True(Running);
+        ui.ShowRightChoseUltraUI();
+        UltramanChooseUI.Choose(101);
+        LockRoleViewUI.Buy();                        // unpaid
+        Assert.True(Running && !Shown(LockRoleViewUI.Name) && Count(101) == 0);
+        ui.ShowRightChoseUltraUI();
+        UltramanChooseUI.Choose(101);
+        PaymentSdk.SetPaidForTest(true);
+        LockRoleViewUI.Buy();
+        Assert.True(Running && Off(ui.rightCallSprite.gameObject) && Count(101) == 1);
         Assert.Contains("CallNPCAutom 1 2", Log);
         ui.ShowLeftChoseUltraUI();
-        ui.CallNpc(32, 0);
+        UltramanChooseUI.Choose(32);
         Assert.Contains("CallNPCAutom 0 2", Log);
         Assert.True(Running && Off(ui.leftCallSprite.gameObject));
 
@@ -682,9 +690,12 @@ public class HudContestTests : HudTest
         ui.UpgradeWeapon();
         Assert.Contains("引导结束后即可使用", UIManager.instance.alertTips);
         NoTutorials();
+        ItemManager.instance.UpgradeItemTo(300, 3);
         ui.UpgradeWeapon();
-        Assert.True(Shown(WeaponUI.Name) && !Running);
-        lt.ResumeGame();
+        Assert.True(Shown(WeaponUI.Name) && !Running && GameRunUI.gameIsPause);
+        WeaponUI.Hide();
+        Assert.True(!Shown(WeaponUI.Name) && Running && !GameRunUI.gameIsPause);
+        Assert.Equal("等级 3", ui.weaponLevel.text);
         ui.ShowStoreUI();
         Assert.True(Shown("StorePanel") && !Running);
     }

@@ -257,6 +257,11 @@ public class LevelDetailTests : LevelTest
         Assert.True(p.pushPanel.gameObject.activeSelf);
         Assert.NotNull(p.pushPanel.cardPos.GetComponentInChildren<PushCardUI>());
         Assert.Equal("降低本关难度", p.pushPanel.PushDesLabel.text);
+
+        Add(Coin, 1000);
+        p.pushPanel.OnPushBuyClick();   // a bought difficulty is not offered again
+        ShowLevel(3);
+        Assert.True(p.InformationPanel.activeSelf && !p.pushPanel.gameObject.activeSelf);
     }
 
     [Fact]
@@ -456,6 +461,19 @@ public class LevelPushTests : LevelTest
     }
 
     [Fact]
+    public void APaidOneKeyEvolutionToTheTopIsKeptAndEndsTheOffer()
+    {
+        Push();
+        PetManager.SharedPetManager().GetPetAttribute(31).m_EvoLevel = 4;
+        Show(upgradePet, 31);
+        PaymentSdk.SetPaidForTest(true);
+        try { p.OnPushBuyClick(); }
+        finally { PaymentSdk.SetPaidForTest(false); }
+        Assert.Equal(5, PlayerUtils.GetInt("PetAttribute.m_EvoLevel31"));
+        Assert.False(p.buyButton.activeSelf);
+    }
+
+    [Fact]
     public void EventsRefreshThePanelOnlyWhileItIsActive()
     {
         Push();
@@ -472,6 +490,7 @@ public class LevelPushTests : LevelTest
         Assert.Equal(new[] { "奥特曼1变得更强大了", "奥特曼1变得更强大了" }, UI.alertTips.ToArray());
 
         Show(buyRoleWeapon, 302);
+        Add(32, 1);   // a pet gained beside a non-pet offer
         Add(302, 1);
         Assert.False(p.buyButton.activeSelf);
         Assert.Equal("恭喜你获得武器3", Tip());

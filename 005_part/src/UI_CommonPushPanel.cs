@@ -881,11 +881,12 @@ public class UI_CommonPushPanel : MonoBehaviour {
 		}
 
 		
-		// Any pet gaining count triggers the model download check, even when it is not the pushed
-		// pet.
+		// While a pet is offered, any pet gaining count triggers the model download check, even when
+		// it is not the pushed pet.
 		if(item.tag == "pet")
 		{
-			DownLoadPet();
+			if(pushItem.tag == "pet")
+				DownLoadPet();
 			buyButton.SetActive(false);
 		}
 		

@@ -239,8 +239,8 @@ public class PetAttribute
     }
     
     /// <summary>
-    /// Price lists are indexed by m_EvoLevel - 1, so each needs an entry for every evolution level
-    /// below max.
+    /// Price lists are indexed by m_EvoLevel - 1, so each needs an entry for every evolution level,
+    /// the top one too (the push offer reads its price before its max-level rule).
     /// </summary>
     public int GetEvoPriceId()
     {
