@@ -8,4 +8,9 @@ public class UIRedPaperManager
     {
         return UIRedPaperPanel.instance == null || !UIRedPaperPanel.instance.gameObject.activeSelf;
     }
+
+    public void Show()
+    {
+        UIManager.instance.ShowPanel(UIRedPaperPanel.Name);
+    }
 }

@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class UIRedPaperPanel : MonoBehaviour
 {
+    public const string Name = "UIRedPaperPanel";
     public static UIRedPaperPanel instance;
 
     void Awake()

@@ -110,6 +110,10 @@ public class LevelRecordTests : LevelTest
         Records.UpdateMessage(30, 0, true, false);
         Assert.StartsWith("1_3_600_1#2_2_30_1#", PlayerUtils.GetString("complete_message"));
         Assert.Equal(5, Records.GetAllStarNumber());
+
+        Levels.CurLevelID = 10;   // the last level, with the next one to open
+        Records.UpdateMessage(70, 2, false, true);
+        Assert.Contains("#10_2_70_", PlayerUtils.GetString("complete_message"));
     }
 
     [Fact]
@@ -401,13 +405,13 @@ public class LevelPushTests : LevelTest
     {
         Push(301, 32);
         Level(100, 5);
-        Level(850, 5);
+        Level(850, 4);
         Show(upgradeEquipment, 850);
         Assert.True(p.buyButton.activeSelf);
         Level(300, 11);
         foreach (var h in new[] { (upgradeRole, 100), (upgradeWeapon, 300), (upgradeRoleWeapon, 300), (buyRoleWeapon, 301), (buyPet, 32), (upgradeEquipment, 850) })
         {
-            Level(850, 6);
+            Level(850, 5);
             Show(h.Item1, h.Item2);
             Assert.False(p.buyButton.activeSelf, h.Item1.ToString());
         }

@@ -170,7 +170,7 @@ public class LogTests : GameTest
         Assert.Equal(3, r["setDeathGameStar"]);
         Assert.Equal(45, r["setDeathCoinCollection"]);
         Assert.Equal(42, r["setDeathDistance"]);
-        Assert.Equal(12, r["setDeathRoadName"]);
+        Assert.Equal("12", r["setDeathRoadName"]);
         Assert.Equal(1, r["setDeathRevieveCount"]);
         Assert.Equal("[\"3_2\"]", r["setDeathItemCosts"]);
         Assert.Equal(50, r["setDeathDiamondNum"]);

@@ -121,7 +121,7 @@ public class MenuStartTests : MenuTest
     }
 
     [Fact]
-    public void PaymentResultOpensTheLotteryHalfTheTimeOnAnOutResult()
+    public void PaymentResultOpensTheLotteryHalfTheTimeOnAnOutResultAndTheRedPaperOnSuccess()
     {
         StartScene();
         Panel<LotteryModuleUI>(LotteryModuleUI.Name);
@@ -138,6 +138,7 @@ public class MenuStartTests : MenuTest
         Assert.Equal(0, LotteryShows(NoticType.OUT_AND_KILL, 10));
         UIManager.instance.HidePanel(PushXPanel.Name);
         Assert.Equal(0, LotteryShows(NoticType.SUCCESS, 10));
+        Assert.True(Shown(UIRedPaperPanel.Name));
         Assert.InRange(LotteryShows(NoticType.OUT_AND_OTHER, 100), 35, 65);
         DataController.lotteryItems.Clear();
         Assert.Equal(0, LotteryShows(NoticType.OUT_AND_OTHER, 10));
@@ -214,7 +215,7 @@ public class MenuDataTests : MenuTest
         StartScene();
         DataController dc = DataController.instance;
         dc.testPrice = 105;
-        Assert.Contains("testPrice = 一百五元", Output(dc.testChinese));
+        Assert.Contains("testPrice = 一百零五元", Output(dc.testChinese));
         Assert.Equal("十五元 二十元 九百九十九元 1分钱 1毛钱 0 0", string.Join(" ", new[] { 15, 20, 999.5f, 0.01f, 0.1f, 0, -3 }.Select(dc.GetChinesePrice)));
     }
 
@@ -257,12 +258,15 @@ public class MenuDataTests : MenuTest
     [Fact]
     public void SaveGameDataStoresTheChosenRoleAndThePreferenceGiftFlagIsKept()
     {
+        PlayerUtils.Save("PetAttribute.m_IsOnBoat32", 1);
         StartScene();
         DataController dc = DataController.instance;
         ItemManager.instance.UpgradeItemTo(102, 3);
+        ItemManager.instance.UpgradeItemTo(32, 5);
         dc.SaveGameData(102);
-        Assert.Equal(new[] { 102, PetManager.SharedPetManager().m_OnBoatPetId, 3, 102 },
-            new[] { GameDataManager.getVali(G_DataType.ROLE), GameDataManager.getVali(G_DataType.ROLE_PET_ITEM_ID), GameDataManager.getVali(G_DataType.ROLE_LEVEL), LTUIInterface.instance.GetSelectedRoleId() });
+        Assert.Equal(new[] { 102, 32, 3, 5, 102 },
+            new[] { GameDataManager.getVali(G_DataType.ROLE), GameDataManager.getVali(G_DataType.ROLE_PET_ITEM_ID), GameDataManager.getVali(G_DataType.ROLE_LEVEL),
+                GameDataManager.getVali(G_DataType.PET_LEVEL), LTUIInterface.instance.GetSelectedRoleId() });
 
         Assert.False(dc.IsPreferenceGiftBuy());
         dc.SetPreferenceGiftIsBuy(true);

@@ -281,7 +281,7 @@ public class LogSender : MonoBehaviour
         CallMethod("setDeathGameStar", GameDataManager.getVali(G_DataType.VI_STARLIGHT, false));
         CallMethod("setDeathCoinCollection", GameDataManager.getVali(G_DataType.GOLD, false));
         CallMethod("setDeathDistance", distance);
-        CallMethod("setDeathRoadName", GameDataManager.getVali(G_DataType.STARTCUBENUM, false));
+        CallMethod("setDeathRoadName", roadName);
         CallMethod("setDeathRevieveCount", GameDataManager.getVali(G_DataType.userReviveCount, false));
         CallMethod("setDeathItemCosts", usedItemIds);
         CallMethod("setDeathDiamondNum", ItemManager.instance.GetItem(ItemID.COIN).Count);

@@ -64,7 +64,7 @@ public class ModelLevelCompleteManager
 
 
         //移动到下一关
-        if (isOpenNext && completeMessages[ModelLevelManager.instance.CurLevelID].CanChallenge == false)
+        if (isOpenNext && ModelLevelManager.instance.CurLevelID < completeMessages.Count && completeMessages[ModelLevelManager.instance.CurLevelID].CanChallenge == false)
         {
             // Adding a LevelOpen item also fires ItemCountChangeEvent, which reopens levels
             // through openLevel.

@@ -157,9 +157,7 @@ public class UI_CommonPushPanel : MonoBehaviour {
 				}
 				break;
 			case PushBuyType.upgradeEquipment:
-				// Uses <= where the role case uses <, so equipment at exactly the max level still
-				// shows the upgrade button.
-				if(pushItem.Level <= EquipmentManager.instance.EquipMaxLeve)
+				if(pushItem.Level < EquipmentManager.instance.EquipMaxLeve)
 				{
 					upgradeEquipLabel.gameObject.SetActive(true);
 					upgradeEquipLabel.text = "威力+" + EquipmentManager.instance.GetEquipConfig(pushItemId).GetDemageAdd(pushItem.Level);
@@ -881,16 +879,15 @@ public class UI_CommonPushPanel : MonoBehaviour {
 		}
 
 		
-		// While a pet is offered, any pet gaining count triggers the model download check, even when
-		// it is not the pushed pet.
-		if(item.tag == "pet")
+		// While a pet is offered, any pet gaining count triggers the model download check and hides
+		// the button, even when it is not the pushed pet; a role weapon likewise beside a role weapon.
+		if(item.tag == "pet" && pushItem.tag == "pet")
 		{
-			if(pushItem.tag == "pet")
-				DownLoadPet();
+			DownLoadPet();
 			buyButton.SetActive(false);
 		}
 		
-		if(item.tag == "roleWeapon")
+		if(item.tag == "roleWeapon" && pushItem.tag == "roleWeapon")
 		{
 			buyButton.SetActive(false);
 		}

@@ -101,6 +101,7 @@ public class PetModelManager : MonoBehaviour {
         {
  
             m_PetModels[petid] = m_PetGameModels[petid] = m_PetAssetFromWWW.assetBundle.Load("Pet_Game_" + (petid + 1)) as GameObject;
+            m_PetAssetFromWWW.assetBundle.Unload(false);
             SetIsPetModelLoaded(petid + 31);
             PetUIDowloadEvent evt = new PetUIDowloadEvent(petid + 31);
             GameEventDispatcher.dispatcherEvent("PetUIDowloadEvent", evt);

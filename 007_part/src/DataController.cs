@@ -105,7 +105,8 @@ public class DataController : MonoBehaviour, UIInf {
         GameDataManager.setVal(G_DataType.ROLE, playerItem.itemId);
         GameDataManager.setVal(G_DataType.ROLE_PET_ITEM_ID, PetManager.SharedPetManager().m_OnBoatPetId);
         GameDataManager.setVal(G_DataType.ROLE_LEVEL, playerItem.Level);
-        GameDataManager.setVal(G_DataType.PET_LEVEL, playerItem.Level);
+        Item petItem = ItemManager.instance.GetItem(PetManager.SharedPetManager().m_OnBoatPetId);
+        GameDataManager.setVal(G_DataType.PET_LEVEL, petItem == null ? 0 : petItem.Level);
         LTUIInterface.instance.SelectRole(playerItem.itemId);
     }
 
@@ -196,6 +197,7 @@ public class DataController : MonoBehaviour, UIInf {
             if (UI_VIPShowPanel.instance != null && UI_VIPShowPanel.instance.gameObject.activeSelf) yield break;
             if(WeaponUI.instance != null && WeaponUI.instance.showPanel != null && WeaponUI.instance.showPanel.activeSelf) yield break;
             if(!UIRedPaperManager.Instance.CanStart() ) yield break;
+            UIRedPaperManager.Instance.Show();
         }
         else if (resultCode == (int)NoticType.OUT_AND_KILL || resultCode == (int)NoticType.OUT_AND_OTHER)
         {
@@ -391,10 +393,14 @@ public class DataController : MonoBehaviour, UIInf {
         int _count = list.Count;
         for (int i = (_count - 1); i >= 0; i--)
         {
-            // Zero digits are left out entirely. For example 105 gives "一百五元".
+            // Zero digits are left out, but an inner one reads "零". For example 105 gives "一百零五元".
             if(list[i] != 0)
             {
                 str += GetChineseByNumber(list[i]) + pos[i];
+            }
+            else if (i == 1 && list[0] != 0)
+            {
+                str += "零";
             }
         }
 

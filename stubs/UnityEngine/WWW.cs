@@ -29,6 +29,7 @@ namespace UnityEngine
     {
         public Object Load(string name) { return Load(name, typeof(Object)); }
         public Object Load(string name, Type type) { return Resources.Placeholder(name, type); }
+        public void Unload(bool unloadAllLoadedObjects) { }
     }
 
     public class WWW
