@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class Inspectortest : MonoBehaviour {
+public class InspectorTest : MonoBehaviour {
 
     [UniName("int类型")]
     public int intVal;
@@ -34,7 +34,7 @@ public class Inspectortest : MonoBehaviour {
     /// This field has the component's own type.
     /// </summary>
     [UniName("MonoBehaviour类型")]
-    public Inspectortest insVal;
+    public InspectorTest insVal;
 
     [UniName("rect类型")]
     public Rect rectVal;

@@ -8,7 +8,7 @@ using LitJson;
 using UnityEngine;
 using Xunit;
 
-// Start-up, main menu, small panels and the weapon gift panel (issue 7).
+// Start-up, main menu, small panels and the weapon gift panel.
 public abstract class MenuTest : GameTest, IDisposable
 {
     static readonly FieldInfo serverParams = typeof(ServerData).GetField("serverParams", BindingFlags.NonPublic | BindingFlags.Static);

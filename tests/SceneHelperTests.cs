@@ -84,12 +84,12 @@ public class SceneHelperTests : GameTest
     }
 
     [Fact]
-    public void InspectortestFieldsCarryTheirUniNameLabels()
+    public void InspectorTestFieldsCarryTheirUniNameLabels()
     {
-        foreach (FieldInfo f in typeof(Inspectortest).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+        foreach (FieldInfo f in typeof(InspectorTest).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
             Assert.NotNull(f.GetCustomAttribute<UniNameAttribute>());
-        Assert.Equal("int类型", typeof(Inspectortest).GetField("intVal").GetCustomAttribute<UniNameAttribute>().name);
-        Assert.Equal("enum类型", typeof(Inspectortest).GetField("enumVal").GetCustomAttribute<UniNameAttribute>().name);
+        Assert.Equal("int类型", typeof(InspectorTest).GetField("intVal").GetCustomAttribute<UniNameAttribute>().name);
+        Assert.Equal("enum类型", typeof(InspectorTest).GetField("enumVal").GetCustomAttribute<UniNameAttribute>().name);
         Assert.Equal("类2", typeof(InsTest).GetField("insTest2").GetCustomAttribute<UniNameAttribute>().name);
         Assert.Equal("类1", typeof(InsTest2).GetField("a3").GetCustomAttribute<UniNameAttribute>().name);
     }
