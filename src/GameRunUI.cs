@@ -430,10 +430,9 @@ public class GameRunUI : MonoBehaviour
             }
             
 
-            int roleIndex = 0;
             // Weapon item ids are derived from the role id as roleId - 100 + 300, so role 103 maps
             // to weapon 303.
-            roleIndex = roleId - 100 ;
+            int roleIndex = roleId - 100 ;
             int roleWeaponId = roleIndex + 300;
            
             if (currentTaskIndex == 2)//还剩下最后一步摇人，显示的技能还是炮塔技能，但同时武器技能不能显示，历史遗留问题,因为要先显示可以激活的技能
@@ -459,8 +458,7 @@ public class GameRunUI : MonoBehaviour
 
     private void showPetSkill()
     {
-        int petId = PetManager.SharedPetManager().GetPushPetID();
-        pushPetId = petId;
+        pushPetId = PetManager.SharedPetManager().GetPushPetID();
         GameObject model = null;
         Debug.Log("pushPetId:" + pushPetId);
         if (pushPetId == -1)
@@ -557,8 +555,8 @@ public class GameRunUI : MonoBehaviour
         yield return new WaitForSeconds(1.1f);
         // The first showing plays the select animation once; later showings play it 6 times,
         // petShowTime seconds apart, which matches the petShowTime*6 show phase in Update.
-        int towerTime = firstPushFlag ? 1 : 6;
-        while (towerTime > 0)
+        int playTimes = firstPushFlag ? 1 : 6;
+        while (playTimes > 0)
         {
             if (pushPetId == 31)
             {
@@ -571,7 +569,7 @@ public class GameRunUI : MonoBehaviour
             {
                 PlaySkeSelect();
             }
-            towerTime--;
+            playTimes--;
             yield return new WaitForSeconds(petShowTime);
         }
     }
@@ -590,13 +588,13 @@ public class GameRunUI : MonoBehaviour
 
     private GameObject createModelOrSpine(Transform pos, bool isSpine, int petId)
     {
-        GameObject obj = null ;
+        GameObject model = null ;
         deleteAllChild(pos);
         if (isSpine)
         {
-            obj = PetModelManager.SharedPetModelManager().getPetSpine(petId);
-            obj.transform.parent = pos;
-            resetTransform(obj.transform);
+            model = PetModelManager.SharedPetModelManager().getPetSpine(petId);
+            model.transform.parent = pos;
+            resetTransform(model.transform);
             pos.localRotation = Quaternion.identity;
             // Spine pets and 3D models need different scale and facing on the shared mount; both
             // reset the child transform first.
@@ -604,13 +602,13 @@ public class GameRunUI : MonoBehaviour
         }
         else
         {
-            obj = PetModelManager.SharedPetModelManager().GetPetModel(petId, ModelType.RoadModel);
-            obj.transform.parent = pos;
-            resetTransform(obj.transform);
+            model = PetModelManager.SharedPetModelManager().GetPetModel(petId, ModelType.RoadModel);
+            model.transform.parent = pos;
+            resetTransform(model.transform);
             pos.localEulerAngles = new Vector3(0, -180, 0);
             pos.localScale = new Vector3(80f, 80f, 80f);
         }
-        return obj;
+        return model;
 
     }
 
@@ -728,9 +726,9 @@ public class GameRunUI : MonoBehaviour
     }
 
     public void PlayHurtParticle(){
-        GameObject obj = Instantiate(hurtPrefan) as GameObject;
-        obj.transform.parent = this.transform;
-        obj.transform.localPosition = CrawPosition;
+        GameObject hurtParticle = Instantiate(hurtPrefan) as GameObject;
+        hurtParticle.transform.parent = this.transform;
+        hurtParticle.transform.localPosition = CrawPosition;
     }
     
     public void Flush()
@@ -752,9 +750,8 @@ public class GameRunUI : MonoBehaviour
         PetAttribute petAttri = PetManager.SharedPetManager().GetPetAttribute(petId);
         petSprite.spriteName = petAttri.m_PetSkill.skillSpriteName;
 
-        int roleIndex2 = 0;
-        roleIndex2 = roleId - 100 ;
-        int roleWeaponId = roleIndex2 + 300;
+        int roleIndex = roleId - 100 ;
+        int roleWeaponId = roleIndex + 300;
         RoleWeaponConfig roleWeaponConfig = RoleWeaponManager.instance.GetWeaponConfigById(roleWeaponId);
         WeaponSprite.spriteName = roleWeaponConfig.RoleWeaponSkillIcon;
 
@@ -1289,8 +1286,7 @@ public class GameRunUI : MonoBehaviour
             petSkillCdTime = PetManager.SharedPetManager().GetPetAttribute(petId).GetSkillCD();
             petRemainTime = petSkillCdTime;
             mGuidUI.Show(false);
-            int roleIndex = 0;
-            roleIndex = roleId - 100;
+            int roleIndex = roleId - 100;
             int roleWeaponId = roleIndex + 300;
             if (ItemManager.instance.GetItem(roleWeaponId).Count > 0)
             {
@@ -1365,8 +1361,8 @@ public class GameRunUI : MonoBehaviour
         JoymengManager.instance.logSender.SendPageLog(false, "游戏运行界面", "使用武器技能按钮", "");
         int roleId = GameDataManager.getVali(G_DataType.CurrentRoleId);
 
-        int roleIndex3 = roleId - 100 ;
-        int roleWeaponId = roleIndex3 + 300;
+        int roleIndex = roleId - 100 ;
+        int roleWeaponId = roleIndex + 300;
        
         RoleWeaponConfig  roleWeaponConfig = RoleWeaponManager.instance.GetWeaponConfigById(roleWeaponId);
         
@@ -1502,7 +1498,7 @@ public class GameRunUI : MonoBehaviour
         }
         else
         {
-            int itemid = 1300;
+            int itemid = (int)SpecialItemID.missileSkill;
             Item item = ItemManager.instance.GetItem(itemid);
             if (item.Count > 0)
             {
@@ -1641,7 +1637,7 @@ public class GameRunUI : MonoBehaviour
     {
         if (isCdingBom||curLife ==0)
             return;
-        int itemid = 1301;
+        int itemid = (int)SpecialItemID.superBompSkill;
         int currentTaskIndex = GameDataManager.getVali(G_DataType.CurrentTaskIndex);
         CloseSuperBombGuidBtn();
         if (mGuidUI.tutorialType == UITutorialType.bomb)
@@ -1800,13 +1796,13 @@ public class GameRunUI : MonoBehaviour
 
     private void PlaySkillAndMusic(int itemId)
     {
-        if (itemId == 1300)
+        if (itemId == (int)SpecialItemID.missileSkill)
         {
             isClickMissile = true;
             StartCoroutine("MissileCroesAni");
             missileArea.gameObject.SetActive(true);
         }
-        else if (itemId == 1301)
+        else if (itemId == (int)SpecialItemID.superBompSkill)
         {
             MusicManager.instance.PlayUseBomb();
             ltuiInterface.mInf.UseSuperBomp();
@@ -1828,7 +1824,7 @@ public class GameRunUI : MonoBehaviour
         {
             // After a money purchase, missiles (1300) are not auto-used and other items are. A
             // direct currency payment never auto-uses.
-            _useAfterBuy = (buyItemId == 1300) ? false : true;
+            _useAfterBuy = (buyItemId == (int)SpecialItemID.missileSkill) ? false : true;
             PaymentManager.instance.StartBuyItem(-1, buyItemId, nums, BuyPropResult);
         }
         else
@@ -1849,7 +1845,7 @@ public class GameRunUI : MonoBehaviour
                     {
                         // Money purchases set this flag before calling BuyPropResult, so the
                         // callback receives it.
-                        _useAfterBuy = buyItemId != 1300;
+                        _useAfterBuy = buyItemId != (int)SpecialItemID.missileSkill;
                         BuyPropItem(buyItemId, price, nums, null);
                     }
                     else
@@ -2063,7 +2059,7 @@ public class GameRunUI : MonoBehaviour
         if (currentTaskIndex > 0)
         {
             ModelLevelGameMessage modelMessage = ModelLevelManager.instance.getModelLevelGameMessage(false);
-            if ((int)modelMessage.levelType != 9 && ltuiInterface.gameModel == GameModel.LevelModel)
+            if (modelMessage.levelType != LevelType.LevelType_XP && ltuiInterface.gameModel == GameModel.LevelModel)
             {
                 return;
             }
@@ -2300,7 +2296,7 @@ public class GameRunUI : MonoBehaviour
         if (ltuiInterface.gameModel == GameModel.怪兽大乱斗)
         {
             // Item 2 is the coin balance used by the contest mode.
-            int coincount = ItemManager.instance.GetItem(2).Count;
+            int coincount = ItemManager.instance.GetItem(ItemID.Coin).Count;
             if (coincount == 0)
             {
                 ShowZereCoin();
@@ -2318,7 +2314,7 @@ public class GameRunUI : MonoBehaviour
         if (currentTaskIndex > 0)
         {
             ModelLevelGameMessage modelMessage = ModelLevelManager.instance.getModelLevelGameMessage(false);
-            if ((int)modelMessage.levelType != 9 && ltuiInterface.gameModel == GameModel.LevelModel)
+            if (modelMessage.levelType != LevelType.LevelType_XP && ltuiInterface.gameModel == GameModel.LevelModel)
             {
                 return;
             }
@@ -2431,9 +2427,9 @@ public class GameRunUI : MonoBehaviour
     {
         magnetNum.text = ItemManager.instance.GetItem(ItemID.GuidItem_Magnet).Count.ToString();
         shieldNum.text = ItemManager.instance.GetItem(ItemID.GuidItem_Shield).Count.ToString();
-        superbombNum.text = ItemManager.instance.GetItem(1301).Count.ToString();
+        superbombNum.text = ItemManager.instance.GetItem((int)SpecialItemID.superBompSkill).Count.ToString();
         superShieldNum.text = ItemManager.instance.GetItem(3).Count.ToString();
-        missileNum.text = monsterMissileNum.text = ItemManager.instance.GetItem(1300).Count.ToString();
+        missileNum.text = monsterMissileNum.text = ItemManager.instance.GetItem((int)SpecialItemID.missileSkill).Count.ToString();
     }
 
     public void UpdateWeaponLevel()
@@ -2529,14 +2525,14 @@ public class GameRunUI : MonoBehaviour
         if (!gameIsPause)
         {
             RefreshCollectCoin();
-            int currentCoin = GameDataManager.getVali(G_DataType.currentMoney);
+            int coinCount = GameDataManager.getVali(G_DataType.currentMoney);
             // A drop in the balance counts as spending and shows a cost number. A gain only
             // refreshes the display.
-            if (currentCoin < lastCoinCount)
+            if (coinCount < lastCoinCount)
             {
                 showCoinCost();
             }
-            lastCoinCount = currentCoin;
+            lastCoinCount = coinCount;
         }
     }
 
@@ -2579,7 +2575,7 @@ public class GameRunUI : MonoBehaviour
         {
             RefreshMonsterFee();
         }
-        if (ltuiInterface.gameModel == GameModel.怪兽大乱斗 && changeItem.itemId == 2)
+        if (ltuiInterface.gameModel == GameModel.怪兽大乱斗 && changeItem.itemId == (int)ItemID.Coin)
         {
             // In the contest mode, item 2 is the live coin balance and is mirrored into
             // currentMoney.
@@ -2610,9 +2606,8 @@ public class GameRunUI : MonoBehaviour
             // Pet id 0 opens the equipment-skill guide. The next UsePetSkill call takes the guide
             // path.
             isEquipGuid = true;
-            int roleIndex4 = 0;
-            roleIndex4 = roleId - 100;
-            int roleWeaponId = roleIndex4 + 300;
+            int roleIndex = roleId - 100;
+            int roleWeaponId = roleIndex + 300;
             
             if (ItemManager.instance.GetItem(roleWeaponId).Count > 0) {
                 WeaponSkllBtn.SetActive ( false );
@@ -2792,18 +2787,18 @@ public class GameRunUI : MonoBehaviour
     public void ShowMonsterRewardAni(int itemId,int count,Vector3 worldPosition)
     {
         Debug.Log("ShowMonsterRewardAni itemid"+itemId);
-        if (itemId == 1502)
+        if (itemId == (int)ItemID.PropItem_MonsterCoin)
         {
             // The panel shows the count after this reward, which is the current count plus the
             // amount, before the item is granted.
-            MonsterCoinPanel.Show(ItemManager.instance.GetItem(1502).Count + count);
+            MonsterCoinPanel.Show(ItemManager.instance.GetItem(ItemID.PropItem_MonsterCoin).Count + count);
             MusicManager.instance.PlayGetMonsterFee();
         }
-        if (itemId == 1505)
+        if (itemId == (int)ItemID.PropItem_MonsterDiamond)
         {
-            MonsterCoinPanel.Show(ItemManager.instance.GetItem(1505).Count + count);
+            MonsterCoinPanel.Show(ItemManager.instance.GetItem(ItemID.PropItem_MonsterDiamond).Count + count);
         }
-        if (itemId == 2)
+        if (itemId == (int)ItemID.Coin)
         {
 
             bool havexiao = false;
@@ -2872,7 +2867,7 @@ public class GameRunUI : MonoBehaviour
     /// </summary>
     private void InitMonsterModerUI()
     {
-        int nowCoinCount = ItemManager.instance.GetItem(2).Count;
+        int nowCoinCount = ItemManager.instance.GetItem(ItemID.Coin).Count;
         lastCoinNum = nowCoinCount;
         InitCoinsNum(nowCoinCount);
         GameDataManager.setVal(G_DataType.currentMoney, nowCoinCount);
@@ -2894,13 +2889,13 @@ public class GameRunUI : MonoBehaviour
         // 1234567 that is 7,6,5,4,3,2,1. The last wheel is shown only above a million, so smaller
         // counts hide its leading zero.
         rotateAnis[length - 1].gameObject.SetActive(nums > 1000000);
-        int num = 0;
+        int digit = 0;
         for (int i = 0; i < length; i ++)
         {
             // Mathf.Pow returns a float that is cast to int; with eight wheels the largest divisor
             // is 10^7, which stays well inside the int range.
-            num = (nums / (int)Mathf.Pow(10, i)) % 10;
-            rotateAnis[i].targetNum = num;
+            digit = (nums / (int)Mathf.Pow(10, i)) % 10;
+            rotateAnis[i].targetNum = digit;
         }
     }
 
@@ -2926,11 +2921,11 @@ public class GameRunUI : MonoBehaviour
         // to its digit instead of animating toward targetNum. It is used for the first fill when
         // the contest mode opens.
         rotateAnis[length - 1].gameObject.SetActive(nums > 1000000);
-        int num = 0;
+        int digit = 0;
         for (int i = 0; i < length; i++)
         {
-            num = (nums / (int)Mathf.Pow(10, i)) % 10;
-            rotateAnis[i].MoveToNum(num);
+            digit = (nums / (int)Mathf.Pow(10, i)) % 10;
+            rotateAnis[i].MoveToNum(digit);
         }
     }
 
@@ -2948,10 +2943,10 @@ public class GameRunUI : MonoBehaviour
         switch (MonsterTypeManager.instance.GetMonsterModelType())
         {
             case MonsterModelType.话费赛:
-                cur = ItemManager.instance.GetItem(1502).Count;
+                cur = ItemManager.instance.GetItem(ItemID.PropItem_MonsterCoin).Count;
                 break;
             case MonsterModelType.钻石赛:
-                cur = ItemManager.instance.GetItem(1505).Count;
+                cur = ItemManager.instance.GetItem(ItemID.PropItem_MonsterDiamond).Count;
                 break;
         }
         // The fee bar fills toward 100 units, so 37 gives 0.37 and "37/100". Counts above 100 make
@@ -3069,8 +3064,8 @@ public class GameRunUI : MonoBehaviour
 
     private IEnumerator ShowMonsterCoinCostAni()
     {
-        int targetCount = ItemManager.instance.GetItem(2).Count;
-        float timeSnap = 0;
+        int targetCount = ItemManager.instance.GetItem(ItemID.Coin).Count;
+        float lerpTime = 0;
         int nowCount = 100;
         yield return new WaitForSeconds(1f);
         ShowGuidContent();//开始怪兽大乱斗指南
@@ -3080,11 +3075,11 @@ public class GameRunUI : MonoBehaviour
         MusicManager.instance.PlayMonsterCostCoin();
         while (nowCount > 0)
         {
-            timeSnap += Time.deltaTime * coinLabelChangeSpeed;
-            // The count runs from targetCount down to 0 as timeSnap goes from 0 to 1. With
+            lerpTime += Time.deltaTime * coinLabelChangeSpeed;
+            // The count runs from targetCount down to 0 as lerpTime goes from 0 to 1. With
             // coinLabelChangeSpeed 1 that takes about one second, and the loop ends once the
             // truncated value reaches 0. If targetCount is already 0 the loop runs one frame only.
-            nowCount = (int)Mathf.Lerp((float)targetCount, 0, timeSnap);
+            nowCount = (int)Mathf.Lerp((float)targetCount, 0, lerpTime);
             currentCoin.text = (nowCount).ToString();
             yield return new WaitForEndOfFrame();
         }
