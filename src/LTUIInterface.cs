@@ -198,12 +198,12 @@ public class LTUIInterface : MonoBehaviour
 
         for (int i = (int)PickUpTypeExtend.ElectricItem1; i < (int)PickUpTypeExtend.ElectricItem6; i++)
         {
-            int num = GameDataManager.getVali(G_DataType.G_DATA_PICKUPTYPE, i);
-            if (num != 0)
+            int count = GameDataManager.getVali(G_DataType.G_DATA_PICKUPTYPE, i);
+            if (count != 0)
             {
                 // Reward item ids are 1393 plus the pickup type value, one per nonzero electric
                 // counter.
-                Item temp = ItemManager.instance.CloneItem((int)1393+i, num);
+                Item temp = ItemManager.instance.CloneItem(1393+i, count);
                 tempList.Add(temp);
             }
         }
@@ -685,9 +685,9 @@ public class LTUIInterface : MonoBehaviour
 
         Resources.UnloadUnusedAssets();
 
-        async = Application.LoadLevelAsync((int)loadScene);
+        async = Application.LoadLevelAsync(loadScene);
 
-        Debug.LogError("加载" + (int)loadScene);
+        Debug.LogError("加载" + loadScene);
 
         yield return async;
     }
@@ -894,7 +894,7 @@ public class LTUIInterface : MonoBehaviour
     /// Counts the resurrection, unless num is -99, before reviving the player. The caller callback
     /// receives both success and failure.
     /// </summary>
-    void OnResurrectResult(bool result,int cif,int num)
+    void OnResurrectResult(bool result,int cid,int num)
     {
         if (result)
         {
@@ -2073,9 +2073,9 @@ public class LTUIInterface : MonoBehaviour
             case PageType.BuyFam:
                 {
 
-                    int num = UnityEngine.Random.Range(0, 2);
+                    int roll = UnityEngine.Random.Range(0, 2);
 
-                    if (num > 0)
+                    if (roll > 0)
                     {
                         FightGiftUI.Show(EnterGifType.family, -1, null);
 
@@ -2240,11 +2240,11 @@ public class LTUIInterface : MonoBehaviour
 
         temp.transform.LookAt(Camera.main.transform.position);
 
-        TextureLabel t1 = temp.GetComponent<TextureLabel>();
+        TextureLabel newLabel = temp.GetComponent<TextureLabel>();
 
-        tClabels.Add(t1);
+        tClabels.Add(newLabel);
 
-        t1.ShowContent(content);
+        newLabel.ShowContent(content);
 
     }
 
