@@ -598,12 +598,12 @@ public class LogSender : MonoBehaviour
     /// charge and hero-id logs read whatever was saved last.
     /// </summary>
     static PayLogInfo curPayLog = new PayLogInfo();
-    public static void SaveIntentPayInfo(PayReason reason,int itemId,int itemLevel,int param2,PayPos path,string extra="")
+    public static void SaveIntentPayInfo(PayReason reason,int itemId,int itemLevel,int pos,PayPos path,string extra="")
     {
         curPayLog.type = (int)reason;
         curPayLog.itemId = itemId;
         curPayLog.level = itemLevel;
-        curPayLog.pos = param2;
+        curPayLog.pos = pos;
         curPayLog.extra = extra;
         curPayLog.path = path;
         // Truncated to whole seconds.

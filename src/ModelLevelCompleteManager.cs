@@ -150,8 +150,8 @@ public class ModelLevelCompleteManager
     /// <param name="evet"></param>
     public void OnItemCountChangeEvent(object sender, GameEvent evet)
     {
-        ItemCountChangeEvent temp = (ItemCountChangeEvent)evet;
-        if(temp.itemId == ItemID.LevelOpen) openLevel();
+        ItemCountChangeEvent countEvent = (ItemCountChangeEvent)evet;
+        if(countEvent.itemId == ItemID.LevelOpen) openLevel();
     }
 
     /// <summary>

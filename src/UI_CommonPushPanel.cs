@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using Object = UnityEngine.Object;
-using PushBuyType = PushType;
 /// <summary>
 /// Panel that previews one push offer (role, equipment, weapon, pet, VIP, level difficulty, role
 /// property or role weapon) and drives its price, button and purchase flow. The last instance to
@@ -26,7 +25,7 @@ public class UI_CommonPushPanel : MonoBehaviour {
 	private Spine.SkeletonAnimation skeAni;
 	public UILabel PushDesLabel;
 	public PriceItem pushPrce;
-	private int pushPricericeId;
+	private int pushPriceId;
 	public UILabel priceNum;
 	public UISprite priceIcon;
 	public UILabel btnLabel;
@@ -77,27 +76,27 @@ public class UI_CommonPushPanel : MonoBehaviour {
 		
 		switch(pushMessage.pushType)
 		{
-			case PushBuyType.buyRole: case PushBuyType.upgradeRole:
+			case PushType.buyRole: case PushType.upgradeRole:
 				CreateRoleModel();
 				break;
-			case PushBuyType.buyEquipment: case PushBuyType.upgradeEquipment:
+			case PushType.buyEquipment: case PushType.upgradeEquipment:
 				CreateEquipModel();
 				break;
-			case PushBuyType.upgradeWeapon:
+			case PushType.upgradeWeapon:
 				CreateWeaponModel();
 				break;
-			case PushBuyType.buyPet: case PushBuyType.upgradePet:
+			case PushType.buyPet: case PushType.upgradePet:
 				CreatePetModel();
 				break;
-			case PushBuyType.levelDgeree:
-			case PushBuyType.vipUpgrade:
+			case PushType.levelDgeree:
+			case PushType.vipUpgrade:
 				CreateCardModel();
 				break;
-			case PushBuyType.roleProperty:
+			case PushType.roleProperty:
 				CreateRolePropertyModel();
 				break;
-			case PushBuyType.buyRoleWeapon: 
-			case PushBuyType.upgradeRoleWeapon:
+			case PushType.buyRoleWeapon: 
+			case PushType.upgradeRoleWeapon:
 				CreateRoleWeaponModel ();	
 				break;
 		}
@@ -141,10 +140,10 @@ public class UI_CommonPushPanel : MonoBehaviour {
        
 		switch(pushMessage.pushType)
 		{
-			case PushBuyType.buyRole: case PushBuyType.buyEquipment: case PushBuyType.levelDgeree:
+			case PushType.buyRole: case PushType.buyEquipment: case PushType.levelDgeree:
 				btnLabel.text = "领取";
 				break;
-			case PushBuyType.upgradeRole:
+			case PushType.upgradeRole:
 				if(pushItem.Level < RoleManager.instance.GetRoleMaxLevel())
 				{
 					upgradeRoleTipLabel.SetActive(true);
@@ -156,7 +155,7 @@ public class UI_CommonPushPanel : MonoBehaviour {
 					buyButton.SetActive(false);
 				}
 				break;
-			case PushBuyType.upgradeEquipment:
+			case PushType.upgradeEquipment:
 				if(pushItem.Level < EquipmentManager.instance.EquipMaxLeve)
 				{
 					upgradeEquipLabel.gameObject.SetActive(true);
@@ -168,7 +167,7 @@ public class UI_CommonPushPanel : MonoBehaviour {
 					buyButton.SetActive(false);
 				}
 				break;
-			case PushBuyType.upgradeWeapon:
+			case PushType.upgradeWeapon:
 				if(!UIWeaponManager.instance.IsCurWeaponMaxEvoLevel())
 				{
 					weaponQuality.SetActive(true);
@@ -183,31 +182,31 @@ public class UI_CommonPushPanel : MonoBehaviour {
 					buyButton.SetActive(false);
 				}
 				break;
-			case PushBuyType.buyPet:
+			case PushType.buyPet:
 				btnLabel.text = "领取";
 				// Pet and role weapon purchases stay offered only while the player owns none of
 				// the item (Count <= 0).
 				buyButton.SetActive(ItemManager.instance.GetItem(pushItemId).Count <= 0);
 				break;
-			case PushBuyType.upgradePet:
-				PetAttribute manager = PetManager.SharedPetManager ().GetPetAttribute (pushItemId);
-				if (manager.m_EvoLevel >= manager.GetMaxEvoLevel ()) {
+			case PushType.upgradePet:
+				PetAttribute petAttr = PetManager.SharedPetManager ().GetPetAttribute (pushItemId);
+				if (petAttr.m_EvoLevel >= petAttr.GetMaxEvoLevel ()) {
 					buyButton.SetActive (false);
 				} else {
 					btnLabel.text = "一键进化";
 				}
 				break;
-			case PushBuyType.vipUpgrade:
+			case PushType.vipUpgrade:
 				btnLabel.text = "领取";
 				break;
-            case PushBuyType.roleProperty:
+            case PushType.roleProperty:
                 btnLabel.text = "升级属性";
                 break;
-            case PushBuyType.buyRoleWeapon:
+            case PushType.buyRoleWeapon:
                 btnLabel.text = "领取";
                 buyButton.SetActive(ItemManager.instance.GetItem(pushItemId).Count <= 0);
                 break;
-            case PushBuyType.upgradeRoleWeapon:
+            case PushType.upgradeRoleWeapon:
                 if (RoleWeaponManager.instance.CurWeaponCanEvo(pushItemId))
                 {
                     weaponQuality.SetActive(true);
@@ -262,25 +261,25 @@ public class UI_CommonPushPanel : MonoBehaviour {
 					
 					switch(pushMessage.pushType)
 					{
-						case PushBuyType.buyRole: case PushBuyType.buyEquipment: case PushBuyType.levelDgeree:
+						case PushType.buyRole: case PushType.buyEquipment: case PushType.levelDgeree:
 							PushDesLabel.text = "购买"+ItemManager.instance.GetItem(pushItemId).name;
 							break;
-						case PushBuyType.upgradeRole: 
+						case PushType.upgradeRole: 
 							PushDesLabel.text = "一键满级";
 							break;
-						case PushBuyType.upgradeEquipment: 
+						case PushType.upgradeEquipment: 
 							PushDesLabel.text = "一键满级";
 							break;
-						case PushBuyType.upgradeWeapon: 
+						case PushType.upgradeWeapon: 
 							PushDesLabel.text = "一键进化";
 							break;
-						case PushBuyType.buyPet:
+						case PushType.buyPet:
 							PushDesLabel.text = "购买"+ItemManager.instance.GetItem(pushItemId).name;
 							break;
-						case PushBuyType.upgradePet: 
+						case PushType.upgradePet: 
 							PushDesLabel.text = "一键进化";
 							break;
-						case PushBuyType.vipUpgrade:
+						case PushType.vipUpgrade:
 							int vipTempLv = VipManager.instance.getVipLevel();
 							string vipDesStr = "";
 							// VIP level 0 or below maps to 黄金, level 1 to 白金, and anything higher
@@ -296,13 +295,13 @@ public class UI_CommonPushPanel : MonoBehaviour {
 							}
 							PushDesLabel.text =vipDesStr+ItemManager.instance.GetItem(pushItemId).name;
 							break;
-						case PushBuyType.roleProperty:
+						case PushType.roleProperty:
 							PushDesLabel.text ="升级人物";
 							break;
-						case PushBuyType.buyRoleWeapon: 
+						case PushType.buyRoleWeapon: 
                             PushDesLabel.text = "购买" + ItemManager.instance.GetItem(pushItemId).name;
 							break;
-						case PushBuyType.upgradeRoleWeapon: 
+						case PushType.upgradeRoleWeapon: 
 							PushDesLabel.text ="一键进化";
 							break;
 					}
@@ -318,18 +317,18 @@ public class UI_CommonPushPanel : MonoBehaviour {
 	/// </summary>
 	public void RefreshPrice()
 	{
-		pushPricericeId = GetPriceID ();
+		pushPriceId = GetPriceID ();
 		// Difficulty and VIP offers hide the price widget because their card shows the offer.
-		if (pushMessage.pushType == PushBuyType.levelDgeree || pushMessage.pushType == PushBuyType.vipUpgrade) {
+		if (pushMessage.pushType == PushType.levelDgeree || pushMessage.pushType == PushType.vipUpgrade) {
 			pushPrce.gameObject.SetActive (false);
 		} else {
 			pushPrce.gameObject.SetActive (true);
 		}
 		// -1 is the roleProperty marker from GetPriceID. Its cost comes from the property's own
 		// price item instead of a pay config.
-		if(pushPricericeId > -1)
+		if(pushPriceId > -1)
 		{
-			PayPrice price = PayTools.GetPrice(pushPricericeId);
+			PayPrice price = PayTools.GetPrice(pushPriceId);
 			pushPrce.Refresh(price);
 		}
 		else
@@ -384,29 +383,29 @@ public class UI_CommonPushPanel : MonoBehaviour {
 	{
 		switch(pushMessage.pushType)
 		{
-			case PushBuyType.buyRole:
+			case PushType.buyRole:
 				return RoleManager.instance.getRoleAttr(pushItemId).unlockPayConfigId;
-			case PushBuyType.upgradeRole:
+			case PushType.upgradeRole:
 				return RoleManager.instance.getRoleAttr(pushItemId).oneKeyUpgradePrice;
-			case PushBuyType.buyEquipment:
+			case PushType.buyEquipment:
 				return EquipmentManager.instance.GetEquipConfig(pushItemId).priceID;
-			case PushBuyType.upgradeEquipment:
+			case PushType.upgradeEquipment:
 				return EquipmentManager.instance.GetEquipConfig(pushItemId).oneKeyPriceID;
-			case PushBuyType.upgradeWeapon:
+			case PushType.upgradeWeapon:
 				return UIWeaponManager.instance.GetWeaponOneKeyEvoPrice(pushItem.itemId,pushItem.Level);
-			case PushBuyType.buyPet:
+			case PushType.buyPet:
 				return PetManager.SharedPetManager().GetPetAttribute(pushItemId).m_Config.payConfigId;
-			case PushBuyType.upgradePet: 
+			case PushType.upgradePet: 
 				return PetManager.SharedPetManager().GetPetAttribute(pushItemId).GetOneKeyEvoPrice();
-			case PushBuyType.vipUpgrade:
+			case PushType.vipUpgrade:
 				return VipManager.instance.GetVipUpgradePrice();
-			case PushBuyType.levelDgeree:
+			case PushType.levelDgeree:
 				return pushMessage.priceId;
-			case PushBuyType.buyRoleWeapon:
+			case PushType.buyRoleWeapon:
 				return RoleWeaponManager.instance.GetWeaponConfigById(pushItemId).UnlockPayConfigId;
-			case PushBuyType.upgradeRoleWeapon:
+			case PushType.upgradeRoleWeapon:
 				return RoleWeaponManager.instance.GetWeaponConfigById(pushItemId).GetOneKeyEvoPrice();
-			case PushBuyType.roleProperty:
+			case PushType.roleProperty:
 				return -1;
 		}
 		return 0;
@@ -583,13 +582,13 @@ public class UI_CommonPushPanel : MonoBehaviour {
 	{
 		switch(pushMessage.pushType)
 		{
-			case PushBuyType.buyRole:
-				PayTools.BuyItem(pushItemId,pushPricericeId,1,mPagePos,OnBuyRoleResult);
+			case PushType.buyRole:
+				PayTools.BuyItem(pushItemId,pushPriceId,1,mPagePos,OnBuyRoleResult);
 				break;
-			case PushBuyType.buyEquipment: 
-				PayTools.BuyItem(pushItemId,pushPricericeId,1,mPagePos);
+			case PushType.buyEquipment: 
+				PayTools.BuyItem(pushItemId,pushPriceId,1,mPagePos);
 				break;
-			case PushBuyType.upgradeRole:
+			case PushType.upgradeRole:
 				// One-tap upgrades target level 5 here, while RefreshBtnAndLabel compares against
 				// the managers' max levels.
 				if (pushItem.Level >= 5)
@@ -599,10 +598,10 @@ public class UI_CommonPushPanel : MonoBehaviour {
 				else
 				{
                     LogSender.SaveIntentPayInfo(PayReason.ONEKEY_UPGRADE, pushItemId, 5, -1,mPagePos,"");
-                    PayTools.UpgradeMaxLevel(pushItemId, 5, pushPricericeId, UpgradeMaxResult);
+                    PayTools.UpgradeMaxLevel(pushItemId, 5, pushPriceId, UpgradeMaxResult);
 				}
 				break;
-			case PushBuyType.upgradeEquipment:
+			case PushType.upgradeEquipment:
 				if (pushItem.Level >= 5)
 				{
 					UIManager.instance.showAlertTip("已满级");
@@ -610,23 +609,23 @@ public class UI_CommonPushPanel : MonoBehaviour {
 				else
 				{
                     LogSender.SaveIntentPayInfo(PayReason.ONEKEY_UPGRADE, pushItemId, 5, -1,mPagePos,"");
-                    PayTools.UpgradeMaxLevel(pushItemId, 5, pushPricericeId, null);
+                    PayTools.UpgradeMaxLevel(pushItemId, 5, pushPriceId, null);
 				}
 				break;
-			case PushBuyType.upgradeWeapon:
+			case PushType.upgradeWeapon:
                 LogSender.SaveIntentPayInfo(PayReason.ONKEY_WEAPONEVOLUTION, pushItemId, UIWeaponManager.instance.GetWeaponMaxEvoLevel(), -1, mPagePos, "");
                 UIWeaponManager.instance.OnBuyOneKeyEvole(pushItemId,mPagePos);
 				break;
-			case PushBuyType.buyPet:
-				PayTools.BuyItem(pushItemId,pushPricericeId,1,mPagePos);
+			case PushType.buyPet:
+				PayTools.BuyItem(pushItemId,pushPriceId,1,mPagePos);
 				break;
-			case PushBuyType.upgradePet:
+			case PushType.upgradePet:
                 PetAttribute petatt = PetManager.SharedPetManager().GetPetAttribute(pushItemId);
                 Item thisPetItem = ItemManager.instance.GetItem(pushItemId);
                 LogSender.SaveIntentPayInfo(PayReason.ONEKEY_UPGRADE, pushItemId, thisPetItem.Level, petatt.GetEvoTargetLevel(petatt.m_EvoLevel), mPagePos, "");
                 petatt.OneKeyUpgradePet(mPagePos);
 				break;
-			case PushBuyType.vipUpgrade:
+			case PushType.vipUpgrade:
 				if (!VipManager.instance.hasNextLevel())
 				{
 					UIManager.instance.showAlertTip("已满级");
@@ -637,11 +636,11 @@ public class UI_CommonPushPanel : MonoBehaviour {
 					VipManager.instance.OnUpgradeVip();
 				}
 				break;
-			case PushBuyType.levelDgeree:
+			case PushType.levelDgeree:
 				// Logs the purchase intent before checking the price.
-				LogSender.SaveIntentPayInfo(PayReason.DEGREE_BUY, 1011, 1, -1, this.mPagePos,"");
+				LogSender.SaveIntentPayInfo(PayReason.DEGREE_BUY, (int)SpecialItemID.关卡难度降低, 1, -1, this.mPagePos,"");
 				//购买关卡难度
-				PayPrice pp = PayTools.GetPrice(pushPricericeId);
+				PayPrice pp = PayTools.GetPrice(pushPriceId);
 				
 				// Only COIN prices are handled. When UseItem fails, the currency top-up runs, and
 				// LessCurrencyResult retries this click on success.
@@ -665,13 +664,13 @@ public class UI_CommonPushPanel : MonoBehaviour {
 				
 				
 				break;
-			case PushBuyType.roleProperty:
+			case PushType.roleProperty:
 				RolePropertyManager.instance.UpgradeProperty(roleId,pushItemId,mPagePos);
 				break;
-			case PushBuyType.buyRoleWeapon:
-				PayTools.BuyItem(pushItemId,pushPricericeId,1,mPagePos);
+			case PushType.buyRoleWeapon:
+				PayTools.BuyItem(pushItemId,pushPriceId,1,mPagePos);
 				break;
-			case PushBuyType.upgradeRoleWeapon:
+			case PushType.upgradeRoleWeapon:
                 if (!RoleWeaponManager.instance.CurWeaponCanEvo(pushItemId))
                 {
                     UIManager.instance.showAlertTip("已满级");
@@ -820,7 +819,7 @@ public class UI_CommonPushPanel : MonoBehaviour {
 			rpp.Init(GameDataManager.getCurrentRoleId(),rpp.propertyId,this.mPagePos);
 			RolePropertyConfig rpc = RolePropertyManager.instance.GetRoleProperty(roleId);
 			float val = rpc.GetPropertyAdd(pushItemId);
-			string str = rpc.GetPropertyName(pushItemId);
+			string propertyName = rpc.GetPropertyName(pushItemId);
 			string des;
 			// Property 0 shows the raw value and property 2 a whole percent. For 0.25 it shows
 			// 25%.
@@ -843,7 +842,7 @@ public class UI_CommonPushPanel : MonoBehaviour {
 				}
 				des = des.Insert(des.Length-1,".")+"%";
 			}
-			UIManager.instance.showAlertTip(str + "增加了"+des);
+			UIManager.instance.showAlertTip(propertyName + "增加了"+des);
 			CreateRolePropertyEffect();//property 升级后需求增加的特效
 			
 		}
@@ -869,7 +868,7 @@ public class UI_CommonPushPanel : MonoBehaviour {
 		Item item = ItemManager.instance.GetItem(itemId);
 		// Any count change of the pushed item hides the button, except for role property offers.
 		// Currency items give no toast.
-		if(item.itemId == pushItemId && pushMessage.pushType != PushBuyType.roleProperty)
+		if(item.itemId == pushItemId && pushMessage.pushType != PushType.roleProperty)
 		{
 			buyButton.SetActive(false);
 			if (itemId != ItemID.VIP && itemId != ItemID.GOLD && itemId != ItemID.EnergySilver)
@@ -895,7 +894,7 @@ public class UI_CommonPushPanel : MonoBehaviour {
 
     public void OnLvelDegreeEvent(object sender,GameEvent evt)
     {
-        if (pushMessage.pushType == PushBuyType.levelDgeree)
+        if (pushMessage.pushType == PushType.levelDgeree)
         {
             UI_LevelDegreeBuyEvent be = (UI_LevelDegreeBuyEvent)evt;
             if (be.levelId == pushItemId)
