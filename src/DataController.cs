@@ -315,8 +315,8 @@ public class DataController : MonoBehaviour, UIInf {
                 ItemManager.instance.AddItem(ItemID.Coins, 20 );
                 ItemManager.instance.AddItem(ItemID.Dimonds, 5000);
                 ItemManager.instance.AddItem(ItemID.CloselyBeast, 2);
-                ItemManager.instance.AddItem(1300, 2);
-                ItemManager.instance.AddItem(1301, 2);
+                ItemManager.instance.AddItem((int)SpecialItemID.missileSkill, 2);
+                ItemManager.instance.AddItem((int)SpecialItemID.superBompSkill, 2);
                 UIManager.instance.showAlertTip("恭喜你获得新手礼包");
 				LTUIInterface.instance.SetNewPlayerGift();
 				if (StoreUI.instance != null)
@@ -534,21 +534,21 @@ public class DataController : MonoBehaviour, UIInf {
                         }
                         break;
                     case "pet":
-                        PetAttribute _petArr = PetManager.SharedPetManager().GetPetAttribute(_valueNum);
+                        PetAttribute _petAttr = PetManager.SharedPetManager().GetPetAttribute(_valueNum);
                         Item _pet = ItemManager.instance.GetItem(_valueNum);
                         // Pets count only if the player owns one and it is below its maximum
                         // evolution level.
                         if(_pet.Count > 0)
                         {
-                            if(_petArr.m_EvoLevel < _petArr.GetMaxEvoLevel())
+                            if(_petAttr.m_EvoLevel < _petAttr.GetMaxEvoLevel())
                             {
                                 list.Add(_valueNum);
                             }
                         }
                         break;
                     case "weapon":
-                        int _weaponLevel = RoleWeaponManager.instance.GetEvoTargetLevel(_valueNum);
-                        if (_weaponLevel > ItemManager.instance.GetItem(_valueNum).Level)
+                        int _weaponTargetLevel = RoleWeaponManager.instance.GetEvoTargetLevel(_valueNum);
+                        if (_weaponTargetLevel > ItemManager.instance.GetItem(_valueNum).Level)
                         {
                             list.Add(_valueNum);
                         }
@@ -559,16 +559,16 @@ public class DataController : MonoBehaviour, UIInf {
                         // evolution target level.
                         if(_key == "QUICKENCHANT")
                         {
-                            int _weaponi = RoleWeaponManager.instance.GetImbueLevel(_valueNum);
-                            if(_weaponi < 5)
+                            int _imbueLevel = RoleWeaponManager.instance.GetImbueLevel(_valueNum);
+                            if(_imbueLevel < 5)
                             {
                                 list.Add(_valueNum);
                             }
                         }
                         else
                         {
-                            int _weaponn = RoleWeaponManager.instance.GetEvoTargetLevel(_valueNum);
-                            if (_weaponn > ItemManager.instance.GetItem(_valueNum).Level)
+                            int _roleWeaponTargetLevel = RoleWeaponManager.instance.GetEvoTargetLevel(_valueNum);
+                            if (_roleWeaponTargetLevel > ItemManager.instance.GetItem(_valueNum).Level)
                             {
                                 list.Add(_valueNum);
                             }

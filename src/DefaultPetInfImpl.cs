@@ -19,7 +19,7 @@ public class DefaultPetInfImpl : PetInf
         Debug.LogWarning("默认实现计费");
     }
 
-    public string GetSkillName(int petId)
+    public string GetSkillName(int skillId)
     {
         Debug.LogWarning("默认实现");
         return "";

@@ -166,9 +166,9 @@ public class EvolveTipUI : MonoBehaviour
 		}
 	}
 	
-	public void  OnBuyCurrencyResult(bool flag, int param1, int param2)
+	public void  OnBuyCurrencyResult(bool success, int param1, int param2)
 	{
-		if (flag)
+		if (success)
 		{
 			OnEvolve();
 		}
@@ -178,9 +178,9 @@ public class EvolveTipUI : MonoBehaviour
 	/// Called after a real-money purchase: force lets OnEvolve apply the upgrade with no currency
 	/// charge.
 	/// </summary>
-	public void OnBuyPayResult(bool flag, int param1, int param2)
+	public void OnBuyPayResult(bool success, int param1, int param2)
 	{
-		if (flag)
+		if (success)
 		{
 			OnEvolve(true);
 		}

@@ -79,12 +79,12 @@ public class ExchangePanelUI : MonoBehaviour {
     }
 
 
-    void OnClickButton(GameObject obj)
+    void OnClickButton(GameObject button)
     {
-        Debug.Log(obj.name);
+        Debug.Log(button.name);
         // The button name must carry a 1-based index from its seventh character on. For example
         // "Button2" maps to modelArr[1].
-        int index = int.Parse(obj.name.Substring(6));
+        int index = int.Parse(button.name.Substring(6));
         ExchangeModel model = modelArr[index - 1];
         // Nothing is spent unless the fragment count covers the full cost.
         if (model.debrisItem.Count < model.exchangeNum)

@@ -210,8 +210,8 @@ public class MainUI : MonoBehaviour
     private IEnumerator coverSnow()
     {
         yield return null;
-        int ts = UnityEngine.Random.Range(0, 100);
-        if (ts < 50)//50%
+        int roll = UnityEngine.Random.Range(0, 100);
+        if (roll < 50)//50%
         {
             SnowAni.AnimationName = "xue1";
         }
@@ -488,8 +488,8 @@ public class MainUI : MonoBehaviour
     #region 宠物下载
     public void ShowDownloadTips()
     {
-        string right_hot = "是否下载宠物包，\n获得全部游戏体验！";
-        NoticeUI.Show(right_hot, DownloadPets);
+        string tip = "是否下载宠物包，\n获得全部游戏体验！";
+        NoticeUI.Show(tip, DownloadPets);
     }
 
     public void DownloadPets(bool result)

@@ -43,10 +43,10 @@ public class PetFoodUI : MonoBehaviour
 	/// Button names carry a 1-based index after the first four characters; names that do not parse
 	/// are ignored. BuyPetFoodUI gets the 0-based index.
 	/// </summary>
-	public void OnClickFood(GameObject obj)
+	public void OnClickFood(GameObject button)
 	{
 		int index = 0;
-		if (int.TryParse(obj.name.Substring(4), out index))
+		if (int.TryParse(button.name.Substring(4), out index))
 		{
 			index = index - 1;
 			

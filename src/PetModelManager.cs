@@ -161,10 +161,10 @@ public class PetModelManager : MonoBehaviour {
         }
         if (m_EggPrefab != null)
         {
-            GameObject obj = Instantiate(m_EggPrefab) as GameObject;
-            obj.name = "PetEgg";
+            GameObject egg = Instantiate(m_EggPrefab) as GameObject;
+            egg.name = "PetEgg";
             Resources.UnloadUnusedAssets();
-            return obj;
+            return egg;
         }
         else
         {
@@ -179,10 +179,10 @@ public class PetModelManager : MonoBehaviour {
             id -= 31;
         }
         GameObject prefab = Resources.Load(PREFAB_EGG_PATH + "PetEgg" + (id+1), typeof(GameObject)) as GameObject;
-        GameObject obj = Instantiate(prefab) as GameObject;
-        obj.name = "PetEgg";
+        GameObject shadow = Instantiate(prefab) as GameObject;
+        shadow.name = "PetEgg";
         Resources.UnloadUnusedAssets();
-        return obj;
+        return shadow;
     }
 
     public GameObject GetUIPetShadow(int id)
@@ -198,10 +198,10 @@ public class PetModelManager : MonoBehaviour {
         {
             Debug.Log("null object path is" + path);
         }
-        GameObject obj = Instantiate(prefab) as GameObject;
-        obj.name = "PetEgg";
+        GameObject shadow = Instantiate(prefab) as GameObject;
+        shadow.name = "PetEgg";
         Resources.UnloadUnusedAssets();
-        return obj;
+        return shadow;
     }
 
 
@@ -218,10 +218,10 @@ public class PetModelManager : MonoBehaviour {
         }
         if (m_SuperEggPrefab != null)
         {
-            GameObject obj = Instantiate(m_SuperEggPrefab) as GameObject;
-            obj.name = "PetEgg";
+            GameObject egg = Instantiate(m_SuperEggPrefab) as GameObject;
+            egg.name = "PetEgg";
             Resources.UnloadUnusedAssets();
-            return obj;
+            return egg;
         }
         else
         {
@@ -246,10 +246,10 @@ public class PetModelManager : MonoBehaviour {
         }
         if (m_EggShadowPrefab != null)
         {
-            GameObject obj = Instantiate(m_EggShadowPrefab) as GameObject;
-            obj.name = "PetEgg";
+            GameObject eggShadow = Instantiate(m_EggShadowPrefab) as GameObject;
+            eggShadow.name = "PetEgg";
             Resources.UnloadUnusedAssets();
-            return obj;
+            return eggShadow;
         }
         else
         {
@@ -494,14 +494,14 @@ public class PetModelManager : MonoBehaviour {
     /// <returns></returns>
     public GameObject getPetSpine(int id)
     {
-        GameObject o = null;
+        GameObject spine = null;
         if (id > 31)
         {
             id -= 31;
         }
         if (m_PetSpines[id - 1] != null)
         {
-            o = (GameObject)Instantiate(m_PetSpines[id - 1]);
+            spine = (GameObject)Instantiate(m_PetSpines[id - 1]);
         }
         else{
             string path = PetSpine_PATH + "pet" + (id+1);
@@ -510,11 +510,11 @@ public class PetModelManager : MonoBehaviour {
             {
                 Debug.LogError(path + " does not exist.");
             }
-            o = (GameObject)Instantiate(prefab);
+            spine = (GameObject)Instantiate(prefab);
             Resources.UnloadUnusedAssets();
         }
-        o.name = "PetSpine";
+        spine.name = "PetSpine";
         
-        return o;
+        return spine;
     }
 }
