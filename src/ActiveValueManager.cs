@@ -208,8 +208,7 @@ public class ActiveValueManager : MonoBehaviour
         get
         {
             string time = PlayerUtils.GetString("LastEnterDate", DateTime.MinValue.ToShortDateString());
-            DateTime lastDate = DateTime.Parse(time);
-            return lastDate;
+            return DateTime.Parse(time);
         }
         set
         {
@@ -275,8 +274,7 @@ public class ActiveValueManager : MonoBehaviour
     public bool IsCompleteActivity(int srcId)
     {
         // The cast accepts any integer, including ones with no named enum value.
-        ActiveValueSrcID convert = (ActiveValueSrcID)srcId;
-        return IsCompleteActivity(convert);
+        return IsCompleteActivity((ActiveValueSrcID)srcId);
     }
 
     /// <summary>
@@ -314,27 +312,27 @@ public class ActiveValueManager : MonoBehaviour
     [ContextMenu("创建活跃值配置文件")]
     public void CreateActiveCfg()
     {
-        List<ActiveValueSrcConfig> ssConfigs = new List<ActiveValueSrcConfig>();
+        List<ActiveValueSrcConfig> srcConfigs = new List<ActiveValueSrcConfig>();
         for (int i = 0; i < 6; i++)
         {
             ActiveValueSrcConfig sConfig = new ActiveValueSrcConfig();
             sConfig.SourceID = i + 1;
             sConfig.SourceDescription = "活跃值来源描述";
             sConfig.SourceValue = 11 + i;
-            ssConfigs.Add(sConfig);
+            srcConfigs.Add(sConfig);
         }
-        FileUtil.writeConfigToFile<List<ActiveValueSrcConfig>>("ActiveValueSrcConfig", ssConfigs);
+        FileUtil.writeConfigToFile<List<ActiveValueSrcConfig>>("ActiveValueSrcConfig", srcConfigs);
 
-        List<ActiveValueRewardConfig> briderConfigs = new List<ActiveValueRewardConfig>();
+        List<ActiveValueRewardConfig> rewardConfigs = new List<ActiveValueRewardConfig>();
         for (int i = 0; i < 4; i++)
         {
             ActiveValueRewardConfig rConfig = new ActiveValueRewardConfig();
             rConfig.RewardId = i + 1;
             rConfig.NeedValue = (i + 1) * 100;
             rConfig.Rewards = "1_10,2_100";
-            briderConfigs.Add(rConfig);
+            rewardConfigs.Add(rConfig);
         }
-        FileUtil.writeConfigToFile<List<ActiveValueRewardConfig>>("ActiveValueRewardConfig", briderConfigs);
+        FileUtil.writeConfigToFile<List<ActiveValueRewardConfig>>("ActiveValueRewardConfig", rewardConfigs);
     }
     [ContextMenu("添加活跃值")]
     public void TestActive()

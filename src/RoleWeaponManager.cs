@@ -143,8 +143,7 @@ public class RoleWeaponManager : MonoBehaviour
     {
         // Unsaved weapons default to level 1, which GetOriginBuffDamage also treats as never
         // imbued.
-        int level = PlayerUtils.GetInt("ImbueLevel_" + weaponId, 1);
-        return level;
+        return PlayerUtils.GetInt("ImbueLevel_" + weaponId, 1);
     }
 
     /// <summary>
@@ -179,8 +178,7 @@ public class RoleWeaponManager : MonoBehaviour
         // GetBuffConfigById returns null for unknown IDs, and these callers then throw.
         WeaponBuffConfig config = GetBuffConfigById(weaponId);
         int imbueLevel = GetImbueLevel(weaponId);
-        int damage = config.GetBuffDamage(imbueLevel);
-        return damage;
+        return config.GetBuffDamage(imbueLevel);
     }
 
 
@@ -194,8 +192,7 @@ public class RoleWeaponManager : MonoBehaviour
         int imbueLevel = GetImbueLevel(weaponId);
         // At level 5, level 6 clamps to the last damage entry in the default table, so next equals
         // current.
-        int damage = config.GetBuffDamage(imbueLevel + 1);
-        return damage;
+        return config.GetBuffDamage(imbueLevel + 1);
     }
 
     //获取初始的增加的当前属性（提示给用户进化显示用）
@@ -213,8 +210,7 @@ public class RoleWeaponManager : MonoBehaviour
     {
         WeaponBuffConfig config = GetBuffConfigById(weaponId);
         int imbueLevel = GetImbueLevel(weaponId);
-        int exp = config.GetBuffExpOfLevel(imbueLevel);
-        return exp;
+        return config.GetBuffExpOfLevel(imbueLevel);
     }
 
     /// <summary>
@@ -302,15 +298,15 @@ public class RoleWeaponManager : MonoBehaviour
     /// </summary>
     public List<int> GetLockedRoleWeaponId()
     {
-        List<int> unlokedWeaponIds = new List<int>();
+        List<int> lockedWeaponIds = new List<int>();
         for (int weaponId = 300; weaponId < 300 + RoleWeaponCount; weaponId++)
         {
             if (ItemManager.instance.GetItem(weaponId).Count == 0)
             {
-                unlokedWeaponIds.Add(weaponId);
+                lockedWeaponIds.Add(weaponId);
             }
         }
-        return unlokedWeaponIds;
+        return lockedWeaponIds;
     }
 
 
